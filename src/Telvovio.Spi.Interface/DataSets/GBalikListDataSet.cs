@@ -1,0 +1,16 @@
+using System.Data;
+using Telvovio.General;
+
+namespace Telvovio.Spi.Interface
+{
+	/// <summary>Balíky připravené k převzetí.</summary>
+	public class GBalikListDataSet : DataSet
+	{
+		public class SeznamDataTable : GDataTable<SeznamRow> { }
+
+		public class SeznamRow : GDataRow
+		{
+			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
+		}
+	}
+}
