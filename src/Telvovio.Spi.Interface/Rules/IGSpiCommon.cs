@@ -164,7 +164,7 @@ namespace Telvovio.Spi.Interface
 				case SpicvypEnum.SpisStornovano:
 					return true;
 			}
-			info = (string.IsNullOrEmpty(info) ? string.Empty : info + Environment.NewLine) + GResources.GetResourceText(23120258, prizVyp);
+			info = (string.IsNullOrEmpty(info) ? string.Empty : info + Environment.NewLine) + GResources.GetResourceText(23120189, prizVyp);
 			return false;
 		}
 

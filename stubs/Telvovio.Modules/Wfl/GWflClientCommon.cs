@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Telvovio.General;
 using Telvovio.General.ApplicationClient;
-using Telvovio.General.ApplicationInterface;
 using Telvovio.Wfl.Interface;
 
 namespace Telvovio.Wfl.Client
@@ -140,12 +139,7 @@ namespace Telvovio.Wfl.Client
 		public static Dictionary<GString, GResultInfo> LogInfo
 		{
 			get { return s_oLogInfo.GetValue(Current(), up => new Dictionary<GString, GResultInfo>()); }
-			set
-			{
-				GUserProcess up = Current();
-				s_oLogInfo.Remove(up);
-				s_oLogInfo.Add(up, value ?? new Dictionary<GString, GResultInfo>());
-			}
+			set { s_oLogInfo.AddOrUpdate(Current(), value ?? new Dictionary<GString, GResultInfo>()); }
 		}
 
 		#endregion Nastavení
@@ -280,7 +274,7 @@ namespace Telvovio.Wfl.Client
 			StringBuilder eml = new StringBuilder();
 			eml.Append("From: ").Append(odesilatel).Append("\r\nTo: ").Append(adresat)
 				.Append("\r\nSubject: =?utf-8?B?").Append(Convert.ToBase64String(Encoding.UTF8.GetBytes(predmet ?? string.Empty))).Append("?=")
-				.Append("\r\nDate: ").Append(DateTime.Now.ToString("r", CultureInfo.InvariantCulture))
+				.Append("\r\nDate: ").Append(DateTime.UtcNow.ToString("r", CultureInfo.InvariantCulture))
 				.Append("\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"").Append(hranice).Append("\"\r\n\r\n--").Append(hranice)
 				.Append("\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: base64\r\n\r\n")
 				.Append(Convert.ToBase64String(Encoding.UTF8.GetBytes(text ?? string.Empty), Base64FormattingOptions.InsertLineBreaks))

@@ -1,9 +1,7 @@
 // Stand-in for the platform Telvovio.General: G value type for booleans.
-using System;
-
 namespace Telvovio.General
 {
-	/// <summary>booleans; may be G null.</summary>
+	/// <summary>G value of a boolean; may be G null.</summary>
 	public class GBoolean : GValue<bool>
 	{
 		public GBoolean() { }
@@ -11,8 +9,6 @@ namespace Telvovio.General
 
 		public static GBoolean Null { get { return new GBoolean(); } }
 
-		public static GBoolean Parse(object value) { return Parse(value, true); }
-		public static GBoolean Parse(object value, bool nullable) { return Load(new GBoolean(), value, nullable); }
 
 		public static implicit operator GBoolean(bool value) { return new GBoolean(value); }
 		/// <summary>G null gives false.</summary>

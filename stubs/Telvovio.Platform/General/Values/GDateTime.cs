@@ -3,7 +3,7 @@ using System;
 
 namespace Telvovio.General
 {
-	/// <summary>date and time; may be G null.</summary>
+	/// <summary>G value of a date and time; may be G null.</summary>
 	public class GDateTime : GValue<DateTime>
 	{
 		public GDateTime() { }
@@ -14,8 +14,7 @@ namespace Telvovio.General
 
 		public static GDateTime Null { get { return new GDateTime(); } }
 
-		public static GDateTime Parse(object value) { return Parse(value, true); }
-		public static GDateTime Parse(object value, bool nullable) { return Load(new GDateTime(), value, nullable); }
+		public static GDateTime Parse(object value) { return Load(new GDateTime(), value, true); }
 
 		public static implicit operator GDateTime(DateTime value) { return new GDateTime(value); }
 		public static explicit operator DateTime(GDateTime value) { return value.Value; }

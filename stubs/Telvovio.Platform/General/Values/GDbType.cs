@@ -8,11 +8,10 @@ namespace Telvovio.General
 	public interface IGDbType
 	{
 		bool IsNull { get; }
-		object DbValue { get; }
 	}
 
 	/// <summary>Base of the G value types: a CLR value or G null (not a C# null reference).</summary>
-	public abstract class GDbType : IGDbType, IComparable, ICloneable
+	public abstract class GDbType : IGDbType
 	{
 		protected object m_oValue;
 
@@ -51,6 +50,7 @@ namespace Telvovio.General
 			return target;
 		}
 
+		/// <summary>Copy of the value (same value or G null).</summary>
 		public object Clone() { return MemberwiseClone(); }
 
 		public override bool Equals(object obj)
@@ -62,15 +62,6 @@ namespace Telvovio.General
 		}
 
 		public override int GetHashCode() { return m_oValue == null ? 0 : m_oValue.GetHashCode(); }
-
-		/// <summary>G null is less than any value.</summary>
-		public int CompareTo(object obj)
-		{
-			object v = obj is GDbType g ? g.m_oValue : (obj is DBNull ? null : obj == null ? null : ToClr(obj));
-			if (m_oValue == null || v == null)
-				return (m_oValue == null ? 0 : 1) - (v == null ? 0 : 1);
-			return m_oValue is string a ? string.CompareOrdinal(a, (string)v) : ((IComparable)m_oValue).CompareTo(v);
-		}
 
 		/// <summary>Text of the value; empty string for G null.</summary>
 		public override string ToString()
@@ -90,7 +81,7 @@ namespace Telvovio.General
 		{
 			if (a?.m_oValue == null || b?.m_oValue == null)
 				return null;
-			return a.CompareTo(b);
+			return ((IComparable)a.m_oValue).CompareTo(b.m_oValue);
 		}
 	}
 
@@ -107,11 +98,7 @@ namespace Telvovio.General
 		}
 
 		/// <summary>The CLR value; the CLR default for G null.</summary>
-		public T Value
-		{
-			get { return m_oValue == null ? default(T) : (T)m_oValue; }
-			set { m_oValue = value; }
-		}
+		public T Value { get { return m_oValue == null ? default(T) : (T)m_oValue; } }
 
 		public T BaseValue { get { return Value; } }
 	}

@@ -1,9 +1,7 @@
 // Stand-in for the platform Telvovio.General: G value type for 16-bit integers.
-using System;
-
 namespace Telvovio.General
 {
-	/// <summary>16-bit integers; may be G null.</summary>
+	/// <summary>G value of a 16-bit integer; may be G null.</summary>
 	public class GInt16 : GValue<short>
 	{
 		public GInt16() { }

@@ -21,11 +21,7 @@ namespace Telvovio.General
 		protected override object ToClr(object value) { return Convert.ToString(value, CultureInfo.CurrentCulture); }
 
 		/// <summary>The string; null for G null.</summary>
-		public string Value
-		{
-			get { return (string)m_oValue; }
-			set { m_oValue = value; }
-		}
+		public string Value { get { return (string)m_oValue; } }
 
 		/// <summary>The string without leading and trailing spaces; null for G null.</summary>
 		public string BaseValueTrimmed { get { return Value?.Trim(); } }
