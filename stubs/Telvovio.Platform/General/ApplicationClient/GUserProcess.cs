@@ -34,7 +34,14 @@ namespace Telvovio.General.ApplicationClient
 		public Dictionary<string, string> Gpc { get; } = new Dictionary<string, string>();
 		public GUserMenu UserMenu { get; } = new GUserMenu();
 		/// <summary>A user known to the database has signed in.</summary>
-		public bool IsAuthorized { get; set; }
+		public bool IsAuthorized { get; private set; }
+
+		/// <summary>Sign-in: the process is authorized once the server knows the user; the session gets the user's function and units.</summary>
+		public bool SignIn(string login)
+		{
+			IsAuthorized = CreateObject<IGSignIn>().SignIn(login, SessionInfo);
+			return IsAuthorized;
+		}
 		public bool DebugMode { get; set; }
 
 		/// <summary>Object of the application server: the one non-abstract class of the application that implements type,

@@ -31,4 +31,10 @@ namespace Telvovio.General.ApplicationInterface
 		string GetDatabaseParameter(string name);
 		Version DbVersion { get; }
 	}
+
+	/// <summary>Přihlášení uživatele (aplikační server): true, zná-li databáze uživatele; vyplní jeho funkci a útvary do session.</summary>
+	public interface IGSignIn
+	{
+		bool SignIn(string login, Telvovio.General.ApplicationClient.GSessionInfo session);
+	}
 }

@@ -42,6 +42,14 @@ namespace Telvovio.General
 		}
 
 		/// <summary>Fills target from value (see SetFrom); a G null is refused unless nullable.</summary>
+		/// <summary>G value of a column value, a CLR value or another G value (null and DBNull give a G null).</summary>
+		public static TG From<TG>(object value) where TG : GDbType, new()
+		{
+			TG g = new TG();
+			g.SetFrom(value);
+			return g;
+		}
+
 		protected static TG Load<TG>(TG target, object value, bool nullable) where TG : GDbType
 		{
 			target.SetFrom(value);
