@@ -783,7 +783,7 @@ namespace Telvovio.Spi.Client
                                         {
                                             throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120194, true));
                                         }
-                                        _imputDto.typSeznamu = TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalikyEntity;
+                                        _imputDto.typSeznamu = TypSeznamu = TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalikyEntity;
                                     }
                                     _imputDto.ixsSka = _ixsSka;
                                 }
@@ -1293,7 +1293,7 @@ namespace Telvovio.Spi.Client
                     try
                     {
 
-                        if (_imput.ZobrazeniPoEntitach || itemZmeny.IxsBaliku == _ixsZup)
+                        if (itemZmeny.Ixp == _ixsZup || itemZmeny.IxsBaliku == _ixsZup)
                         {
                             Log.Debug("OpravDlePosouzeniZNDA 223100369/8 l_ixsBaliku: {0}, itemZmeny.TypOperace: {1}", _ixsZup, itemZmeny.TypOperace);
                             itemZmeny.Zpracovano = true;
@@ -1305,7 +1305,7 @@ namespace Telvovio.Spi.Client
                             _imputDoDokument.ixbNda = IxbNDA_4;
                             _imputDoDokument.idSkartRizeniNDA = _imput.idSkartRizeniNDA;
                             _imputDoDokument.ixpDokPosouzeniNDA = _imput.ixpDokPosouzeniNDA;
-                            _imputDoDokument.rezim = _operace;
+                            _imputDoDokument.rezim = itemZmeny.TypOperace;
 
                             GOpravaSkartRizeniOutputDto _outputDto = OpravaSkartRizeni(_imputDoDokument);
                             if (!_outputDto.info.IsNullOrEmpty)

@@ -379,7 +379,7 @@ namespace Telvovio.Spi.Client
         /// </summary>
         public void AkceSVypujckou(GString ixsVyp, TypAkceSVypujckami typAkce, string duvod = "")
         {
-            m_oAppLogic.AkceSVypujckou(ixsVyp, typAkce, new GString(duvod.Trim()));
+            m_oAppLogic.AkceSVypujckou(ixsVyp, typAkce, new GString(duvod?.Trim()));
         }
 
         /// <summary>

@@ -68,6 +68,9 @@ namespace Telvovio.Spi.Interface
 			public GInt16 priz_poc_prep { get => Get<GInt16>(); set => Set(value); }
 			public GInt16 priz_skzn_prep { get => Get<GInt16>(); set => Set(value); }
 			public GString ixb_aip { get => Get<GString>(); set => Set(value); }
+			public GString ixb_sip { get => Get<GString>(); set => Set(value); }
+			public GString id_ext_spi { get => Get<GString>(); set => Set(value); }
+			public GInt16 stav_ext { get => Get<GInt16>(); set => Set(value); }
 		}
 	}
 }

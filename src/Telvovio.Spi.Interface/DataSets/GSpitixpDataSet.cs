@@ -11,6 +11,9 @@ namespace Telvovio.Spi.Interface
 		public class SeznamRow : GDataRow
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
+			public GString ixp { get => Get<GString>(); set => Set(value); }
+			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
+			public GInt16 oznacit { get => Get<GInt16>(); set => Set(value); }
 		}
 	}
 }

@@ -99,6 +99,15 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Neevidovaný dokument nebo spis.</summary>
 	public class GNeevidDokSpisDto : IGDto
 	{
+		public GString ixp { get; set; } = GString.Null;
+		public GString vec { get; set; } = GString.Null;
+		public GString ixs_su { get; set; } = GString.Null;
+		public GString spis_pl { get; set; } = GString.Null;
+		public GString spis_znak { get; set; } = GString.Null;
+		public GString skar_znak { get; set; } = GString.Null;
+		public GInt16 skar_lhuta { get; set; } = GInt16.Null;
+		public GInt16 stav_sul { get; set; } = GInt16.Null;
+		public GString ixb_el_prilohy { get; set; } = GString.Null;
 		public GString ixs_zup { get; set; } = GString.Null;
 		public GString ixs_fun { get; set; } = GString.Null;
 		public GInt16 priz_spis { get; set; } = GInt16.Null;
@@ -142,6 +151,11 @@ namespace Telvovio.Spi.Interface
 	public class GDeleteFileDto : IGDto
 	{
 		public GString ixs_ulo { get; set; }
+		public GString ixp { get; set; }
+		public GString nazev { get; set; }
+		public GString cesta { get; set; }
+		public GInt16 priz_del { get; set; }
+		public GString chyba { get; set; }
 	}
 
 	/// <summary>Písemnost s datem změny.</summary>
@@ -193,6 +207,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Odpověď na generování SIP.</summary>
 	public class GGenerovaniSIPResponseDto : GResponseBaseDto
 	{
+		public string nazev { get; set; }
 	}
 
 	/// <summary>Požadavek na mazání metadat.</summary>

@@ -8,17 +8,33 @@ namespace Telvovio.Spi.Interface
 	{
 		public GString ixs_obj { get; set; } = GString.Null;
 		public GInt16 rezim { get; set; } = GInt16.Null;
+		/// <summary>Vypůjčitel: útvar a funkce, nebo externí subjekt; termín vrácení a účel.</summary>
+		public GString ixs_su { get; set; } = GString.Null;
+		public GString ixs_fun { get; set; } = GString.Null;
+		public GString ixs_esu { get; set; } = GString.Null;
+		public GDateTime dat_vrac { get; set; } = GDateTime.Null;
+		public GString duvod { get; set; } = GString.Null;
 	}
 
 	/// <summary>Výpůjční lístek.</summary>
 	public class GVypujckyDto : IGDto
 	{
 		public GString ixs_vyl { get; set; }
+		public GString ixs_obj { get; set; }
+		public GInt16 stav { get; set; }
+		public GInt16 prizvratit { get; set; }
+		public GDateTime datum_vypujceni { get; set; }
+		public GDateTime datum_termin { get; set; }
+		public GString funkce { get; set; }
+		public GString subjekt { get; set; }
+		public GString spisovna { get; set; }
 	}
 
 	/// <summary>Stav entity pro posouzení výpůjčky.</summary>
 	public class GEntitaKVypujceniInfoDto : IGDto
 	{
+		public GString ixs_obj { get; set; } = GString.Null;
+		public GString ixs_fun { get; set; } = GString.Null;
 		public GInt16 stav_sul { get; set; } = GInt16.Null;
 		public GInt16 priz_vyp { get; set; } = GInt16.Null;
 	}

@@ -37,7 +37,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Filtry seznamu balíků (SPISZUP).</summary>
 	public enum FilSpiszup
 	{
-		Zpusob, Mistnost
+		Zpusob, Mistnost, RokPredaniSpra
 	}
 
 	/// <summary>Filtry seznamu dokumentů a spisů k převzetí (SPITSPI).</summary>
@@ -54,22 +54,34 @@ namespace Telvovio.Spi.Interface
 	}
 
 	/// <summary>Filtry pracovního seznamu skartačního řízení (SPITSKA).</summary>
-	public enum FilSpitska { }
+	public enum FilSpitska
+	{
+		IxsZup, RokSkartace, SkarZnak, SpisZnak
+	}
 
 	/// <summary>Filtry seznamu předání (SPITPRE).</summary>
-	public enum FilSpitpre { }
+	public enum FilSpitpre
+	{
+		IxsSpiAkt, IxsFunAkt
+	}
 
 	/// <summary>Filtry seznamu uložených balíků (SPITZUP).</summary>
-	public enum FilSpitzup { }
+	public enum FilSpitzup
+	{
+		StavSul, IxsUlm
+	}
 
 	/// <summary>Filtry kontroly AIP balíčků.</summary>
-	public enum FilKontrolaAIPBalicku { }
+	public enum FilKontrolaAIPBalicku { ixs_zup, dat_kontroly }
 
 	/// <summary>Filtry elektronických souborů dokumentů a spisů.</summary>
 	public enum FilElSoubory { }
 
 	/// <summary>Filtry konfliktů (SPISKAB).</summary>
-	public enum GFilterSpiskab { }
+	public enum GFilterSpiskab
+	{
+		IxsSka, IxsZup, Ixp
+	}
 
 	/// <summary>Filtry dokumentů a spisů (obsah typového spisu).</summary>
 	public enum GDokSpisFilter

@@ -46,7 +46,10 @@ namespace Telvovio.Spi.Interface
 	}
 
 	/// <summary>Příznak skartačního návrhu (priz_skar).</summary>
-	public enum SpicskaEnum { }
+	public enum SpicskaEnum
+	{
+		Navrzeno = 0, Schvaleno = 1, Provedeno = 2
+	}
 
 	/// <summary>Typ spisovny (typ_spi).</summary>
 	public enum SpictspEnum
@@ -57,14 +60,17 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Typ položky historie balíku.</summary>
 	public enum SpictyaEnum
 	{
-		ZapFajl
+		ZapFajl, Zalozeni, Oprava, Vlozeni, Vyjmuti, Prideleni, StornoPrideleni, Storno, ZmenaVlastnika, ZmenaUlozeni, ZmenaSpisZnaku
 	}
 
 	/// <summary>Stav SIP balíčku v digitální spisovně.</summary>
-	public enum SpicinbEnum { }
+	public enum SpicinbEnum { Nezname = 0, Prijato = 1, Archivovano = 2, Odmitnuto = 3 }
 
 	/// <summary>Příznak mazání souboru (SPITDEL).</summary>
-	public enum SpicdeuEnum { }
+	public enum SpicdeuEnum
+	{
+		Smazano = 1, KeSmazani = 2, ChybaMazani = 3
+	}
 
 	/// <summary>Příznak spisu (priz_spis).</summary>
 	public enum SpispEnum
@@ -92,7 +98,10 @@ namespace Telvovio.Spi.Interface
 	}
 
 	/// <summary>Typ obsahu balíku pro počty.</summary>
-	public enum TypObsahuBaliku { }
+	public enum TypObsahuBaliku
+	{
+		Vse, DokSpis, Neevidovane
+	}
 
 	/// <summary>Typ položky (typ_polozky).</summary>
 	public enum CCTypPolozky

@@ -142,7 +142,10 @@ namespace Telvovio.Spi.Interface
 	}
 
 	/// <summary>Typ převzetí do spisovny.</summary>
-	public enum TypPrevzetiDoSpisovny { }
+	public enum TypPrevzetiDoSpisovny
+	{
+		DoSpisovny = 1, DoBaliku = 2, DoNovehoBaliku = 3
+	}
 
 	/// <summary>Omezení vkládání do balíků podle uzlu (parametr usu_spi_vlo_zup).</summary>
 	public enum SpiVlozeniZupNaSus

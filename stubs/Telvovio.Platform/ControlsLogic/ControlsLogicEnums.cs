@@ -12,6 +12,7 @@ namespace Telvovio.ControlsLogic.Interface
 	public enum TypZobrazeniDetailuObecneho
 	{
 		Detail,
-		Cteni
+		Cteni,
+		Editace
 	}
 }

@@ -335,9 +335,9 @@ namespace Telvovio.Spi.Client
 				Log.Debug(f, "GetIDsSbernehoArchuBaliku 23900029/2  START ixs_zup: {0}", _ixsZup);
 				//Dokumenty v baliku
 
-				if (dokumentyVBaliku.Data.Count > 0)
+				foreach (var d in dokumentyVBaliku.Data)
 				{
-					GetIDsSbernehoArchuDokSpis(dokumentyVBaliku.Data[0].ixp, _ixsZup, pouzeEle, ref _PIDs);
+					GetIDsSbernehoArchuDokSpis(d.ixp, _ixsZup, pouzeEle, ref _PIDs);
 				}
 				Log.Debug("GetIDsSbernehoArchuBaliku 23900029/3 END ixs_zup: {0}", _ixsZup);
 			}
