@@ -12,10 +12,6 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
-			public GString nazev { get => Get<GString>(); set => Set(value); }
-			public GInt16 stav_sul { get => Get<GInt16>(); set => Set(value); }
-			public GString ixs_spi_akt { get => Get<GString>(); set => Set(value); }
-			public GString ixs_fun_akt { get => Get<GString>(); set => Set(value); }
 		}
 	}
 }

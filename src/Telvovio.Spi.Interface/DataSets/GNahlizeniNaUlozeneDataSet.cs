@@ -14,10 +14,6 @@ namespace Telvovio.Spi.Interface
 			public GString ixs_vyl { get => Get<GString>(); set => Set(value); }
 			public GString ixs_obj { get => Get<GString>(); set => Set(value); }
 			public GString nazev { get => Get<GString>(); set => Set(value); }
-			public GString funkce { get => Get<GString>(); set => Set(value); }
-			public GDateTime datum_vypujceni { get => Get<GDateTime>(); set => Set(value); }
-			public GDateTime datum_termin { get => Get<GDateTime>(); set => Set(value); }
-			public GInt16 stav { get => Get<GInt16>(); set => Set(value); }
 		}
 	}
 }

@@ -11,8 +11,6 @@ namespace Telvovio.Spi.Interface
 		public class GSpiskabRow : GDataRow
 		{
 			internal GSpiskabRow(DataRowBuilder builder) : base(builder) { }
-			public GString ixs_ska { get => Get<GString>(); set => Set(value); }
-			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
 			public GString ixp { get => Get<GString>(); set => Set(value); }
 			public GString popis { get => Get<GString>(); set => Set(value); }
 		}

@@ -12,9 +12,7 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixs_spi { get => Get<GString>(); set => Set(value); }
-			public GString nazev { get => Get<GString>(); set => Set(value); }
 			public GString zkratka { get => Get<GString>(); set => Set(value); }
-			public GInt16 typ_spi { get => Get<GInt16>(); set => Set(value); }
 		}
 	}
 }

@@ -12,11 +12,6 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixs_ulo { get => Get<GString>(); set => Set(value); }
-			public GString ixp { get => Get<GString>(); set => Set(value); }
-			public GString nazev { get => Get<GString>(); set => Set(value); }
-			public GString cesta { get => Get<GString>(); set => Set(value); }
-			public GInt16 priz_del { get => Get<GInt16>(); set => Set(value); }
-			public GString chyba { get => Get<GString>(); set => Set(value); }
 		}
 	}
 }

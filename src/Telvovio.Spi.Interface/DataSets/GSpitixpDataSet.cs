@@ -12,8 +12,6 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixp { get => Get<GString>(); set => Set(value); }
-			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
-			public GInt16 oznacit { get => Get<GInt16>(); set => Set(value); }
 		}
 	}
 }

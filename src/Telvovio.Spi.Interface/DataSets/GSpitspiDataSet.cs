@@ -12,9 +12,6 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixp { get => Get<GString>(); set => Set(value); }
-			public GInt16 priz_spis { get => Get<GInt16>(); set => Set(value); }
-			public GInt16 oznar_typ { get => Get<GInt16>(); set => Set(value); }
-			public GString ixs_umisteni { get => Get<GString>(); set => Set(value); }
 		}
 	}
 }

@@ -12,10 +12,7 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
-			public GString nazev { get => Get<GString>(); set => Set(value); }
-			public GInt16 stav_sul { get => Get<GInt16>(); set => Set(value); }
 			public GString ixs_ulm { get => Get<GString>(); set => Set(value); }
-			public GString umisteni { get => Get<GString>(); set => Set(value); }
 		}
 	}
 }

@@ -12,9 +12,7 @@ namespace Telvovio.Spi.Interface
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
 			public GString ixs_zup { get => Get<GString>(); set => Set(value); }
-			public GString ixp { get => Get<GString>(); set => Set(value); }
 			public GInt32 poradi { get => Get<GInt32>(); set => Set(value); }
-			public GInt16 priz_neevid { get => Get<GInt16>(); set => Set(value); }
 			public GString nazev { get => Get<GString>(); set => Set(value); }
 			public GInt16 stav_sul { get => Get<GInt16>(); set => Set(value); }
 			public GString ixs_spi_akt { get => Get<GString>(); set => Set(value); }

@@ -11,19 +11,13 @@ namespace Telvovio.Spi.Interface
 		public class SeznamRow : GDataRow
 		{
 			internal SeznamRow(DataRowBuilder builder) : base(builder) { }
-			public GString ixs_vyl { get => Get<GString>(); set => Set(value); }
 			public GString ixs_obj { get => Get<GString>(); set => Set(value); }
-			public GInt16 typ_obj { get => Get<GInt16>(); set => Set(value); }
 			public GString nazev { get => Get<GString>(); set => Set(value); }
 			public GString funkce { get => Get<GString>(); set => Set(value); }
 			public GString subjekt { get => Get<GString>(); set => Set(value); }
-			public GString kod_subjektu { get => Get<GString>(); set => Set(value); }
-			public GDateTime datum_vypujceni { get => Get<GDateTime>(); set => Set(value); }
 			public GDateTime datum_termin { get => Get<GDateTime>(); set => Set(value); }
-			public GDateTime dat_vraceni { get => Get<GDateTime>(); set => Set(value); }
 			public GInt16 stav { get => Get<GInt16>(); set => Set(value); }
 			public GString spisovna { get => Get<GString>(); set => Set(value); }
-			public GString duvod { get => Get<GString>(); set => Set(value); }
 		}
 	}
 }

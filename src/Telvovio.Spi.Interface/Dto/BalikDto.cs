@@ -44,9 +44,6 @@ namespace Telvovio.Spi.Interface
 	public class GSeznamBalikuDto : IGDto
 	{
 		public GString ixs_zup { get; set; }
-		public GInt16 kod_tyz { get; set; }
-		public GInt16 stav_sul { get; set; }
-		public GInt16 typ_bal_add { get; set; }
 	}
 
 	/// <summary>Pole hledání balíků předvyplňovaná z profilu dokumentu.</summary>
@@ -151,10 +148,6 @@ namespace Telvovio.Spi.Interface
 	public class GDeleteFileDto : IGDto
 	{
 		public GString ixs_ulo { get; set; }
-		public GString ixp { get; set; }
-		public GString nazev { get; set; }
-		public GString cesta { get; set; }
-		public GInt16 priz_del { get; set; }
 		public GString chyba { get; set; }
 	}
 

@@ -20,14 +20,6 @@ namespace Telvovio.Spi.Interface
 	public class GVypujckyDto : IGDto
 	{
 		public GString ixs_vyl { get; set; }
-		public GString ixs_obj { get; set; }
-		public GInt16 stav { get; set; }
-		public GInt16 prizvratit { get; set; }
-		public GDateTime datum_vypujceni { get; set; }
-		public GDateTime datum_termin { get; set; }
-		public GString funkce { get; set; }
-		public GString subjekt { get; set; }
-		public GString spisovna { get; set; }
 	}
 
 	/// <summary>Stav entity pro posouzení výpůjčky.</summary>

@@ -56,23 +56,20 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Filtry pracovního seznamu skartačního řízení (SPITSKA).</summary>
 	public enum FilSpitska
 	{
-		IxsZup, RokSkartace, SkarZnak, SpisZnak
+		RokSkartace, SkarZnak
 	}
 
 	/// <summary>Filtry seznamu předání (SPITPRE).</summary>
-	public enum FilSpitpre
-	{
-		IxsSpiAkt, IxsFunAkt
-	}
+	public enum FilSpitpre { }
 
 	/// <summary>Filtry seznamu uložených balíků (SPITZUP).</summary>
 	public enum FilSpitzup
 	{
-		StavSul, IxsUlm
+		IxsUlm
 	}
 
 	/// <summary>Filtry kontroly AIP balíčků.</summary>
-	public enum FilKontrolaAIPBalicku { ixs_zup, dat_kontroly }
+	public enum FilKontrolaAIPBalicku { ixs_zup }
 
 	/// <summary>Filtry elektronických souborů dokumentů a spisů.</summary>
 	public enum FilElSoubory { }
@@ -80,7 +77,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Filtry konfliktů (SPISKAB).</summary>
 	public enum GFilterSpiskab
 	{
-		IxsSka, IxsZup, Ixp
+		IxsSka, Ixp
 	}
 
 	/// <summary>Filtry dokumentů a spisů (obsah typového spisu).</summary>

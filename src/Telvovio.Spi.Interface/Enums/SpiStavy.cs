@@ -100,7 +100,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Typ obsahu balíku pro počty.</summary>
 	public enum TypObsahuBaliku
 	{
-		Vse, DokSpis, Neevidovane
+		Vse, Neevidovane
 	}
 
 	/// <summary>Typ položky (typ_polozky).</summary>

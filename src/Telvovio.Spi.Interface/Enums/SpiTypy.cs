@@ -38,7 +38,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Účel hledání balíků.</summary>
 	public enum TypHledaniBaliku
 	{
-		HledaningpSpisovny, OtevreniBalikuNaZadostSpisovny, TisGinp09, TISGinp09 = TisGinp09, HledaniRegistraturKIP, HledaningpDOhrazeni
+		HledaningpSpisovny, OtevreniBalikuNaZadostSpisovny, TisGinp09
 	}
 
 	/// <summary>Oblast hledání balíků.</summary>

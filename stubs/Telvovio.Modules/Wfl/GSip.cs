@@ -48,10 +48,7 @@ namespace Telvovio.Wfl.Client
 			if (data != null)
 			{
 				if (ulozitNaDisk && !string.IsNullOrWhiteSpace(slozka))
-				{
-					Directory.CreateDirectory(slozka);
-					File.WriteAllBytes(Path.Combine(slozka, info.Filename), data);
-				}
+					GIOSupport.StreamToFile(new MemoryStream(data), Path.Combine(slozka, info.Filename), true);
 				if (evidovat)
 					Evidovat(ixp, info.Filename, data);
 			}
@@ -107,8 +104,7 @@ namespace Telvovio.Wfl.Client
 			using (MemoryStream dip = VytvoritDipBalicek(ixp, GString.Null, ref nazev, ref hlaska))
 			{
 				newFileName = nazev + ".zip";
-				Directory.CreateDirectory(slozka);
-				File.WriteAllBytes(Path.Combine(slozka, newFileName), dip.ToArray());
+				GIOSupport.StreamToFile(dip, Path.Combine(slozka, newFileName), true);
 			}
 		}
 

@@ -252,10 +252,8 @@ namespace Telvovio.Wfl.Client
 			GString nazev;
 			using (Stream stream = new GWflEle(Current(userProcess)).OtevriEDokument(ixb, GInt32.Null, out nazev))
 			{
-				Directory.CreateDirectory(slozka);
 				string path = Path.Combine(slozka, Path.GetFileName(nazev.Value));
-				using (FileStream file = File.Create(path))
-					stream.CopyTo(file);
+				GIOSupport.StreamToFile(stream, path, true);
 				return path;
 			}
 		}

@@ -1,7 +1,7 @@
 // Stand-in for Telvovio.WsDms.Client: the client of the WsDms document store; the store is a folder on this machine that the service-URL setting names.
-using System;
 using System.IO;
 using System.Net;
+using Telvovio.General;
 
 namespace Telvovio.WsDms.Client
 {
@@ -13,7 +13,7 @@ namespace Telvovio.WsDms.Client
 
 		public GWsDmsClient(string url, NetworkCredential credentials, IWebProxy proxy)
 		{
-			m_sRoot = url != null && Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.IsFile ? uri.LocalPath : url;
+			m_sRoot = GIOSupport.HostFolder(url);
 		}
 
 		/// <summary>Text poslední chyby.</summary>
@@ -34,7 +34,7 @@ namespace Telvovio.WsDms.Client
 				ErrorText = "Klient není připojen k úložišti.";
 				return false;
 			}
-			string target = Path.Combine(m_sRoot, (remoteDir ?? string.Empty).Trim('/', '\\'), remoteName);
+			string target = GIOSupport.HostPath(m_sRoot, remoteDir, remoteName);
 			if (File.Exists(target) && !prepsat)
 			{
 				ErrorText = "Soubor " + target + " už v úložišti je.";

@@ -37,6 +37,18 @@ namespace Telvovio.General
 				stream.CopyTo(file);
 		}
 
+		/// <summary>Folder of a host that this machine stands in for by a folder: the local path of a file: URL, else the text itself.</summary>
+		public static string HostFolder(string url)
+		{
+			return url != null && Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.IsFile ? uri.LocalPath : url;
+		}
+
+		/// <summary>Path of name in the remote directory dir (a subfolder) of the host folder root.</summary>
+		public static string HostPath(string root, string dir, string name)
+		{
+			return Path.Combine(root, (dir ?? string.Empty).Trim('/', '\\'), name);
+		}
+
 		/// <summary>Contents of the file in memory.</summary>
 		public static Stream FileToStream(string path)
 		{

@@ -1,6 +1,6 @@
 // Stand-in for Telvovio.Support.Dms: the FTP client; the FTP server is a folder on this machine that the server-name setting names.
-using System;
 using System.IO;
+using Telvovio.General;
 
 namespace Telvovio.Support.Dms
 {
@@ -15,7 +15,7 @@ namespace Telvovio.Support.Dms
 
 		public GNetFtpClient(bool pasivniMod, string server, string login, string heslo, int port, GFtpClientTraceEventHandler trace)
 		{
-			m_sRoot = server != null && Uri.TryCreate(server, UriKind.Absolute, out Uri uri) && uri.IsFile ? uri.LocalPath : server;
+			m_sRoot = GIOSupport.HostFolder(server);
 			m_oTrace = trace;
 			Trace("USER " + login);
 		}
@@ -43,7 +43,7 @@ namespace Telvovio.Support.Dms
 		{
 			if (string.IsNullOrWhiteSpace(m_sRoot) || !Directory.Exists(m_sRoot))
 				throw new DirectoryNotFoundException(m_sRoot);
-			return Path.Combine(m_sRoot, (remoteDir ?? string.Empty).Trim('/', '\\'), remoteName);
+			return GIOSupport.HostPath(m_sRoot, remoteDir, remoteName);
 		}
 
 		private void Trace(string line)

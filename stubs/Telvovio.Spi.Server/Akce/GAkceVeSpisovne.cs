@@ -19,33 +19,31 @@ namespace Telvovio.Spi.Server
 	{
 		static readonly string[] SchemaAkce =
 		{
-			"spisvyl: ixs_vyl:s ixs_obj:s typ_obj:i2 rezim:i2 datum_vypujceni:dt datum_termin:dt dat_vraceni:dt platnost:i2 funkce:s subjekt:s kod_subjektu:s licence:s poradi_v:i4 stav:i2 spisovna:s prizvratit:i2 duvod:s",
-			"spizup: ixs_spi_do:s umisteni:s police:s paprsek:s bm_pos:d bm:d kubatura:d vaha:d skar_lhuta_spra:i2 rok_predani_spra:i2 rok_od:i2 rok_do:i2 rok_spo_uda:i2 poz_skar:s",
-			"spizupc: ixs_zup:s ixs_spi:s rok:i2 por_cislo:i4",
-			"wflspid: rok_spo_uda:i2 poz_skar:s vysl_maz:i2 stav_pis:i2",
-			"spitspi: ixp:s ixs_zup:s ixs_fun:s smazat:i2", "ssltprd: ixp:s ixs_fun:s", "spitkon: ixp:s ixs_fun:s",
+			"spisvyl: ixs_vyl:s ixs_obj:s typ_obj:i2 rezim:i2 datum_vypujceni:dt datum_termin:dt dat_vraceni:dt platnost:i2 funkce:s subjekt:s kod_subjektu:s licence:s stav:i2 spisovna:s prizvratit:i2 duvod:s",
+			"spizup: rok_spo_uda:i2",
+			"wflspid: rok_spo_uda:i2 poz_skar:s vysl_maz:i2",
+			"spitspi: ixp:s ixs_zup:s ixs_fun:s smazat:i2", "spitkon: ixp:s ixs_fun:s",
 		};
 
 		public GAkceVeSpisovneServer(GUserProcess userProcess) : base(userProcess) { }
 
-		static DateTime Now { get { return DateTime.Now; } }
-
 		GString IxsFun { get { return UserProcess.SessionInfo.IxsFun; } }
 
-		internal static GNonFatalException Chyba(int textId, params object[] args) { return new GNonFatalException(textId, textId, args); }
+		static GNonFatalException Chyba(int textId, params object[] args) { return new GNonFatalException(textId, textId, args); }
 
 		internal static bool JeBalik(DataRow r) { return r.Table.TableName == "spizup"; }
 
-		static GString Id(DataRow r) { return Get<GString>(r, JeBalik(r) ? "ixs_zup" : "ixp"); }
-
-		static short Short(DataRow r, string column) { return Get<GInt16>(r, column).Value; }
+		internal static GString Id(DataRow r) { return Get<GString>(r, JeBalik(r) ? "ixs_zup" : "ixp"); }
 
 		static DataRow Balik(GString ixsZup) { return Find("spizup", "ixs_zup", ixsZup) ?? throw Chyba(23190601, ixsZup); }
 
 		static DataRow Entita(GString ixp) { return Find("wflspid", "ixp", ixp) ?? throw Chyba(23190601, ixp); }
 
+		/// <summary>Balík, jinak dokument nebo spis (null, když není).</summary>
+		internal static DataRow Najdi(object ixs) { return Find("spizup", "ixs_zup", ixs) ?? Find("wflspid", "ixp", ixs); }
+
 		/// <summary>Balík, jinak dokument nebo spis.</summary>
-		internal static DataRow Objekt(GString ixs) { return Find("spizup", "ixs_zup", ixs) ?? Entita(ixs); }
+		internal static DataRow Objekt(GString ixs) { return Najdi(ixs) ?? throw Chyba(23190601, ixs); }
 
 		/// <summary>Obsah balíku, resp. dokumenty spisu.</summary>
 		internal static List<DataRow> Obsah(DataRow obj)
@@ -61,17 +59,6 @@ namespace Telvovio.Spi.Server
 				throw Chyba(23190613, Id(r));
 		}
 
-		static void Set(DataRow r, params object[] columnValues)
-		{
-			GSpiDatabase.Set(r, columnValues);
-			GSpiDatabase.Set(r, "dat_zmena", Now);
-		}
-
-		void Historie(DataRow zup, SpictyaEnum typ, string text)
-		{
-			Db.Insert("spihist", "ixs_zup", zup["ixs_zup"], "typ", (short)typ, "text", text, "ixs_fun", IxsFun, "dat_zmena", Now);
-		}
-
 		#region Výpůjčky
 
 		public GString VypujcitZeSpisovny(GVypujceniDto row)
@@ -85,22 +72,30 @@ namespace Telvovio.Spi.Server
 			GString su = row.ixs_su != null && !row.ixs_su.IsNullOrEmpty ? row.ixs_su : fun.IsNullOrEmpty ? GString.Null
 				: Get<GString>(Find("ginsfun", "ixs_fun", fun), "ixs_su");
 			short stav = (short)(ext ? 2 : 1);
-			GString ixsVyl = Vypujcka(obj, row.rezim, stav, fun, su);
-			GSpiDatabase.Set(Find("spisvyl", "ixs_vyl", ixsVyl), "datum_termin", row.dat_vrac, "kod_subjektu", row.ixs_esu, "duvod", row.duvod, "prizvratit", 1);
+			DataRow vyl = Vypujcka(obj, row.rezim, stav, fun, su);
+			GSpiDatabase.Set(vyl, "datum_termin", row.dat_vrac, "kod_subjektu", row.ixs_esu, "duvod", row.duvod, "prizvratit", 1);
 			Priznak(obj, 1);
-			return ixsVyl;
+			return Get<GString>(vyl, "ixs_vyl");
 		}
 
 		/// <summary>Nový řádek výpůjčky objektu.</summary>
-		static GString Vypujcka(DataRow obj, GInt16 rezim, short stav, GString fun, GString su)
+		static DataRow Vypujcka(DataRow obj, GInt16 rezim, short stav, GString fun, GString su)
 		{
-			GString ixsVyl = new GString(Db.NewId("VYL"));
 			GString spi = Get<GString>(obj, JeBalik(obj) ? "ixs_spi_akt" : "ixs_spi");
 			if (spi.IsNullOrEmpty && !JeBalik(obj))
 				spi = Get<GString>(Find("spizup", "ixs_zup", obj["ixs_zup"]), "ixs_spi_akt");
-			Db.Insert("spisvyl", "ixs_vyl", ixsVyl, "ixs_obj", Id(obj), "typ_obj", JeBalik(obj) ? 1 : 0, "rezim", rezim, "datum_vypujceni", Now,
+			return Db.Insert("spisvyl", "ixs_vyl", Db.NewId("VYL"), "ixs_obj", Id(obj), "typ_obj", JeBalik(obj) ? 1 : 0, "rezim", rezim, "datum_vypujceni", Now,
 				"platnost", stav == 0 ? 1 : stav, "funkce", fun, "subjekt", su, "stav", stav, "spisovna", spi, "prizvratit", 0);
-			return ixsVyl;
+		}
+
+		/// <summary>Výpůjčka; chyba, když není.</summary>
+		internal static DataRow Vyl(GString ixsVyl) { return Find("spisvyl", "ixs_vyl", ixsVyl) ?? throw Chyba(23190602, ixsVyl); }
+
+		/// <summary>Výpůjčka, která je k vrácení; jinak chyba.</summary>
+		internal static DataRow KVraceni(GString ixsVyl)
+		{
+			DataRow vyl = Vyl(ixsVyl);
+			return Short(vyl, "prizvratit") == 1 ? vyl : throw Chyba(23190603, ixsVyl);
 		}
 
 		/// <summary>Vypůjčit lze jen uložené nebo přidělené ve spisovně (zeSpisovny) a nevypůjčené; jinak hlášení pravidla.</summary>
@@ -115,7 +110,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Příznak výpůjčky objektu; při vypůjčení (1) a vrácení (0) i jeho obsahu a balíku, ve kterém leží.</summary>
 		static void Priznak(DataRow obj, short prizVyp)
 		{
-			Set(obj, "priz_vyp", prizVyp);
+			Zmen(obj, "priz_vyp", prizVyp);
 			if (prizVyp > 1)
 				return;
 			foreach (DataRow r in Obsah(obj))
@@ -137,14 +132,12 @@ namespace Telvovio.Spi.Server
 			DataRow obj = Objekt(model.ixs_obj);
 			KontrolaVypujceni(obj, true);
 			GString fun = model.ixs_fun != null && !model.ixs_fun.IsNullOrEmpty ? model.ixs_fun : IxsFun;
-			return Vypujcka(obj, new GInt16(0), 0, fun, Get<GString>(Find("ginsfun", "ixs_fun", fun), "ixs_su"));
+			return Get<GString>(Vypujcka(obj, new GInt16(0), 0, fun, Get<GString>(Find("ginsfun", "ixs_fun", fun), "ixs_su")), "ixs_vyl");
 		}
 
 		public void AkceSVypujckou(GString ixsVyp, TypAkceSVypujckami typAkce, GString duvod)
 		{
-			DataRow vyl = Find("spisvyl", "ixs_vyl", ixsVyp) ?? throw Chyba(23190602, ixsVyp);
-			if (Short(vyl, "prizvratit") != 1)
-				throw Chyba(23190603, ixsVyp);
+			DataRow vyl = KVraceni(ixsVyp);
 			if (duvod != null && !duvod.IsNullOrEmpty)
 				GSpiDatabase.Set(vyl, "duvod", duvod);
 			DataRow obj = Objekt(Get<GString>(vyl, "ixs_obj"));
@@ -169,7 +162,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Stav uložení objektu a jeho obsahu.</summary>
 		static void Stav(DataRow obj, short stavSul)
 		{
-			Set(obj, "stav_sul", stavSul);
+			Zmen(obj, "stav_sul", stavSul);
 			foreach (DataRow r in Obsah(obj))
 				GSpiDatabase.Set(r, "stav_sul", stavSul);
 		}
@@ -204,19 +197,11 @@ namespace Telvovio.Spi.Server
 			GSpiDatabase.Set(zup, "ixs_spi_do", ixsSpiDo, "ixs_spi_akt", ixsSpiDo);
 			Stav(zup, (short)SpicsulEnum.Pridelen);
 			Cislo(zup);
-			Historie(zup, SpictyaEnum.Prideleni, "Přidělen spisovně " + ixsSpiDo);
+			Historie(zup["ixs_zup"], null, SpictyaEnum.Prideleni, "Přidělen spisovně " + ixsSpiDo);
 		}
 
 		/// <summary>Číslo balíku v roce ve spisovně ixs_spi_akt (značka zkratka/rok/číslo), nemá-li tam číslo.</summary>
-		static void Cislo(DataRow zup)
-		{
-			object spi = zup["ixs_spi_akt"];
-			if (spi is DBNull || Rows("spizupc", "ixs_zup", zup["ixs_zup"]).Any(r => Compare(r["ixs_spi"], spi) == 0))
-				return;
-			short rok = (short)Now.Year;
-			int por = Rows("spizupc", "ixs_spi", spi).Where(r => Short(r, "rok") == rok).Select(r => (int)r["por_cislo"]).DefaultIfEmpty().Max() + 1;
-			Db.Insert("spizupc", "ixs_zup", zup["ixs_zup"], "ixs_spi", spi, "rok", rok, "por_cislo", por);
-		}
+		static void Cislo(DataRow zup) { GDetailBalikuServer.Cislo(Get<GString>(zup, "ixs_zup"), Get<GString>(zup, "ixs_spi_akt")); }
 
 		public void ZrusitPrideleniBalikuSpisovne(GString ixsBaliku, GDateTime datZmena)
 		{
@@ -226,7 +211,7 @@ namespace Telvovio.Spi.Server
 				throw Chyba(23190608, ixsBaliku);
 			GSpiDatabase.Set(zup, "ixs_spi_akt", null);
 			Stav(zup, (short)SpicsulEnum.Predano);
-			Historie(zup, SpictyaEnum.StornoPrideleni, "Zrušeno přidělení spisovně " + zup["ixs_spi_do"]);
+			Historie(zup["ixs_zup"], null, SpictyaEnum.StornoPrideleni, "Zrušeno přidělení spisovně " + zup["ixs_spi_do"]);
 		}
 
 		/// <summary>Předat lze balík v přípravě nebo přidělený, předávající funkce (a jejího útvaru), neprázdný a bez vypůjčeného obsahu.</summary>
@@ -258,7 +243,7 @@ namespace Telvovio.Spi.Server
 			if (!umisteni.ixs_ulm.IsNullOrEmpty && Find("spisulm", "ixs_ulm", umisteni.ixs_ulm) == null)
 				throw Chyba(23190614, umisteni.ixs_ulm);
 			Ulozeni(zup, umisteni.ixs_ulm, umisteni.umisteni, umisteni.police, umisteni.paprsek, umisteni.bm_pos, umisteni.bm, umisteni.kubatura, umisteni.vaha);
-			Historie(zup, SpictyaEnum.ZmenaUlozeni, "Uložné místo " + umisteni.ixs_ulm);
+			Historie(zup["ixs_zup"], null, SpictyaEnum.ZmenaUlozeni, "Uložné místo " + umisteni.ixs_ulm);
 		}
 
 		public void VyjmutiZUloznehoMista(GString ixsBaliku, GDateTime datZmena)
@@ -266,12 +251,12 @@ namespace Telvovio.Spi.Server
 			DataRow zup = Balik(ixsBaliku);
 			Zamek(zup, datZmena);
 			Ulozeni(zup, null, null, null, null, null, null, null, null);
-			Historie(zup, SpictyaEnum.ZmenaUlozeni, "Vyjmut z uložného místa");
+			Historie(zup["ixs_zup"], null, SpictyaEnum.ZmenaUlozeni, "Vyjmut z uložného místa");
 		}
 
 		static void Ulozeni(DataRow zup, GString ulm, params GDbType[] v)
 		{
-			Set(zup, "ixs_ulm", ulm, "umisteni", v[0], "police", v[1], "paprsek", v[2], "bm_pos", v[3], "bm", v[4], "kubatura", v[5], "vaha", v[6]);
+			Zmen(zup, "ixs_ulm", ulm, "umisteni", v[0], "police", v[1], "paprsek", v[2], "bm_pos", v[3], "bm", v[4], "kubatura", v[5], "vaha", v[6]);
 			foreach (DataRow r in Obsah(zup))
 				GSpiDatabase.Set(r, "ixs_ulm", ulm);
 		}
@@ -280,16 +265,15 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow v = Rows("spivzup", "ixs_zup", ixsZupOld).FirstOrDefault(r => Compare(r["ixp"], ixp.BaseValueTrimmed) == 0) ?? throw Chyba(23190615, ixp, ixsZupOld);
 			DataRow zup = Balik(ixsZupNew);
-			int poradi = Rows("spivzup", "ixs_zup", ixsZupNew).Select(r => Get<GInt32>(r, "poradi").Value).DefaultIfEmpty().Max() + 1;
-			GSpiDatabase.Set(v, "ixs_zup", ixsZupNew, "poradi", poradi);
-			Set(Entita(ixp), "ixs_zup", ixsZupNew, "ixs_ulm", zup["ixs_ulm"]);
+			GSpiDatabase.Set(v, "ixs_zup", ixsZupNew, "poradi", GDetailBalikuServer.DalsiPoradi(ixsZupNew));
+			Zmen(Entita(ixp), "ixs_zup", ixsZupNew, "ixs_ulm", zup["ixs_ulm"]);
 		}
 
 		public void OdebratVlastnika(GString ixp, GDateTime datZmena)
 		{
 			DataRow obj = Objekt(ixp);
 			Zamek(obj, datZmena);
-			Set(obj, JeBalik(obj) ? "ixs_fun_akt" : "ixs_fun", null);
+			Zmen(obj, JeBalik(obj) ? "ixs_fun_akt" : "ixs_fun", null);
 		}
 
 		#endregion Péče o uložené
@@ -300,7 +284,7 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow zup = Balik(ixsZup);
 			Zamek(zup, datZmena);
-			Set(zup, "skar_znak", skartZnak);
+			Zmen(zup, "skar_znak", skartZnak);
 		}
 
 		public void PrepoctiVse(GString ixsZup, GString ixsSUVlastnika, out int rokSkartaceNew, out int rokPredaniSpraNew, out string rozsahNew)
@@ -328,7 +312,7 @@ namespace Telvovio.Spi.Server
 			int od = zdroj.Min(rok), @do = zdroj.Max(rok);
 			rokSkartace = zdroj.Where(r => !(r["skar_lhuta"] is DBNull)).Select(r => rok(r) + 1 + Short(r, "skar_lhuta")).DefaultIfEmpty().Max();
 			rokSpra = zup["skar_lhuta_spra"] is DBNull ? 0 : @do + 1 + Short(zup, "skar_lhuta_spra");
-			Set(zup, "rok_skartace", rokSkartace == 0 ? null : (object)rokSkartace, "rok_predani_spra", rokSpra == 0 ? null : (object)rokSpra);
+			Zmen(zup, "rok_skartace", rokSkartace == 0 ? null : (object)rokSkartace, "rok_predani_spra", rokSpra == 0 ? null : (object)rokSpra);
 			if (vse)
 				GSpiDatabase.Set(zup, "rok_od", od, "rok_do", @do);
 			return od == @do ? od.ToString() : od + " - " + @do;
@@ -338,21 +322,21 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow obj = typRezimu == TypRezimuPraceSeznamu.SpisovnaBalik ? Balik(ixs) : Entita(ixs);
 			Zamek(obj, datZmena);
-			Set(obj, "rok_spo_uda", rokSpUdal);
+			Zmen(obj, "rok_spo_uda", rokSpUdal);
 		}
 
 		public void OdstranSpousteciUdalosti(GString ixsZup, GDateTime datZmena)
 		{
 			DataRow zup = Balik(ixsZup);
 			Zamek(zup, datZmena);
-			Set(zup, "rok_spo_uda", null);
+			Zmen(zup, "rok_spo_uda", null);
 		}
 
 		/// <summary>Poznámka ke skartačnímu řízení: u balíku i jeho obsahu, u dokumentu či spisu jen jemu.</summary>
 		public void UpdatePoznamkyKeSkartRizeni(GString ixs, TypRezimuPraceSeznamu typEntity, GString poznamka)
 		{
 			DataRow obj = typEntity == TypRezimuPraceSeznamu.SpisovnaBalik ? Balik(ixs) : Entita(ixs);
-			Set(obj, "poz_skar", poznamka);
+			Zmen(obj, "poz_skar", poznamka);
 			if (JeBalik(obj))
 				foreach (DataRow r in Obsah(obj))
 					GSpiDatabase.Set(r, "poz_skar", poznamka);
@@ -399,11 +383,7 @@ namespace Telvovio.Spi.Server
 					Db.Insert("spitspi", "ixp", ixp, "ixs_zup", Get<GString>(Find("spivzup", "ixp", ixp), "ixs_zup"), "ixs_fun", IxsFun, "smazat", 0);
 		}
 
-		void Vymaz(string table)
-		{
-			foreach (DataRow r in Rows(table, "ixs_fun", IxsFun).ToList())
-				r.Table.Rows.Remove(r);
-		}
+		void Vymaz(string table) { Smaz(Rows(table, "ixs_fun", IxsFun)); }
 
 		public void VymazatTempTabulky()
 		{

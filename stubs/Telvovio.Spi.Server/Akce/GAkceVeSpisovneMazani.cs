@@ -87,8 +87,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Vyjme entitu z balíků a její soubory zařadí do fronty mazání.</summary>
 		static void Zbytky(GString ixp)
 		{
-			foreach (DataRow v in Rows("spivzup", "ixp", ixp).ToList())
-				v.Table.Rows.Remove(v);
+			Smaz(Rows("spivzup", "ixp", ixp));
 			foreach (DataRow u in Rows("wflsulo", "ixp", ixp).ToList())
 				DoFronty(u);
 		}
@@ -142,12 +141,10 @@ namespace Telvovio.Spi.Server
 			DataRow n = Find("wflspidn", "ixp", dto.ixp) ?? throw Chyba(23190621, dto.ixp);
 			Zbytky(dto.ixp);
 			if (parametry != null && parametry.gin_del_wflvpis == "1")
-				foreach (DataRow h in Rows("wflhpis", "ixp", dto.ixp).ToList())
-					h.Table.Rows.Remove(h);
+				Smaz(Rows("wflhpis", "ixp", dto.ixp));
 			if (parametry != null && parametry.spi_del_trans_l == "1")
-				foreach (DataRow v in Rows("spisvyl", "ixs_obj", dto.ixp).ToList())
-					v.Table.Rows.Remove(v);
-			GSpiDatabase.Set(n, "dat_zmena", Now);
+				Smaz(Rows("spisvyl", "ixs_obj", dto.ixp));
+			Zmen(n);
 			if (dto.typ_duv_del != null && !dto.typ_duv_del.IsNull)
 				GSpiDatabase.Set(n, "typ_duv_del", dto.typ_duv_del);
 		}
@@ -178,7 +175,7 @@ namespace Telvovio.Spi.Server
 			foreach (GSbernyArchBalikDokSpisDataSet.SeznamRow p in (IEnumerable<GSbernyArchBalikDokSpisDataSet.SeznamRow>)pids ?? new GSbernyArchBalikDokSpisDataSet.SeznamRow[0])
 				foreach (GString ixs in new[] { p.ixs_zup, p.ixp_spis, p.ixp }.Where(i => !i.IsNullOrEmpty))
 				{
-					DataRow obj = Find("spizup", "ixs_zup", ixs) ?? Find("wflspid", "ixp", ixs);
+					DataRow obj = Najdi(ixs);
 					if (obj == null)
 						continue;
 					List<DataRow> vse = Obsah(obj);
@@ -202,7 +199,7 @@ namespace Telvovio.Spi.Server
 
 		static void Priznak(DataRow r, SpicdeuEnum priznak, string chyba = null)
 		{
-			GSpiDatabase.Set(r, "priz_del", (short)priznak, "chyba", chyba, "dat_zmena", Now);
+			Zmen(r, "priz_del", (short)priznak, "chyba", chyba);
 		}
 
 		public void SmazFilesDleSpitdel(out string report, out string error)

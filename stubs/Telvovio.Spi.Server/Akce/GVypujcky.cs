@@ -49,10 +49,7 @@ namespace Telvovio.Spi.Server
 		{
 			if (datVracNew == null || datVracNew.IsNull)
 				throw new GArgumentNullException(23190600, "datVracNew");
-			DataRow vyl = Find("spisvyl", "ixs_vyl", ixsVyp) ?? throw GAkceVeSpisovneServer.Chyba(23190602, ixsVyp);
-			if (Get<GInt16>(vyl, "prizvratit").Value != 1)
-				throw GAkceVeSpisovneServer.Chyba(23190603, ixsVyp);
-			GSpiDatabase.Set(vyl, "datum_termin", datVracNew);
+			GSpiDatabase.Set(GAkceVeSpisovneServer.KVraceni(ixsVyp), "datum_termin", datVracNew);
 		}
 	}
 
@@ -63,7 +60,7 @@ namespace Telvovio.Spi.Server
 
 		public GVypujcniListekDataSet.SeznamRow Detail(GString ixsVyl)
 		{
-			DataRow vyl = Find("spisvyl", "ixs_vyl", ixsVyl) ?? throw GAkceVeSpisovneServer.Chyba(23190602, ixsVyl);
+			DataRow vyl = GAkceVeSpisovneServer.Vyl(ixsVyl);
 			GVypujcniListekDataSet.SeznamRow row = Fill<GVypujcniListekDataSet.SeznamDataTable>(new[] { vyl })[0];
 			row.nazev = GVypujckyListServer.Nazev(vyl["ixs_obj"]);
 			return row;

@@ -18,17 +18,14 @@ namespace Telvovio.Spi.Server
 	{
 		static readonly string[] SchemaBalik =
 		{
-			"spizup: priz_nad:i2 pocet_pis:i4 pocet_j:i4 priz_skar:i2 skar_lhuta_spra:i2 rok_predani_spra:i2 priz_rok_sk_pre:i2 bm:d bm_pos:d kubatura:d vaha:d umisteni:s police:s paprsek:s poznamka:s "
+			"spizup: pocet_pis:i4 pocet_j:i4 priz_skar:i2 skar_lhuta_spra:i2 rok_predani_spra:i2 priz_rok_sk_pre:i2 bm:d bm_pos:d kubatura:d vaha:d umisteni:s police:s paprsek:s poznamka:s "
 				+ "ixs_su_od:s ixs_fun_od:s ixs_zmp_od:s ixs_spi_do:s ixs_fun_do:s dat_skartace:dt dat_uloz_spi:dt dat_prij_spi:dt zmenu_prov:s poz_skar:s s_fyz:i2 s_ele:i2 poc_krabic:i4 "
 				+ "rok_od:i2 rok_do:i2 priz_rok_prep:i2 pocet_listu:i4 pocet_j_fyz:i4 pocet_pis_fyz:i4 priz_poc_prep:i2 priz_skzn_prep:i2",
 			"spizupc: ixs_zup:s ixs_spi:s rok:i2 por_cislo:i4",
 			"spicsul: stav_sul:i2 nazev:s", "spicvyp: priz_vyp:i2 nazev:s", "spicskn: priz_skn:i2 nazev:s", "spictyz: kod_tyz:i2 nazev:s",
-			"wflspid: ixp_vyriz:s",
 		};
 
 		public GDetailBalikuServer(GUserProcess userProcess) : base(userProcess) { }
-
-		static DateTime Now { get { return DateTime.Now; } }
 
 		/// <summary>Řádek balíku; neexistuje-li, chyba "Balík nelze načíst".</summary>
 		internal static DataRow Balik(GString ixsZup)
@@ -38,20 +35,9 @@ namespace Telvovio.Spi.Server
 
 		static bool Eq(DataRow a, DataRow b, string column) { return Compare(a[column], b[column]) == 0; }
 
-		static int Param(string name, int def)
-		{
-			int i;
-			return int.TryParse(Db.GetParameter(name), out i) ? i : def;
-		}
-
 		static GNonFatalException Chyba(int textId, string prefix = null)
 		{
 			return new GNonFatalException(prefix + GResources.GetResourceText(textId));
-		}
-
-		internal void Historie(GString ixsZup, GString ixp, SpictyaEnum typ, string text)
-		{
-			Db.Insert("spihist", "ixs_zup", ixsZup, "ixp", ixp, "typ", (short)typ, "text", text, "ixs_fun", UserProcess.SessionInfo.IxsFun, "dat_zmena", Now);
 		}
 
 		/// <summary>Skartační znak a lhůta ze spisového plánu (prizSkZnPrep = 1, znak v plánu je), jinak zadané.</summary>
@@ -66,6 +52,12 @@ namespace Telvovio.Spi.Server
 				"skar_znak", spz != null ? spz["skar_znak"] : skZnak, "skar_lhuta", spz != null ? spz["skar_lhuta"] : skLhuta);
 		}
 
+		/// <summary>Spisový plán a znak, skartační znak a lhůta řádku r podle řádku z.</summary>
+		internal static void Profil(DataRow r, DataRow z)
+		{
+			GSpiDatabase.Set(r, "spis_pl", z["spis_pl"], "spis_znak", z["spis_znak"], "skar_znak", z["skar_znak"], "skar_lhuta", z["skar_lhuta"]);
+		}
+
 		/// <summary>Rok skartace = rok uzavření (rok_do, jinak rok vzniku) + 1 + lhůta; obdobně rok předání do správního archivu.</summary>
 		static bool RokSkartace(DataRow zup, GDateTime datVzniku, GInt16 skarLhuta, GInt16 skarLhutaSpra, out GInt16 rokSkartace, out GInt16 rokSpra)
 		{
@@ -75,13 +67,13 @@ namespace Telvovio.Spi.Server
 			return !rokSkartace.IsNull;
 		}
 
-		/// <summary>Přidělí balíku další číslo v roce ve spisovně (nemá-li tam číslo).</summary>
-		static void Cislo(GString ixsZup, GString ixsSpi)
+		/// <summary>Přidělí balíku další číslo v roce ve spisovně (nemá-li tam číslo; bez spisovny nic).</summary>
+		internal static void Cislo(GString ixsZup, GString ixsSpi)
 		{
-			if (Rows("spizupc", "ixs_zup", ixsZup).Any(r => Compare(r["ixs_spi"], ixsSpi.Value) == 0))
+			if (ixsSpi.IsNullOrEmpty || CisloVeSpisovne(ixsZup, ixsSpi) != null)
 				return;
 			short rok = (short)Now.Year;
-			int por = Rows("spizupc", "ixs_spi", ixsSpi).Where(r => (short)r["rok"] == rok).Select(r => (int)r["por_cislo"]).DefaultIfEmpty().Max() + 1;
+			int por = Rows("spizupc", "ixs_spi", ixsSpi).Where(r => Short(r, "rok") == rok).Select(r => (int)r["por_cislo"]).DefaultIfEmpty().Max() + 1;
 			Db.Insert("spizupc", "ixs_zup", ixsZup, "ixs_spi", ixsSpi, "rok", rok, "por_cislo", por);
 		}
 
@@ -242,7 +234,7 @@ namespace Telvovio.Spi.Server
 			DataRow zup = Balik(ixsZup);
 			if (ixsFun == null || ixsFun.IsNullOrEmpty)
 				throw Chyba(23120150);
-			GSpiDatabase.Set(zup, "ixs_fun_akt", ixsFun, "dat_zmena", Now);
+			Zmen(zup, "ixs_fun_akt", ixsFun);
 			if (Get<GInt16>(zup, "stav_sul") == (short)TypStavu.U_uzivatele)
 				GSpiDatabase.Set(zup, "ixs_spi_akt", Get<GString>(Find("ginsfun", "ixs_fun", ixsFun), "ixs_su"));
 			Historie(ixsZup, GString.Null, SpictyaEnum.ZmenaVlastnika, "Nový vlastník " + ixsFun);
@@ -263,13 +255,23 @@ namespace Telvovio.Spi.Server
 				throw new GNonFatalException(hlaska);
 			if (!JePovolenyPocetDokSpisVBaliku(ixsZup))
 				throw Chyba(23120175);
-			Db.Insert("spivzup", "ixs_zup", ixsZup, "ixp", ixp, "poradi", Rows("spivzup", "ixs_zup", ixsZup).Count() + 1, "priz_neevid", dok["priz_neevid"]);
-			GSpiDatabase.Set(dok, "ixs_zup", ixsZup, "dat_zmena", Now);
+			DoObsahu(ixsZup, dok);
+			Zmen(dok);
 			if (ixsSpi != null && !ixsSpi.IsNullOrEmpty)
 				GSpiDatabase.Set(dok, "ixs_spi", ixsSpi);
 			Prepocet(zup);
 			Historie(ixsZup, ixp, SpictyaEnum.Vlozeni, "Vložen " + ixp);
 		}
+
+		/// <summary>Vloží dokument nebo spis na konec obsahu balíku (spivzup a wflspid.ixs_zup).</summary>
+		internal static void DoObsahu(object ixsZup, DataRow dok)
+		{
+			Db.Insert("spivzup", "ixs_zup", ixsZup, "ixp", dok["ixp"], "poradi", DalsiPoradi(ixsZup), "priz_neevid", dok["priz_neevid"]);
+			GSpiDatabase.Set(dok, "ixs_zup", ixsZup);
+		}
+
+		/// <summary>Pořadí za poslední položkou obsahu balíku.</summary>
+		internal static int DalsiPoradi(object ixsZup) { return Rows("spivzup", "ixs_zup", ixsZup).Select(r => Get<GInt32>(r, "poradi").Value).DefaultIfEmpty().Max() + 1; }
 
 		/// <summary>Důvod, proč nelze vložit (null = lze): neexistuje, je v balíku či ve spisu, balík neaktivní, nemá profil; s kontrolou profil podle spi_kon_spz_zup.</summary>
 		static string KontrolaVlozeni(DataRow zup, DataRow dok, bool sKontrolou)
@@ -297,9 +299,7 @@ namespace Telvovio.Spi.Server
 		{
 			GString ixsZup = Get<GString>(vzup, "ixs_zup"), ixp = Get<GString>(vzup, "ixp");
 			vzup.Table.Rows.Remove(vzup);
-			DataRow dok = Find("wflspid", "ixp", ixp);
-			if (dok != null)
-				GSpiDatabase.Set(dok, "ixs_zup", null, "dat_zmena", Now);
+			Zmen(Find("wflspid", "ixp", ixp), "ixs_zup", null);
 			UlozPoradiObsahuBaliku(ixsZup, null);
 			if (prepocet)
 				Prepocet(Balik(ixsZup));
@@ -322,7 +322,7 @@ namespace Telvovio.Spi.Server
 				DataRow d = Find("wflspid", "ixp", r["ixp"]);
 				return d != null && Compare(d["priz_spis"], (short)1) == 0 ? Rows("wflspid", "ixp_spis", r["ixp"]).Count() : 1;
 			});
-			GSpiDatabase.Set(zup, "pocet_j", obsah.Count, "pocet_pis", pis, "dat_zmena", Now);
+			Zmen(zup, "pocet_j", obsah.Count, "pocet_pis", pis);
 		}
 
 		public void ZmenaSpisovehoZnakuBaliku(GString ixsZup, GString ixsSpi, GString spisPl, GString spisZnak,
@@ -330,10 +330,10 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow zup = Balik(ixsZup);
 			SetSpisZnak(zup, spisPl, spisZnak, prizSkZnPrep, skZnak, skLhuta);
-			GSpiDatabase.Set(zup, "rok_skartace", rokSkartace, "skar_lhuta_spra", skLhutaSprArchiv, "dat_zmena", Now);
+			Zmen(zup, "rok_skartace", rokSkartace, "skar_lhuta_spra", skLhutaSprArchiv);
 			if (prizEditVnor == 1)
 				foreach (DataRow r in Rows("spivzup", "ixs_zup", ixsZup))
-					GSpiDatabase.Set(Find("wflspid", "ixp", r["ixp"]), "spis_pl", zup["spis_pl"], "spis_znak", zup["spis_znak"], "skar_znak", zup["skar_znak"], "skar_lhuta", zup["skar_lhuta"]);
+					Profil(Find("wflspid", "ixp", r["ixp"]), zup);
 			Historie(ixsZup, GString.Null, SpictyaEnum.ZmenaSpisZnaku, "Spisový znak " + spisPl?.BaseValueTrimmed + "/" + spisZnak?.BaseValueTrimmed);
 		}
 
@@ -396,7 +396,7 @@ namespace Telvovio.Spi.Server
 				if (stav != (short)TypStavu.U_uzivatele && stav != (short)TypStavu.VPriprave)
 					throw Chyba(23120262);
 				bool p = pridel == 1;
-				GSpiDatabase.Set(zup, "stav_sul", (short)(p ? TypStavu.Vyrizeno : TypStavu.VPriprave), "ixs_spi_do", ixsSpiDo, "dat_zmena", Now);
+				Zmen(zup, "stav_sul", (short)(p ? TypStavu.Vyrizeno : TypStavu.VPriprave), "ixs_spi_do", ixsSpiDo);
 				if (p)
 					Cislo(ixsZup, ixsSpiDo);
 				Historie(ixsZup, GString.Null, SpictyaEnum.Prideleni, (p ? "Přidělen spisovně " : "V přípravě pro spisovnu ") + ixsSpiDo);
@@ -406,7 +406,7 @@ namespace Telvovio.Spi.Server
 				DataRow c = stav == (short)TypStavu.Vyrizeno ? CisloVeSpisovne(ixsZup, spiDo) : null;
 				if (c != null)
 					c.Table.Rows.Remove(c);
-				GSpiDatabase.Set(zup, "stav_sul", (short)(stav == (short)TypStavu.Vyrizeno ? TypStavu.VPriprave : TypStavu.U_uzivatele), "dat_zmena", Now);
+				Zmen(zup, "stav_sul", (short)(stav == (short)TypStavu.Vyrizeno ? TypStavu.VPriprave : TypStavu.U_uzivatele));
 				if (stav == (short)TypStavu.VPriprave)
 					GSpiDatabase.Set(zup, "ixs_spi_do", null);
 				Historie(ixsZup, GString.Null, SpictyaEnum.StornoPrideleni, "Storno přidělení spisovně " + spiDo);

@@ -38,7 +38,7 @@ namespace Telvovio.Spi.Server
 			DataRow r = Db.Insert("wflspid", "ixp", d.ixp, "priz_neevid", 1, "priz_spis", 0, "priz_vyp", 0, "stav_sul", 0,
 				"ixs_su", UserProcess.SessionInfo.IxsSu, "ixs_fun", UserProcess.SessionInfo.IxsFun, "dat_zmena", DateTime.Now);
 			if (zup != null)
-				GSpiDatabase.Set(r, "spis_pl", zup["spis_pl"], "spis_znak", zup["spis_znak"], "skar_znak", zup["skar_znak"], "skar_lhuta", zup["skar_lhuta"]);
+				GDetailBalikuServer.Profil(r, zup);
 			Zapis(r, d);
 			if (zup != null)
 				new GDetailBalikuServer(UserProcess).Vlozit(d.ixs_zup, d.ixp, GString.Null, false);
@@ -59,7 +59,7 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow r = Neevid(neevidDokSpis?.ixp);
 			Zapis(r, neevidDokSpis);
-			GSpiDatabase.Set(r, "dat_zmena", DateTime.Now);
+			Zmen(r);
 		}
 
 		public GString GenerateIxpDokSpis()
@@ -69,7 +69,7 @@ namespace Telvovio.Spi.Server
 
 		public void SetIxbElPrilohy(GString ixp, GString ixbElPrilohy)
 		{
-			GSpiDatabase.Set(Neevid(ixp), "ixb_el_prilohy", ixbElPrilohy, "dat_zmena", DateTime.Now);
+			Zmen(Neevid(ixp), "ixb_el_prilohy", ixbElPrilohy);
 		}
 
 		public GString GetIxbElPrilohy(GString ixp)

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Telvovio.General;
 using Telvovio.General.ApplicationClient;
+using Telvovio.Spi.Interface;
 
 namespace Telvovio.Spi.Server
 {
@@ -28,6 +29,8 @@ namespace Telvovio.Spi.Server
 			}
 		}
 
+		protected static DateTime Now { get { return DateTime.Now; } }
+
 		protected static IEnumerable<DataRow> Rows(string table) { return Db[table].Rows.Cast<DataRow>(); }
 
 		/// <summary>Řádky tabulky, jejichž sloupec má danou hodnotu.</summary>
@@ -39,6 +42,47 @@ namespace Telvovio.Spi.Server
 
 		/// <summary>První řádek, jehož sloupec má danou hodnotu, nebo null.</summary>
 		protected static DataRow Find(string table, string column, object value) { return Rows(table, column, value).FirstOrDefault(); }
+
+		/// <summary>Hodnota pro porovnání se sloupcem (G hodnota nebo hodnota CLR).</summary>
+		protected static object V(object value) { return value is GDbType g ? g.DbValue : value ?? DBNull.Value; }
+
+		/// <summary>Sloupec řádku má hodnotu value.</summary>
+		protected static bool Eq(DataRow r, string column, object value) { return Compare(r[column], V(value)) == 0; }
+
+		/// <summary>Hodnota je null, G null nebo samé mezery.</summary>
+		protected static bool Prazdne(object value) { object v = V(value); return v is DBNull || v.ToString().Trim().Length == 0; }
+
+		/// <summary>Odstraní řádky z jejich tabulek.</summary>
+		protected static void Smaz(IEnumerable<DataRow> rows)
+		{
+			foreach (DataRow r in rows.ToList())
+				r.Table.Rows.Remove(r);
+		}
+
+		/// <summary>Nastaví sloupce řádku (null = nic) a datum změny.</summary>
+		protected static void Zmen(DataRow r, params object[] columnValues)
+		{
+			if (r == null)
+				return;
+			GSpiDatabase.Set(r, columnValues);
+			GSpiDatabase.Set(r, "dat_zmena", Now);
+		}
+
+		/// <summary>Hodnota sloupce typu short, 0 pro prázdnou (i chybí-li řádek).</summary>
+		protected static short Short(DataRow r, string column = "stav_sul") { return Get<GInt16>(r, column).Value; }
+
+		/// <summary>Celočíselný parametr databáze, def když není.</summary>
+		protected static int Param(string name, int def)
+		{
+			int i;
+			return int.TryParse(Db.GetParameter(name), out i) ? i : def;
+		}
+
+		/// <summary>Zápis do historie balíku (spihist) funkcí přihlášeného uživatele.</summary>
+		protected void Historie(object ixsZup, object ixp, SpictyaEnum typ, string text)
+		{
+			Db.Insert("spihist", "ixs_zup", ixsZup, "ixp", ixp, "typ", (short)typ, "text", text, "ixs_fun", UserProcess.SessionInfo.IxsFun, "dat_zmena", Now);
+		}
 
 		/// <summary>G hodnota sloupce.</summary>
 		public static T Get<T>(DataRow row, string column) where T : GDbType, new()

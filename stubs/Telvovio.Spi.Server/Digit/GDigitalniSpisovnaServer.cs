@@ -41,7 +41,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Dokument, spis (wflspid) nebo balík (spizup) ixp.</summary>
 		internal static DataRow Entita(GString ixp)
 		{
-			return Find("wflspid", "ixp", ixp) ?? Find("spizup", "ixs_zup", ixp) ?? throw new GNonFatalException("Dokument, spis ani balík " + ixp + " neexistuje.");
+			return GAkceVeSpisovneServer.Najdi(ixp) ?? throw new GNonFatalException("Dokument, spis ani balík " + ixp + " neexistuje.");
 		}
 
 		public void UpdateStavExt(GString ixp, SpicsexEnum typ)
@@ -99,7 +99,7 @@ namespace Telvovio.Spi.Server
 			{
 				duvod = "SIP balíček není platný archiv zip.";
 			}
-			GSpiDatabase.Set(row, "stav", (short)(duvod == null ? SpicinbEnum.Archivovano : SpicinbEnum.Odmitnuto), "duvod", duvod, "dat_zmena", DateTime.Now);
+			Zmen(row, "stav", (short)(duvod == null ? SpicinbEnum.Archivovano : SpicinbEnum.Odmitnuto), "duvod", duvod);
 		}
 
 		internal static byte[] Obsah(DataRow row) { return Convert.FromBase64String((string)row["obsah"]); }
@@ -181,7 +181,7 @@ namespace Telvovio.Spi.Server
 			DataRow entita = row["ixp"] is DBNull ? Rows("wflspid", "ixb_sip", ixbSip).Concat(Rows("spizup", "ixb_sip", ixbSip)).FirstOrDefault() : Entita(Get<GString>(row, "ixp"));
 			if (entita == null)
 				throw new GNonFatalException("Balíček SIP " + ixbSip + " nepatří žádnému dokumentu, spisu ani balíku.");
-			GString ixp = Get<GString>(entita, entita.Table.TableName == "spizup" ? "ixs_zup" : "ixp"), id = Get<GString>(row, "id_ext");
+			GString ixp = GAkceVeSpisovneServer.Id(entita), id = Get<GString>(row, "id_ext");
 			byte[] aip = Obsah(row);
 			GString ixbAip = Ele.VlozEDokument(ixp, "AIP", "AIP_" + id + ".zip", aip);
 			string hash = Hash(aip);
@@ -331,15 +331,9 @@ namespace Telvovio.Spi.Server
 		void Nastav(string table, string column, GString login, List<GString> hodnoty)
 		{
 			string l = Uzivatel(login);
-			Smaz(table, l);
+			Smaz(Rows(table, "login", l));
 			foreach (GString h in (hodnoty ?? new List<GString>()).Where(h => (object)h != null && !h.IsNullOrWhiteSpace).Distinct())
 				Db.Insert(table, "login", l, column, h);
-		}
-
-		static void Smaz(string table, string login)
-		{
-			foreach (DataRow r in Rows(table, "login", login).ToList())
-				Db[table].Rows.Remove(r);
 		}
 
 		public void SetUserRoles_DESA(GString login, List<GString> role) { Nastav("desarole", "role", login, role); }
@@ -350,7 +344,7 @@ namespace Telvovio.Spi.Server
 		{
 			string login = Uzivatel(user?.login);
 			foreach (string table in new[] { "desausr", "desarole", "desalok" })
-				Smaz(table, login);
+				Smaz(Rows(table, "login", login));
 		}
 
 		public GDesaUsersDto GetUsers_DESA()
@@ -394,7 +388,7 @@ namespace Telvovio.Spi.Server
 			if (tl == null)
 				tl = Db.Insert("spizup", "ixs_zup", Db.NewId("ZUP"), "ixs_zup_nad", ixsZup, "ixs_spi_akt", nad["ixs_spi_akt"], "ixs_fun_akt", nad["ixs_fun_akt"],
 					"nazev", "Transakční log " + nad["nazev"], "stav_sul", nad["stav_sul"], "kod_tyz", TransLog, "dat_vzniku", DateTime.Now);
-			GSpiDatabase.Set(tl, "ixb_trans_log", ixb, "dat_zmena", DateTime.Now);
+			Zmen(tl, "ixb_trans_log", ixb);
 		}
 
 		public GString GetIxbTransLogu(GString ixsZup, out GString ixsZupTransLog)

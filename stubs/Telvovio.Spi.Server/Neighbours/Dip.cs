@@ -13,7 +13,7 @@ namespace Telvovio.Spi.Server
 
 		public byte[] VytvoritDipBalicek(GString ixp, GString ixsVyl, out string nazevSouboru)
 		{
-			DataRow vyl = ixsVyl == null || ixsVyl.IsNullOrEmpty ? null : Find("spisvyl", "ixs_vyl", ixsVyl) ?? throw GAkceVeSpisovneServer.Chyba(23190602, ixsVyl);
+			DataRow vyl = ixsVyl == null || ixsVyl.IsNullOrEmpty ? null : GAkceVeSpisovneServer.Vyl(ixsVyl);
 			GString[] roots;
 			return GSipServer.Zip(ixp, "DIP", true, vyl, out nazevSouboru, out roots);
 		}

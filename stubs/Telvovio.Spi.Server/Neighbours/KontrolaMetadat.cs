@@ -19,7 +19,7 @@ namespace Telvovio.Spi.Server
 
 		public bool KontrolaMetadat(GString ixs, TypWflObjektu typObjektu, GInt16 rozsah, GInt16 uroven, out string hlaska)
 		{
-			DataRow obj = Find("spizup", "ixs_zup", ixs) ?? Find("wflspid", "ixp", ixs);
+			DataRow obj = GAkceVeSpisovneServer.Najdi(ixs);
 			if (obj == null)
 			{
 				hlaska = GResources.GetResourceText(23190601, ixs);
@@ -33,7 +33,7 @@ namespace Telvovio.Spi.Server
 			{
 				string[] prazdne = new[] { GAkceVeSpisovneServer.JeBalik(r) ? "nazev" : "vec" }.Concat(Povinne).Where(c => r[c].ToString().Trim().Length == 0).ToArray();
 				if (prazdne.Length > 0)
-					chybi.AppendLine(GResources.GetResourceText(23190625, r[GAkceVeSpisovneServer.JeBalik(r) ? "ixs_zup" : "ixp"], string.Join(", ", prazdne)));
+					chybi.AppendLine(GResources.GetResourceText(23190625, GAkceVeSpisovneServer.Id(r), string.Join(", ", prazdne)));
 			}
 			hlaska = chybi.Length == 0 ? string.Empty : GResources.GetResourceText(23120190) + Environment.NewLine + chybi;
 			return chybi.Length == 0;

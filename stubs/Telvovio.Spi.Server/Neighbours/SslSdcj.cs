@@ -13,8 +13,15 @@ namespace Telvovio.Spi.Server
 	{
 		public GDetSslsdcj(GUserProcess userProcess) : base(userProcess) { }
 
-		/// <summary>Řádky wflspid s ixp_spis = spis; s vnořenými i obsah vložených spisů.</summary>
 		public GObsahSpisuDataSet ObsahSpisu(GString ixpSpis, bool vcetneVnorenych)
+		{
+			GObsahSpisuDataSet ds = new GObsahSpisuDataSet();
+			ds.Seznam.Merge(Fill<GObsahSpisuDataSet.SeznamDataTable>(Obsah(ixpSpis, vcetneVnorenych)));
+			return ds;
+		}
+
+		/// <summary>Řádky wflspid s ixp_spis = spis; s vnořenými i obsah vložených spisů.</summary>
+		internal static List<DataRow> Obsah(object ixpSpis, bool vcetneVnorenych)
 		{
 			List<DataRow> obsah = new List<DataRow>();
 			Queue<object> spisy = new Queue<object>(new object[] { ixpSpis });
@@ -25,9 +32,7 @@ namespace Telvovio.Spi.Server
 					if (vcetneVnorenych && Compare(row["priz_spis"], (short)1) == 0)
 						spisy.Enqueue(row["ixp"]);
 				}
-			GObsahSpisuDataSet ds = new GObsahSpisuDataSet();
-			ds.Seznam.Merge(Fill<GObsahSpisuDataSet.SeznamDataTable>(obsah));
-			return ds;
+			return obsah;
 		}
 	}
 }

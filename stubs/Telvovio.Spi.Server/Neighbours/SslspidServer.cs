@@ -11,7 +11,7 @@ namespace Telvovio.Spi.Server
 	/// <summary>Spisový profil: spisový plán, znak, skartační znak a lhůta dokumentu nebo spisu; bez spisového znaku a skartačního znaku profil není.</summary>
 	public class GDetSslspidServer : GServerObject, IGDetSslspid
 	{
-		static readonly string[] SchemaSslspid = { "wflspid: skar_znak2:s skar_lhuta2:i2 rok_skartace:i2 rok_spo_uda:i2" };
+		static readonly string[] SchemaSslspid = { "wflspid: skar_znak2:s skar_lhuta2:i2 rok_skartace:i2" };
 
 		public GDetSslspidServer(GUserProcess userProcess) : base(userProcess) { }
 

@@ -64,9 +64,7 @@ namespace Telvovio.Spi.Server
 
 		public void SmazVsechnyZaznamy()
 		{
-			foreach (DataRow r in Rows("ssltprd", "ixs_fun", UserProcess.SessionInfo.IxsFun).ToList())
-				r.Delete();
-			Db["ssltprd"].AcceptChanges();
+			Smaz(Rows("ssltprd", "ixs_fun", UserProcess.SessionInfo.IxsFun));
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Telvovio.Spi.Server
 		public DataTable SeznamKPrevzetiZJineAgendy(params GFilter<FilWflspid>[] filters)
 		{
 			string spi = Spi;
-			return Fill<DokSpisListDataSet.SeznamDataTable>(Where(Rows("wflspid").Where(e => Stav(e, "typ_ag") != 0 && LzePrevzit(e, spi)), filters,
+			return Fill<DokSpisListDataSet.SeznamDataTable>(Where(Rows("wflspid").Where(e => Short(e, "typ_ag") != 0 && LzePrevzit(e, spi)), filters,
 				f => f == FilWflspid.DatumAktualizace ? "dat_zmena" : f == FilWflspid.DatumPripojenoDoOddIdok ? "dat_pripoj" : "typ_ag"));
 		}
 	}

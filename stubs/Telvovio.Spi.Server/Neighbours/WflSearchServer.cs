@@ -17,7 +17,7 @@ namespace Telvovio.Spi.Server
 	/// </summary>
 	public class GWflSearchServer : GServerObject, IGWflSearch
 	{
-		static readonly string[] SchemaWflSearch = { "spizup: stav_aip:i2 stav_pop:i2 stav_pov:i2 priz_ext:i2 id_ext_spis:s ixb_aip:s" };
+		static readonly string[] SchemaWflSearch = { "spizup: stav_aip:i2 stav_pop:i2 stav_pov:i2 priz_ext:i2" };
 
 		public GWflSearchServer(GUserProcess userProcess) : base(userProcess) { }
 
@@ -30,8 +30,7 @@ namespace Telvovio.Spi.Server
 		public GSeznamBalikuDataSet.SeznamDataTable SeznamBalikuKVlozeni<T>(int oblastHledani, GFilter<T>[] filtr) where T : struct
 		{
 			GSeznamBalikuDataSet.SeznamDataTable table = Hledat(true, oblastHledani, filtr, true);
-			foreach (DataRow r in ((DataTable)table).Rows.Cast<DataRow>().Where(r => IGSpiCommon.Neaktivni((short)r["stav_sul"]) || (short)r["stav_sul"] == (short)TypStavu.Vyrizeno).ToList())
-				((DataTable)table).Rows.Remove(r);
+			Smaz(((DataTable)table).Rows.Cast<DataRow>().Where(r => IGSpiCommon.Neaktivni((short)r["stav_sul"]) || (short)r["stav_sul"] == (short)TypStavu.Vyrizeno));
 			return table;
 		}
 
@@ -59,7 +58,7 @@ namespace Telvovio.Spi.Server
 								r[c] = zup[c.ColumnName];
 						GSpiDatabase.Set(r, "typ_polozky", (short)CCTypPolozky.Balik, "ixs_su_akt", zup["ixs_spi_akt"], "ixs_ulm", ulm?["ixs_ulm"], "kod_bud", misto?["budova_kod"],
 							"kod_seg", misto?["segment_kod"], "kod_mst", misto?["mistnost_kod"], "rok", zup["rok_predani_spra"], "dat_prijmu", zup["dat_prij_spi"], "dat_aktual", zup["dat_zmena"],
-							"ixb_skar_aip", zup["ixb_aip"], "vec_dokumentu", vec, "vec_rady", vec);
+							"ixb_skar_aip", zup["ixb_aip"], "id_ext_spis", zup["id_ext_spi"], "vec_dokumentu", vec, "vec_rady", vec);
 						foreach (string c in new[] { "stav_aip", "stav_pop", "stav_pov", "priz_ext" })
 							if (r[c] is DBNull)
 								r[c] = (short)0;

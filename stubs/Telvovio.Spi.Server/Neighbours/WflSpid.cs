@@ -16,7 +16,7 @@ namespace Telvovio.Spi.Server
 		public GDetWflspid(GUserProcess userProcess) : base(userProcess) { }
 
 		/// <summary>Evidovaný dokument nebo spis ixp, null když není.</summary>
-		public static DataRow Evidovany(GString ixp)
+		static DataRow Evidovany(GString ixp)
 		{
 			return (object)ixp == null || ixp.IsNullOrEmpty ? null : Rows("wflspid", "ixp", ixp).FirstOrDefault(r => Compare(r["priz_neevid"], (short)1) != 0);
 		}
@@ -59,7 +59,7 @@ namespace Telvovio.Spi.Server
 		public bool JeBalik(GString ixsZup, out bool jeVeSpisovne)
 		{
 			DataRow zup = Find("spizup", "ixs_zup", ixsZup);
-			short stav = zup == null || zup["stav_sul"] is DBNull ? (short)0 : (short)zup["stav_sul"];
+			short stav = Short(zup);
 			jeVeSpisovne = zup != null && !(zup["ixs_spi_akt"] is DBNull) && (stav == 20 || stav == 17);
 			return zup != null;
 		}

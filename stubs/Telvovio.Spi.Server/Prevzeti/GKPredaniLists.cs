@@ -15,7 +15,7 @@ namespace Telvovio.Spi.Server
 		public GSpitpreDataSet.SeznamDataTable SeznamDoSpisovny(params GFilter<FilSpitpre>[] filters)
 		{
 			string spi = Spi;
-			return SeznamBaliku<GSpitpreDataSet.SeznamDataTable>("spitpre", Where(Rows("spizup").Where(z => VeSpisovne(z, spi, "ixs_spi_akt") && Stav(z, "priz_vyp") == 0), filters));
+			return SeznamBaliku<GSpitpreDataSet.SeznamDataTable>("spitpre", Where(Rows("spizup").Where(z => VeSpisovne(z, spi, "ixs_spi_akt") && Short(z, "priz_vyp") == 0), filters));
 		}
 
 		/// <summary>Balíky aktivní spisovny s rokem předání do správního archivu, na daných uložných místech (žádné = všechny).</summary>

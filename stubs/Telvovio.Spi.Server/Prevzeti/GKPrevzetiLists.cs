@@ -15,7 +15,7 @@ namespace Telvovio.Spi.Server
 	{
 		public GKPrevzetiLists(GUserProcess userProcess) : base(userProcess) { }
 
-		IEnumerable<DataRow> Seznam() { return Rows("spitspi", "ixs_fun_usr", Fun); }
+		IEnumerable<DataRow> Seznam() { return Rows("spitspi", "ixs_fun", Fun); }
 
 		/// <summary>Hodnota parametru filtru (operátor se nečte), null když není zadán.</summary>
 		static object Par(GFilter<FilSpitspi>[] filters, FilSpitspi field)
@@ -46,17 +46,14 @@ namespace Telvovio.Spi.Server
 			short typ = Convert.ToInt16(Par(filters, FilSpitspi.OznarTyp) ?? 0);
 			if (plnitTempTable && typ != 1)
 			{
-				foreach (DataRow r in Seznam().Where(r => Stav(r, "oznar_typ") != 1).ToList())
-					r.Table.Rows.Remove(r);
+				Smaz(Seznam().Where(r => Short(r, "oznar_typ") != 1));
 				foreach (DataRow e in Rows("wflspid").Where(e => LzePrevzit(e, spi) && Vyhovuje(e, filters)).ToList())
-					Db.Insert("spitspi", "ixs_fun_usr", Fun, "ixp", e["ixp"], "priz_spis", e["priz_spis"], "oznar_typ", typ);
+					Db.Insert("spitspi", "ixs_fun", Fun, "ixp", e["ixp"], "priz_spis", e["priz_spis"], "oznar_typ", typ);
 			}
 			object umisteni = Par(filters, FilSpitspi.FilIxsUmisteni);
-			List<DataRow> list = Seznam().Where(r => (typ == 0 || Stav(r, "oznar_typ") == typ) && (umisteni == null || Eq(r, "ixs_umisteni", umisteni)))
+			List<DataRow> list = Seznam().Where(r => (typ == 0 || Short(r, "oznar_typ") == typ) && (umisteni == null || Eq(r, "ixs_umisteni", umisteni)))
 				.Select(r => Find("wflspid", "ixp", r["ixp"])).Where(e => e != null && LzePrevzit(e, spi) && Vyhovuje(e, filters)).ToList();
-			int limit;
-			if (!int.TryParse(Db.GetParameter("spi_limit_prevzeti"), out limit))
-				limit = 1000;
+			int limit = Param("spi_limit_prevzeti", 1000);
 			nadLimitem = list.Count > limit;
 			return Fill<DokSpisListDataSet.SeznamDataTable>(list.Take(limit));
 		}
@@ -74,20 +71,19 @@ namespace Telvovio.Spi.Server
 		{
 			string spi = Spi;
 			if (Ano(filters, FilSpitspi.Smazat))
-				foreach (DataRow r in Seznam().Where(r => Stav(r, "oznar_typ") == 1).ToList())
-					r.Table.Rows.Remove(r);
+				Smaz(Seznam().Where(r => Short(r, "oznar_typ") == 1));
 			object ixp = Par(filters, FilSpitspi.Ixp), su = Par(filters, FilSpitspi.IxsZup);
 			if (ixp == null)
 				return;
 			DataRow e = Entita(GDbType.From<GString>(ixp), r => LzePrevzit(r, spi) && (su == null || Eq(r, "ixs_su", su)));
-			if (!Seznam().Any(r => Eq(r, "ixp", e["ixp"]) && Stav(r, "oznar_typ") == 1))
-				Db.Insert("spitspi", "ixs_fun_usr", Fun, "ixp", e["ixp"], "priz_spis", e["priz_spis"], "oznar_typ", 1, "ixs_umisteni", Par(filters, FilSpitspi.FilIxsUmisteni));
+			if (!Seznam().Any(r => Eq(r, "ixp", e["ixp"]) && Short(r, "oznar_typ") == 1))
+				Db.Insert("spitspi", "ixs_fun", Fun, "ixp", e["ixp"], "priz_spis", e["priz_spis"], "oznar_typ", 1, "ixs_umisteni", Par(filters, FilSpitspi.FilIxsUmisteni));
 		}
 
 		/// <summary>Balík připravený k převzetí do spisovny spi (ne předaný z jiné spisovny).</summary>
 		static bool Pripraven(DataRow z, string spi)
 		{
-			short s = Stav(z);
+			short s = Short(z);
 			return (s == KPredani || s == Predano || s == Vyrizeno || s == Pridelen) && !ZeSpisovny(z, spi)
 				&& (Eq(z, "ixs_spi_do", spi) || (Prazdne(z["ixs_spi_do"]) && (Prazdne(z["ixs_spi_akt"]) || Eq(z, "ixs_spi_akt", spi))));
 		}
@@ -95,7 +91,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Balík předaný z jiné spisovny spisovně spi.</summary>
 		static bool ZeSpisovny(DataRow z, string spi)
 		{
-			return Stav(z) == Predano && Eq(z, "ixs_spi_do", spi) && !Prazdne(z["ixs_spi_akt"]) && !Eq(z, "ixs_spi_akt", spi);
+			return Short(z) == Predano && Eq(z, "ixs_spi_do", spi) && !Prazdne(z["ixs_spi_akt"]) && !Eq(z, "ixs_spi_akt", spi);
 		}
 
 		public GBalikListDataSet.SeznamDataTable SeznamPripravenychBaliku(params GFilter<FilSpiszup>[] filters)
@@ -127,8 +123,8 @@ namespace Telvovio.Spi.Server
 				DataRow e = entity[0];
 				ixsBaliku = Db.NewId("ZUP");
 				zup = Db.Insert("spizup", "ixs_zup", ixsBaliku, "nazev", e["vec"], "ixs_spi_akt", spi, "ixs_fun_akt", ixsFun, "ixs_ulm", ixsUmisteni, "stav_sul", Ulozeno,
-					"priz_vyp", 0, "priz_skn", 0, "spis_pl", e["spis_pl"], "spis_znak", e["spis_znak"], "skar_znak", e["skar_znak"], "skar_lhuta", e["skar_lhuta"],
-					"dat_vzniku", DateTime.Now, "dat_prij_spi", DateTime.Now, "dat_zmena", DateTime.Now);
+					"priz_vyp", 0, "priz_skn", 0, "dat_vzniku", Now, "dat_prij_spi", Now, "dat_zmena", Now);
+				GDetailBalikuServer.Profil(zup, e);
 			}
 			foreach (DataRow e in entity)
 			{
@@ -143,8 +139,7 @@ namespace Telvovio.Spi.Server
 				}
 				if (zup != null)
 					DoBaliku(e, zup);
-				foreach (DataRow r in Rows("spitspi", "ixp", e["ixp"]).ToList())
-					r.Table.Rows.Remove(r);
+				Smaz(Rows("spitspi", "ixp", e["ixp"]));
 			}
 		}
 
@@ -154,9 +149,8 @@ namespace Telvovio.Spi.Server
 			Povinne(ixsFun);
 			string spi = Spi;
 			DataRow zup = Balik(ixsBaliku, z => Pripraven(z, spi));
-			GSpiDatabase.Set(zup, "stav_sul", Ulozeno, "ixs_spi_akt", spi, "ixs_fun_akt", ixsFun, "ixs_spi_do", null, "ixs_fun_do", null, "dat_prij_spi", DateTime.Now, "dat_zmena", DateTime.Now);
 			List<DataRow> obsah = ObsahBaliku(zup);
-			Vlastnik(obsah, Ulozeno, spi, ixsSu, ixsFun);
+			Prevzit(zup, obsah, spi, ixsSu, ixsFun);
 			if (uzavrit)
 				obsah.ForEach(r => GSpiDatabase.Set(r, "s_uzav", 1));
 		}
@@ -169,7 +163,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Vyřízen (uzavřen): příznak, jinak stav písemnosti od prahu (20, 30) mimo písemnosti spisové služby (typ_ag 0, 20, 190 se s_ssl 1).</summary>
 		static bool Hotovo(DataRow r, string priznak, short prah)
 		{
-			return Stav(r, priznak) == 1 || (!(new short[] { 0, 20, 190 }.Contains(Stav(r, "typ_ag")) && Stav(r, "s_ssl") == 1) && Stav(r, "stav_pis") >= prah);
+			return Short(r, priznak) == 1 || (!(new short[] { 0, 20, 190 }.Contains(Short(r, "typ_ag")) && Short(r, "s_ssl") == 1) && Short(r, "stav_pis") >= prah);
 		}
 
 		/// <summary>Kontrola pracovního seznamu uživatele: chyba, když je prázdný, něco z něj nelze převzít (od jiného předávajícího) nebo umístění nepatří spisovně;
@@ -196,7 +190,7 @@ namespace Telvovio.Spi.Server
 				}
 				foreach (DataRow r in SObsahem(e))
 				{
-					string nazev = GResources.GetResourceText(Stav(r, "priz_spis") == 1 ? 23120081 : 23120082) + " " + r["ixp"] + " ";
+					string nazev = GResources.GetResourceText(Short(r, "priz_spis") == 1 ? 23120081 : 23120082) + " " + r["ixp"] + " ";
 					if (!Hotovo(r, "s_vyriz", 20))
 						varovani.AppendLine(nazev + GResources.GetResourceText(23120159));
 					if (!Hotovo(r, "s_uzav", 30))
@@ -216,8 +210,7 @@ namespace Telvovio.Spi.Server
 		/// <summary>Odstraní z pracovního seznamu uživatele řádky s daným umístěním.</summary>
 		public void SmazatUmisteni(GString ixsUmisteni)
 		{
-			foreach (DataRow r in Seznam().Where(r => Eq(r, "ixs_umisteni", ixsUmisteni)).ToList())
-				r.Table.Rows.Remove(r);
+			Smaz(Seznam().Where(r => Eq(r, "ixs_umisteni", ixsUmisteni)));
 		}
 
 		public void ZmenitSpisovyZnak(GString[] pids, ZmenaSpisZnakuStru value) { SpisovyZnak(pids, value); }

@@ -42,9 +42,9 @@ namespace Telvovio.Spi.Server
 		{
 			Povinne(ixsFun);
 			string spi = Spi;
-			foreach (DataRow e in (pids ?? new GString[0]).Select(p => Entita(p, r => Stav(r) == Jinde && LzePrevzit(r, spi))).ToList())
+			foreach (DataRow e in (pids ?? new GString[0]).Select(p => Entita(p, r => Short(r) == Jinde && LzePrevzit(r, spi))).ToList())
 				foreach (DataRow r in SObsahem(e))
-					GSpiDatabase.Set(r, "stav_sul", Predano, "ixs_spi", spi, "ixs_su_pre", ixsSu, "ixs_fun_pre", ixsFun, "dat_zmena", DateTime.Now);
+					Zmen(r, "stav_sul", Predano, "ixs_spi", spi, "ixs_su_pre", ixsSu, "ixs_fun_pre", ixsFun);
 		}
 
 		public void VlozitDoBaliku(GString[] pids, GString ixsBaliku)
@@ -78,7 +78,7 @@ namespace Telvovio.Spi.Server
 			DataRow zup = Balik(ixsZup, z => VeSpisovne(z, spi, "ixs_spi_akt"));
 			List<DataRow> obsah = ObsahBaliku(zup);
 			Umistit(obsah.Append(zup), null, null, null, null);
-			GSpiDatabase.Set(zup, "stav_sul", Jinde, "ixs_spi_akt", null, "ixs_fun_akt", predat ? V(ixsFunDo) : zup["ixs_fun_akt"], "dat_zmena", DateTime.Now);
+			Zmen(zup, "stav_sul", Jinde, "ixs_spi_akt", null, "ixs_fun_akt", predat ? V(ixsFunDo) : zup["ixs_fun_akt"]);
 			foreach (DataRow r in obsah)
 				Vlastnik(new[] { r }, Jinde, null, predat ? V(ixsSuDo) : r["ixs_su"], predat ? V(ixsFunDo) : r["ixs_fun"]);
 		}
@@ -101,7 +101,7 @@ namespace Telvovio.Spi.Server
 			string spi = Spi;
 			foreach (DataRow zup in (pids ?? new GString[0]).Select(p => Balik(p, z => VeSpisovne(z, spi, "ixs_spi_akt"))).ToList())
 			{
-				GSpiDatabase.Set(zup, "bm_pos", umisteni.bm_pos, "bm", umisteni.bm, "kubatura", umisteni.kubatura, "vaha", umisteni.vaha, "dat_uloz_spi", DateTime.Now, "dat_zmena", DateTime.Now);
+				Zmen(zup, "bm_pos", umisteni.bm_pos, "bm", umisteni.bm, "kubatura", umisteni.kubatura, "vaha", umisteni.vaha, "dat_uloz_spi", Now);
 				Umistit(ObsahBaliku(zup).Append(zup), umisteni.ixs_ulm, umisteni.umisteni, umisteni.police, umisteni.paprsek);
 			}
 		}

@@ -26,7 +26,6 @@ namespace Telvovio.Spi.Server
 			"spiskab: ixs_ska:s ixs_zup:s ixp:s popis:s",
 			"spisskr: id_seznamu:s id_archivu:s id_puvodce:s id_skart_riz:s id_prejimky:s dat_vytvoreni:dt ixb_nda_4:s",
 			"wflspid: dat_ext_arch:dt",
-			"spizup: s_fyz:i2 s_ele:i2",
 		};
 
 		const short Ulozeno = (short)SpicsulEnum.UlozenoVeSpisovne;
@@ -39,11 +38,7 @@ namespace Telvovio.Spi.Server
 
 		static string S(object v) { return v is DBNull || v == null ? null : v.ToString().Trim(); }
 
-		static short I(object v) { return v is DBNull || v == null ? (short)0 : Convert.ToInt16(v); }
-
-		static bool Je(DataRow r, string column, GString id) { return Compare(r[column], id?.Value) == 0; }
-
-		static bool Shoda(DataRow r, GString id) { return Je(r, "ixp", id) || Je(r, "ixs_zup", id); }
+		static bool Shoda(DataRow r, GString id) { return Eq(r, "ixp", id) || Eq(r, "ixs_zup", id); }
 
 		static DataRow Entita(object ixp) { return ixp is DBNull || ixp == null ? null : Find("wflspid", "ixp", ixp); }
 
@@ -54,15 +49,6 @@ namespace Telvovio.Spi.Server
 
 		static IEnumerable<string> Obsah(object ixsZup) { return Rows("spivzup", "ixs_zup", ixsZup).Select(r => S(r["ixp"])).Where(p => p != null).ToList(); }
 
-		/// <summary>Nastaví sloupce řádku a datum změny.</summary>
-		static void Zmen(DataRow r, params object[] columnValues)
-		{
-			if (r == null)
-				return;
-			GSpiDatabase.Set(r, columnValues);
-			GSpiDatabase.Set(r, "dat_zmena", DateTime.Now);
-		}
-
 		DataRow Navrh(GString ixsSka)
 		{
 			return Find("spisska", "ixs_ska", ixsSka?.Value) ?? throw new GNonFatalException("Skartační návrh " + ixsSka + " neexistuje.");
@@ -70,7 +56,7 @@ namespace Telvovio.Spi.Server
 
 		static List<DataRow> Polozky(DataRow navrh) { return Rows("spisske", "ixs_ska", navrh["ixs_ska"]).ToList(); }
 
-		static bool Aktivni(DataRow navrh) { return navrh != null && I(navrh["priz_skar"]) < 2 && I(navrh["aktivita"]) == 1; }
+		static bool Aktivni(DataRow navrh) { return navrh != null && Short(navrh, "priz_skar") < 2 && Short(navrh, "aktivita") == 1; }
 
 		/// <summary>Položky aktivních návrhů s entitou nebo balíkem id.</summary>
 		static IEnumerable<DataRow> VAktivnichNavrzich(GString id)
@@ -81,17 +67,17 @@ namespace Telvovio.Spi.Server
 		/// <summary>Entita je uložena v aktivní spisovně (sama nebo balíkem).</summary>
 		bool VeSpisovne(DataRow entita)
 		{
-			return entita != null && I(entita["stav_sul"]) == Ulozeno
-				&& (Je(entita, "ixs_spi", AktualniSpisovna) || Balik(BalikEntity(entita["ixp"])) is DataRow b && Je(b, "ixs_spi_akt", AktualniSpisovna));
+			return entita != null && Short(entita, "stav_sul") == Ulozeno
+				&& (Eq(entita, "ixs_spi", AktualniSpisovna) || Balik(BalikEntity(entita["ixp"])) is DataRow b && Eq(b, "ixs_spi_akt", AktualniSpisovna));
 		}
 
 		/// <summary>Balík aktivní spisovny uložený a nezařazený do žádného návrhu ani pracovního seznamu.</summary>
 		DataRow BalikKZarazeni(GString ixsZup)
 		{
 			DataRow b = Balik(ixsZup?.Value);
-			if (b == null || !Je(b, "ixs_spi_akt", AktualniSpisovna) || I(b["stav_sul"]) != Ulozeno)
+			if (b == null || !Eq(b, "ixs_spi_akt", AktualniSpisovna) || Short(b, "stav_sul") != Ulozeno)
 				throw new GNonFatalException("Balík " + ixsZup + " není uložen v aktuální spisovně.");
-			if (I(b["priz_skn"]) != 0 || VAktivnichNavrzich(ixsZup).Any() || Rows("spitska", "ixs_zup", ixsZup.Value).Any())
+			if (Short(b, "priz_skn") != 0 || VAktivnichNavrzich(ixsZup).Any() || Rows("spitska", "ixs_zup", ixsZup.Value).Any())
 				throw new GNonFatalException("Balík " + ixsZup + " je již ve skartačním řízení nebo v pracovním seznamu.");
 			return b;
 		}
@@ -145,8 +131,8 @@ namespace Telvovio.Spi.Server
 				"pos", 0, "oznacit", oznacit, "provedeno", 0);
 			Zmen(Entita(ixp), "stav_sul", (short)(znak == "D" ? SpicsulEnum.NaDelimitaci : SpicsulEnum.NaSkartaci));
 			Zmen(Balik(zup), "stav_sul", znak == "D" ? Ulozeno : (short)SpicsulEnum.NaSkartaci, "priz_skn", Skn(znak));
-			short rok = I(Balik(zup)?["rok_skartace"] ?? DBNull.Value);
-			if (rok > I(navrh["rok_skartace"]))
+			short rok = Short(Balik(zup), "rok_skartace");
+			if (rok > Short(navrh, "rok_skartace"))
 				navrh["rok_skartace"] = rok;
 		}
 
@@ -156,24 +142,11 @@ namespace Telvovio.Spi.Server
 			foreach (DataRow r in polozky.ToList())
 			{
 				object zup = r["ixs_zup"], ixp = r["ixp"];
-				foreach (DataRow k in Rows("spiskab").Where(k => Compare(k["ixs_ska"], r["ixs_ska"]) == 0 && Compare(k["ixp"], ixp) == 0 && Compare(k["ixs_zup"], zup) == 0).ToList())
-					k.Delete();
-				r.Delete();
-				Db["spisske"].AcceptChanges();
-				Db["spiskab"].AcceptChanges();
+				Smaz(Rows("spiskab").Where(k => Compare(k["ixs_ska"], r["ixs_ska"]) == 0 && Compare(k["ixp"], ixp) == 0 && Compare(k["ixs_zup"], zup) == 0));
+				Smaz(new[] { r });
 				Zmen(Entita(ixp), "stav_sul", Ulozeno);
 				if (!(zup is DBNull) && !Rows("spisske", "ixs_zup", zup).Any(p => Aktivni(Find("spisska", "ixs_ska", p["ixs_ska"]))))
 					Zmen(Balik(zup), "stav_sul", Ulozeno, "priz_skn", 0);
-			}
-		}
-
-		static void Smaz(IEnumerable<DataRow> rows)
-		{
-			foreach (DataRow r in rows.ToList())
-			{
-				DataTable t = r.Table;
-				r.Delete();
-				t.AcceptChanges();
 			}
 		}
 
@@ -186,9 +159,9 @@ namespace Telvovio.Spi.Server
 		/// <summary>Balíky aktivní spisovny k zařazení do skartačního řízení (uložené, s rokem skartace, mimo návrhy a pracovní seznam).</summary>
 		IEnumerable<DataRow> BalikyKZarazeni(GString[] ixsUlozMist)
 		{
-			return Rows("spizup", "ixs_spi_akt", AktualniSpisovna).Where(b => I(b["stav_sul"]) == Ulozeno && I(b["priz_skn"]) == 0 && !(b["rok_skartace"] is DBNull)
+			return Rows("spizup", "ixs_spi_akt", AktualniSpisovna).Where(b => Short(b, "stav_sul") == Ulozeno && Short(b, "priz_skn") == 0 && !(b["rok_skartace"] is DBNull)
 				&& !Rows("spitska", "ixs_zup", b["ixs_zup"]).Any()
-				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Je(b, "ixs_ulm", u))));
+				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Eq(b, "ixs_ulm", u))));
 		}
 
 		/// <summary>Balíky k zařazení podle filtrů a formy (s_fyz, s_ele: typFormyDok a volby forem; balík bez formy vždy).</summary>
@@ -197,7 +170,7 @@ namespace Telvovio.Spi.Server
 		{
 			List<DataRow> baliky = Where(BalikyKZarazeni(ixsUlozMist), filters).Where(b =>
 			{
-				TypFormyDokumentu f = IGWflCommon.GetTypFormyBaliku(I(b["s_fyz"]), I(b["s_ele"]));
+				TypFormyDokumentu f = IGWflCommon.GetTypFormyBaliku(Short(b, "s_fyz"), Short(b, "s_ele"));
 				return (typFormyDok == TypFormyDokumentu.Null || f == typFormyDok) && (f == TypFormyDokumentu.Null || (f == TypFormyDokumentu.Fyzicky ? fyzicky
 					: f == TypFormyDokumentu.Elektronicky ? elektronicky : hybridniFyzicky || hybridniElektronicky));
 			}).ToList();
@@ -213,23 +186,23 @@ namespace Telvovio.Spi.Server
 		public GSpitskaDataSet.SeznamDataTable SeznamPripravaSkartNavrhuEntit(GPripraveSkartRizeniFiltrDto filtrDto)
 		{
 			short rok = filtrDto?.RokSkartace == null || filtrDto.RokSkartace.IsNull ? (short)DateTime.Now.Year : filtrDto.RokSkartace.Value;
-			IEnumerable<DataRow> baliky = BalikyKZarazeni(null).Where(b => I(b["rok_skartace"]) <= rok && (filtrDto == null || !filtrDto.Vlastni || Je(b, "ixs_fun_akt", Fun)));
+			IEnumerable<DataRow> baliky = BalikyKZarazeni(null).Where(b => Short(b, "rok_skartace") <= rok && (filtrDto == null || !filtrDto.Vlastni || Eq(b, "ixs_fun_akt", Fun)));
 			return Seznam(ObsahRadky(baliky).Where(r => VeSpisovne(Entita(r["ixp"])) && !Rows("spitska", "ixp", r["ixp"]).Any()), false);
 		}
 
 		public GSpitskaDataSet.SeznamDataTable GetAktualSpitskaData(TypSkartacnihoDokladu typ, TypZobrazeniSeznamuSpi typSeznamu, GString[] ixsUlozMist)
 		{
 			bool poBalicich = typSeznamu == TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalik;
-			return Seznam(Spitska.Where(r => I(r["priz_mimskr"]) == 0 && I(r["typ_dokl"]) == (short)typ && (r["ixp"] is DBNull) == poBalicich
-				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Je(Balik(r["ixs_zup"]), "ixs_ulm", u)))), false);
+			return Seznam(Spitska.Where(r => Short(r, "priz_mimskr") == 0 && Short(r, "typ_dokl") == (short)typ && (r["ixp"] is DBNull) == poBalicich
+				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Eq(Balik(r["ixs_zup"]), "ixs_ulm", u)))), false);
 		}
 
 		/// <summary>Entity pracovního seznamu; ikc = řádek seznamu, pozastavene = jen vypůjčené (skartace pozastavena).</summary>
 		public GSpitskaDataSet.SeznamDataTable GetAktualSpitskeData(TypSkartacnihoDokladu typ, GInt64 ikc, GString[] ixsUlozMist, bool pozastavene)
 		{
-			return Seznam(Spitska.Where(r => !(r["ixp"] is DBNull) && I(r["typ_dokl"]) == (short)typ && (ikc == null || ikc.IsNull || Convert.ToInt64(r["ikc"]) == ikc.Value)
-				&& (!pozastavene || I(Entita(r["ixp"])?["priz_vyp"] ?? DBNull.Value) != 0)
-				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Je(Balik(r["ixs_zup"]), "ixs_ulm", u)))), false);
+			return Seznam(Spitska.Where(r => !(r["ixp"] is DBNull) && Short(r, "typ_dokl") == (short)typ && (ikc == null || ikc.IsNull || Convert.ToInt64(r["ikc"]) == ikc.Value)
+				&& (!pozastavene || Short(Entita(r["ixp"]), "priz_vyp") != 0)
+				&& (ixsUlozMist == null || ixsUlozMist.Length == 0 || ixsUlozMist.Any(u => Eq(Balik(r["ixs_zup"]), "ixs_ulm", u)))), false);
 		}
 
 		void DoSpitska(object zup, object ixp, TypSkartacnihoDokladu typ, short mimskr, object rezim)
@@ -251,7 +224,7 @@ namespace Telvovio.Spi.Server
 
 		public GSpitskaDataSet.SeznamDataTable SeznamPripravaNavrhuMimoradSkart(params GFilter<FilSpitska>[] filters)
 		{
-			List<DataRow> rows = Spitska.Where(r => I(r["priz_mimskr"]) == 1).ToList();
+			List<DataRow> rows = Spitska.Where(r => Short(r, "priz_mimskr") == 1).ToList();
 			HashSet<string> baliky = new HashSet<string>(Where(rows.Select(r => Balik(r["ixs_zup"])).Where(b => b != null), filters).Select(b => S(b["ixs_zup"])));
 			return Seznam(rows.Where(r => baliky.Contains(S(r["ixs_zup"]))), false);
 		}
@@ -262,9 +235,9 @@ namespace Telvovio.Spi.Server
 			DoSpitska(ixsBaliku, null, TypSkartacnihoDokladu.Fyzicky, 1, rezim);
 		}
 
-		public void SmazZaznamZeSpitska(GString ixsBaliku) { Smaz(Spitska.Where(r => Je(r, "ixs_zup", ixsBaliku))); }
+		public void SmazZaznamZeSpitska(GString ixsBaliku) { Smaz(Spitska.Where(r => Eq(r, "ixs_zup", ixsBaliku))); }
 
-		public void SmazZaznamZeSpitske(GString ixp) { Smaz(Spitska.Where(r => Je(r, "ixp", ixp))); }
+		public void SmazZaznamZeSpitske(GString ixp) { Smaz(Spitska.Where(r => Eq(r, "ixp", ixp))); }
 
 		public void SetPoradoveCislo(Dictionary<GString, GInt32> poradi)
 		{
@@ -284,7 +257,7 @@ namespace Telvovio.Spi.Server
 			if (rows.Count == 0)
 				throw new GNonFatalException("Vybrané položky nejsou v pracovním seznamu.");
 			string znak = null;
-			short mimskr = I(rows[0]["priz_mimskr"]);
+			short mimskr = Short(rows[0], "priz_mimskr");
 			switch (input.TypAkce)
 			{
 				case TypAkceSkartacnihoRizeni.NavrhA: znak = "A"; break;
@@ -314,7 +287,7 @@ namespace Telvovio.Spi.Server
 
 		public GString GetIxsSka(GString ixs, bool isBalik, out GString ixsSpi, out GInt16 prizSke)
 		{
-			DataRow navrh = VAktivnichNavrzich(ixs).Where(r => Je(r, isBalik ? "ixs_zup" : "ixp", ixs)).Select(r => Find("spisska", "ixs_ska", r["ixs_ska"])).FirstOrDefault();
+			DataRow navrh = VAktivnichNavrzich(ixs).Where(r => Eq(r, isBalik ? "ixs_zup" : "ixp", ixs)).Select(r => Find("spisska", "ixs_ska", r["ixs_ska"])).FirstOrDefault();
 			ixsSpi = Get<GString>(navrh, "ixs_spi");
 			prizSke = Get<GInt16>(navrh, "priz_ske");
 			return Get<GString>(navrh, "ixs_ska");
@@ -325,7 +298,7 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow navrh = Navrh(filtr.IxsSka);
 			GSpitskaDataSet.SeznamDataTable t = Seznam(Polozky(navrh).OrderBy(r => r["poradi"] is DBNull ? 0 : (int)r["poradi"]), false);
-			if (filtr.TypZobrazeniSeznamu == TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalik && I(navrh["priz_ske"]) == 0)
+			if (filtr.TypZobrazeniSeznamu == TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalik && Short(navrh, "priz_ske") == 0)
 				foreach (GSpitskaDataSet.SeznamRow r in t)
 					r.dat_zmena = Get<GDateTime>(Balik(r.ixs_zup.Value), "dat_zmena");
 			return t;
@@ -346,12 +319,12 @@ namespace Telvovio.Spi.Server
 			DataRow navrh = Navrh(filtrDto.IxsSka);
 			Smaz(Rows("spiskab", "ixs_ska", navrh["ixs_ska"]));
 			string znak = S(navrh["skar_znak"]);
-			foreach (DataRow r in Polozky(navrh).Where(r => I(r["provedeno"]) == 0 && !(r["ixp"] is DBNull)))
+			foreach (DataRow r in Polozky(navrh).Where(r => Short(r, "provedeno") == 0 && !(r["ixp"] is DBNull)))
 			{
 				DataRow e = Entita(r["ixp"]);
 				string ez = e == null ? null : S(e["skar_znak"]);
 				string popis = e == null ? "Dokument nebo spis neexistuje."
-					: I(e["priz_vyp"]) != 0 ? "Dokument nebo spis je vypůjčen."
+					: Short(e, "priz_vyp") != 0 ? "Dokument nebo spis je vypůjčen."
 					: (znak == "S" && ez == "A") || (znak == "A" && ez == "S") ? "Skartační znak " + ez + " neodpovídá návrhu " + znak + "." : null;
 				if (popis != null)
 					Db.Insert("spiskab", "ixs_ska", navrh["ixs_ska"], "ixs_zup", r["ixs_zup"], "ixp", r["ixp"], "popis", popis);
@@ -361,17 +334,17 @@ namespace Telvovio.Spi.Server
 		public void VyraditZeSkartNavrhu(GVyrazeniZeSkartRizeniInputDto input)
 		{
 			DataRow navrh = Navrh(input.IxsSka);
-			ZNavrhu(Polozky(navrh).Where(r => I(r["provedeno"]) == 0 && input.IDs.Any(id => Shoda(r, id))));
+			ZNavrhu(Polozky(navrh).Where(r => Short(r, "provedeno") == 0 && input.IDs.Any(id => Shoda(r, id))));
 		}
 
 		/// <summary>Přetřídění: položky z návrhu zpět do pracovního seznamu (k zařazení do jiného návrhu).</summary>
 		public void Pretridit(GProvedeniSkartRizeniInputBaseDto input)
 		{
 			DataRow navrh = Navrh(input.IxsSka);
-			List<DataRow> rows = Polozky(navrh).Where(r => I(r["provedeno"]) == 0 && input.IDs.Any(id => Shoda(r, id))).ToList();
-			bool poEntitach = I(navrh["priz_ske"]) == 1;
+			List<DataRow> rows = Polozky(navrh).Where(r => Short(r, "provedeno") == 0 && input.IDs.Any(id => Shoda(r, id))).ToList();
+			bool poEntitach = Short(navrh, "priz_ske") == 1;
 			foreach (var p in rows.Select(r => new { zup = r["ixs_zup"], ixp = poEntitach ? r["ixp"] : null }).Distinct().ToList())
-				DoSpitska(p.zup, p.ixp, (TypSkartacnihoDokladu)I(navrh["typ_dokl"]), I(navrh["priz_mimskr"]), null);
+				DoSpitska(p.zup, p.ixp, (TypSkartacnihoDokladu)Short(navrh, "typ_dokl"), Short(navrh, "priz_mimskr"), null);
 			ZNavrhu(rows);
 		}
 
@@ -383,12 +356,12 @@ namespace Telvovio.Spi.Server
 			Presun(Polozky(navrh).Where(r => pids.Any(id => Shoda(r, id))), navrh, novy);
 			if (prepocet)
 				foreach (DataRow n in new[] { navrh, novy })
-					n["rok_skartace"] = Polozky(n).Select(r => I(Balik(r["ixs_zup"])?["rok_skartace"] ?? DBNull.Value)).DefaultIfEmpty((short)0).Max();
+					n["rok_skartace"] = Polozky(n).Select(r => Short(Balik(r["ixs_zup"]), "rok_skartace")).DefaultIfEmpty((short)0).Max();
 		}
 
 		DataRow Kopie(DataRow navrh)
 		{
-			return NovyNavrh(S(navrh["skar_znak"]), I(navrh["priz_mimskr"]), I(navrh["priz_ske"]), navrh["typ_dokl"], navrh["ixs_esu"]);
+			return NovyNavrh(S(navrh["skar_znak"]), Short(navrh, "priz_mimskr"), Short(navrh, "priz_ske"), navrh["typ_dokl"], navrh["ixs_esu"]);
 		}
 
 		static void Presun(IEnumerable<DataRow> polozky, DataRow navrh, DataRow novy)
@@ -407,7 +380,7 @@ namespace Telvovio.Spi.Server
 		public void VyjmoutNeboPreradit(GString ixp, GString ixsSka, ref GString ixsSkaNew, bool novyBalik, GDateTime datZmena, GInt16 rezim)
 		{
 			DataRow navrh = Navrh(ixsSka);
-			List<DataRow> rows = Polozky(navrh).Where(r => Je(r, "ixp", ixp)).ToList();
+			List<DataRow> rows = Polozky(navrh).Where(r => Eq(r, "ixp", ixp)).ToList();
 			if (rows.Count == 0)
 				throw new GNonFatalException("Dokument nebo spis " + ixp + " není v návrhu " + ixsSka + ".");
 			KontrolaZmeny(Entita(ixp.Value), datZmena, ixp);
@@ -434,11 +407,11 @@ namespace Telvovio.Spi.Server
 			if (Rows("spiskab", "ixs_ska", navrh["ixs_ska"]).Any())
 				throw new GNonFatalException("Skartační návrh " + input.IxsSka + " má nevyřešené konflikty kontroly.");
 			string znak = S(navrh["skar_znak"]);
-			short skart = (short)(I(navrh["priz_mimskr"]) == 1 ? SpicsulEnum.MimorSkartovano : SpicsulEnum.SkartovanoSpisy);
-			List<DataRow> rows = Polozky(navrh).Where(r => I(r["provedeno"]) == 0 && (input.IDs == null || input.IDs.Length == 0 || input.IDs.Any(id => Shoda(r, id)))).ToList();
+			short skart = (short)(Short(navrh, "priz_mimskr") == 1 ? SpicsulEnum.MimorSkartovano : SpicsulEnum.SkartovanoSpisy);
+			List<DataRow> rows = Polozky(navrh).Where(r => Short(r, "provedeno") == 0 && (input.IDs == null || input.IDs.Length == 0 || input.IDs.Any(id => Shoda(r, id)))).ToList();
 			foreach (DataRow r in rows)
 			{
-				SpicposEnum pos = (SpicposEnum)I(r["pos"]);
+				SpicposEnum pos = (SpicposEnum)Short(r, "pos");
 				bool archiv = pos == SpicposEnum.SpicposEnumVybratZaArchivni || pos == SpicposEnum.SpicposEnumPrevzitArchivem
 					|| (pos == SpicposEnum.SpicposEnumNull && (znak == "A" || znak == "VA"));
 				Zmen(Entita(r["ixp"]), "stav_sul", archiv ? (short)SpicsulEnum.Archivovano : skart);
@@ -446,13 +419,13 @@ namespace Telvovio.Spi.Server
 			}
 			foreach (string zup in rows.Select(r => S(r["ixs_zup"])).Where(z => z != null).Distinct().ToList())
 			{
-				short[] stavy = Obsah(zup).Select(p => I(Entita(p)?["stav_sul"] ?? DBNull.Value)).ToArray();
+				short[] stavy = Obsah(zup).Select(p => Short(Entita(p), "stav_sul")).ToArray();
 				if (stavy.All(st => st == (short)SpicsulEnum.Archivovano || st == skart))
 					Zmen(Balik(zup), "stav_sul", stavy.Contains((short)SpicsulEnum.Archivovano) ? (short)SpicsulEnum.Archivovano : skart);
 				else
 					Zmen(Balik(zup), "stav_sul", Ulozeno, "priz_skn", 0);
 			}
-			if (Polozky(navrh).All(r => I(r["provedeno"]) != 0))
+			if (Polozky(navrh).All(r => Short(r, "provedeno") != 0))
 				Zmen(navrh, "priz_skar", (short)SpicskaEnum.Provedeno, "zmenu_prov", Fun);
 		}
 
@@ -480,12 +453,12 @@ namespace Telvovio.Spi.Server
 		{
 			if (ixsDelim == null || ixsDelim.IsNullOrEmpty)
 			{
-				foreach (DataRow r in Rows("spitixp", "ixs_fun", Fun).Where(r => Je(r, "ixp", ixp)))
+				foreach (DataRow r in Rows("spitixp", "ixs_fun", Fun).Where(r => Eq(r, "ixp", ixp)))
 					r["oznacit"] = (short)(oznacit ? 1 : 0);
 				return;
 			}
 			DataRow navrh = Delim(ixsDelim);
-			DataRow row = Polozky(navrh).FirstOrDefault(r => Je(r, "ixp", ixp));
+			DataRow row = Polozky(navrh).FirstOrDefault(r => Eq(r, "ixp", ixp));
 			if (row != null)
 				row["oznacit"] = (short)(oznacit ? 1 : 0);
 			else if (VeSpisovne(Entita(ixp.Value)) && !VAktivnichNavrzich(ixp).Any())
@@ -504,7 +477,7 @@ namespace Telvovio.Spi.Server
 
 		public void VyraditZDelimitacnihoNavrhu(GString[] pids, GString ixsDelim)
 		{
-			ZNavrhu(Polozky(Delim(ixsDelim)).Where(r => pids.Any(p => Je(r, "ixp", p))));
+			ZNavrhu(Polozky(Delim(ixsDelim)).Where(r => pids.Any(p => Eq(r, "ixp", p))));
 		}
 
 		/// <summary>Delimitační návrh pro útvar ixsEsu z entit seznamu k delimitaci.</summary>
@@ -512,7 +485,7 @@ namespace Telvovio.Spi.Server
 		{
 			if (Find("ginsesu", "ixs_su", ixsEsu?.Value) == null)
 				throw new GNonFatalException("Útvar " + ixsEsu + " neexistuje.");
-			List<DataRow> rows = Rows("spitixp", "ixs_fun", Fun).Where(r => pids.Any(p => Je(r, "ixp", p))).ToList();
+			List<DataRow> rows = Rows("spitixp", "ixs_fun", Fun).Where(r => pids.Any(p => Eq(r, "ixp", p))).ToList();
 			if (rows.Count == 0)
 				throw new GNonFatalException("Vybrané položky nejsou v seznamu k delimitaci.");
 			DataRow navrh = NovyNavrh("D", 0, 1, null, ixsEsu);
@@ -526,19 +499,19 @@ namespace Telvovio.Spi.Server
 		public void ProvestDelimitaci(GString ixsDelim, GString[] pids)
 		{
 			DataRow navrh = Delim(ixsDelim);
-			foreach (DataRow r in Polozky(navrh).Where(r => I(r["provedeno"]) == 0 && (pids == null || pids.Length == 0 || pids.Any(p => Je(r, "ixp", p)))))
+			foreach (DataRow r in Polozky(navrh).Where(r => Short(r, "provedeno") == 0 && (pids == null || pids.Length == 0 || pids.Any(p => Eq(r, "ixp", p)))))
 			{
 				Zmen(Entita(r["ixp"]), "stav_sul", (short)SpicsulEnum.Predano, "ixs_su", navrh["ixs_esu"]);
 				r["provedeno"] = (short)1;
 			}
-			if (Polozky(navrh).All(r => I(r["provedeno"]) != 0))
+			if (Polozky(navrh).All(r => Short(r, "provedeno") != 0))
 				Zmen(navrh, "priz_skar", (short)SpicskaEnum.Provedeno, "zmenu_prov", Fun);
 		}
 
 		/// <summary>Protokol delimitace: provedené entity návrhu (oznacit = jen označené).</summary>
 		public GSpitixpDataSet.SeznamDataTable DelimitacniProtokol(GString ixsDel, bool oznacit)
 		{
-			return Fill<GSpitixpDataSet.SeznamDataTable>(Polozky(Navrh(ixsDel)).Where(r => I(r["provedeno"]) != 0 && (!oznacit || I(r["oznacit"]) == 1)));
+			return Fill<GSpitixpDataSet.SeznamDataTable>(Polozky(Navrh(ixsDel)).Where(r => Short(r, "provedeno") != 0 && (!oznacit || Short(r, "oznacit") == 1)));
 		}
 
 		#endregion
@@ -553,7 +526,7 @@ namespace Telvovio.Spi.Server
 
 		public bool IsDavkaZNDAVUlozisti(GSpisskrDto row, TypDavkyZNDA typDavky, out GString ixbNda4)
 		{
-			DataRow d = Rows("spisskr").FirstOrDefault(r => Je(r, "id_seznamu", row.id_seznamu) && Je(r, "id_archivu", row.id_archivu)
+			DataRow d = Rows("spisskr").FirstOrDefault(r => Eq(r, "id_seznamu", row.id_seznamu) && Eq(r, "id_archivu", row.id_archivu)
 				&& S(r[typDavky == TypDavkyZNDA.Prejimka ? "id_prejimky" : "id_skart_riz"]) != null);
 			ixbNda4 = Get<GString>(d, "ixb_nda_4");
 			return d != null;
@@ -565,12 +538,12 @@ namespace Telvovio.Spi.Server
 			DataRow navrh = Navrh(input.ixsSka);
 			if (!Aktivni(navrh))
 				throw new GNonFatalException("Skartační návrh " + input.ixsSka + " je již proveden.");
-			List<DataRow> rows = Polozky(navrh).Where(r => Je(r, input.isBalik ? "ixs_zup" : "ixp", input.ixs)).ToList();
+			List<DataRow> rows = Polozky(navrh).Where(r => Eq(r, input.isBalik ? "ixs_zup" : "ixp", input.ixs)).ToList();
 			if (rows.Count == 0)
 				throw new GNonFatalException((input.isBalik ? "Balík " : "Dokument nebo spis ") + input.ixs + " není v návrhu " + input.ixsSka + ".");
 			KontrolaZmeny(input.isBalik ? Balik(input.ixs.Value) : Entita(input.ixs.Value), input.dat_zmena, input.ixs);
 			GOpravaSkartRizeniOutputDto output = new GOpravaSkartRizeniOutputDto();
-			if (rows.All(r => I(r["pos"]) == (short)input.rezim))
+			if (rows.All(r => Short(r, "pos") == (short)input.rezim))
 				output.info = "Rozhodnutí pro " + input.ixs + " již bylo načteno.";
 			string znak = input.rezim == SpicposEnum.SpicposEnumVybratZaArchivni ? "A" : input.rezim == SpicposEnum.SpicposEnumZnicit ? "S" : null;
 			foreach (DataRow r in rows)
@@ -580,7 +553,7 @@ namespace Telvovio.Spi.Server
 					Zmen(Entita(r["ixp"]), "skar_znak", znak);
 			}
 			Zmen(navrh, "id_skart_riz", input.idSkartRizeniNDA, "ixb_nda", input.ixbNda, "ixp_dok_nda", input.ixpDokPosouzeniNDA, "zmenu_prov", Fun);
-			if (Polozky(navrh).All(r => I(r["pos"]) != 0))
+			if (Polozky(navrh).All(r => Short(r, "pos") != 0))
 				navrh["priz_skar"] = (short)SpicskaEnum.Schvaleno;
 			return output;
 		}
@@ -589,11 +562,11 @@ namespace Telvovio.Spi.Server
 		public void UlozInfoOPrevzetiNDA(GSkartRizeniDleNDAStru stru, GDateTime datumZmeny, GString ixbNda4)
 		{
 			bool balik = stru.Ixp == null || stru.Ixp.IsNullOrEmpty;
-			List<DataRow> rows = VAktivnichNavrzich(balik ? stru.IxsBaliku : stru.Ixp).Where(r => Je(r, balik ? "ixs_zup" : "ixp", balik ? stru.IxsBaliku : stru.Ixp)).ToList();
+			List<DataRow> rows = VAktivnichNavrzich(balik ? stru.IxsBaliku : stru.Ixp).Where(r => Eq(r, balik ? "ixs_zup" : "ixp", balik ? stru.IxsBaliku : stru.Ixp)).ToList();
 			DataRow navrh = rows.Select(r => Find("spisska", "ixs_ska", r["ixs_ska"])).FirstOrDefault();
-			if (navrh == null || I(navrh["priz_skar"]) != (short)SpicskaEnum.Schvaleno)
+			if (navrh == null || Short(navrh, "priz_skar") != (short)SpicskaEnum.Schvaleno)
 				throw new GNonFatalException("Dokument nebo spis " + (balik ? stru.IxsBaliku : stru.Ixp) + " není ve schváleném skartačním návrhu.");
-			if (rows.Any(r => I(r["pos"]) == (short)SpicposEnum.SpicposEnumZnicit))
+			if (rows.Any(r => Short(r, "pos") == (short)SpicposEnum.SpicposEnumZnicit))
 				throw new GNonFatalException("Dokument nebo spis " + (balik ? stru.IxsBaliku : stru.Ixp) + " nebyl vybrán za archiválii.");
 			foreach (DataRow r in rows)
 			{

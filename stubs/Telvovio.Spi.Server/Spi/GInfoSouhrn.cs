@@ -11,9 +11,6 @@ namespace Telvovio.Spi.Server
 	/// <summary>Informační souhrn modulu: počty výpůjček k vrácení podle termínu.</summary>
 	public class GInfoSouhrn : GServerObject, IGInfoSouhrn
 	{
-		/// <summary>Výpůjčky: stav 1-3 = vypůjčeno, datum_termin = termín vrácení, spisovna = ze které spisovny.</summary>
-		static readonly string[] SchemaInfoSouhrn = { "spisvyl: ixs_vyl:s ixs_obj:s datum_vypujceni:dt datum_termin:dt funkce:s subjekt:s stav:i2 spisovna:s" };
-
 		public GInfoSouhrn(GUserProcess userProcess) : base(userProcess) { }
 
 		public void SetPoctySouhrnu(ref GSpiSouhrnInfoDto souhrn)
@@ -29,7 +26,7 @@ namespace Telvovio.Spi.Server
 		public void GetPocetVypujcekKVraceni(out int pocetPoTerminu, out int pocetDnes, out int pocetDoTriDnu)
 		{
 			DateTime dnes = DateTime.Today;
-			DateTime[] terminy = Rows("spisvyl").Where(r => !(r["stav"] is DBNull) && (short)r["stav"] >= 1 && (short)r["stav"] <= 3 && !(r["datum_termin"] is DBNull)
+			DateTime[] terminy = Rows("spisvyl").Where(r => Short(r, "stav") >= 1 && Short(r, "stav") <= 3 && !(r["datum_termin"] is DBNull)
 				&& (AktualniSpisovna.IsNullOrEmpty || Compare(r["spisovna"], AktualniSpisovna.Value) == 0)).Select(r => ((DateTime)r["datum_termin"]).Date).ToArray();
 			pocetPoTerminu = terminy.Count(d => d < dnes);
 			pocetDnes = terminy.Count(d => d == dnes);

@@ -52,9 +52,9 @@ namespace Telvovio.Spi.Server
 		{
 			IEnumerable<DataRow> rows = Rows("spisulm");
 			foreach (var kod in new[] { ("budova_kod", budovaKod), ("segment_kod", segmentKod), ("mistnost_kod", mistnostKod) })
-				if (!Prazdny(kod.Item2))
+				if (!Prazdne(kod.Item2))
 					rows = V(rows, kod.Item1, kod.Item2);
-			if (!Prazdny(ixsUlm))
+			if (!Prazdne(ixsUlm))
 				rows = rows.Where(r => Compare(r["ixs_ulm"], ixsUlm.Value) == 0 || sPodrizenymiUloznymiMisty && JePodrizene(r, ixsUlm.Value));
 			else if (!sPodrizenymiUloznymiMisty)
 				rows = rows.Where(r => Compare(r["uroven"], 1) == 0);
@@ -90,10 +90,10 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow misto = Misto(detailUlm?.ixs_ulm);
 			KontrolaPopisu(detailUlm.popis);
-			GSpiDatabase.Set(misto, "popis", detailUlm.popis, "kod_tyu", detailUlm.kod_tyu, "dat_zmena", DateTime.Now);
+			Zmen(misto, "popis", detailUlm.popis, "kod_tyu", detailUlm.kod_tyu);
 			if (!detailUlm.aktivita.IsNull)
 				GSpiDatabase.Set(misto, "aktivita", detailUlm.aktivita);
-			if (!Prazdny(detailUlm.ixs_spi))
+			if (!Prazdne(detailUlm.ixs_spi))
 				GSpiDatabase.Set(misto, "ixs_spi", detailUlm.ixs_spi);
 			string[] kody = { detailUlm.budova_kod, detailUlm.segment_kod, detailUlm.mistnost_kod };
 			if (Kody.Where((k, i) => Compare(misto[k], GSpiDatabase.ToDb(kody[i], typeof(string))) != 0).Any())
@@ -104,14 +104,14 @@ namespace Telvovio.Spi.Server
 		{
 			if (detailUlm == null)
 				throw new GArgumentNullException(23990403, nameof(detailUlm));
-			GString ixsUlm = Prazdny(detailUlm.ixs_ulm) ? GenerateIxsUlm() : detailUlm.ixs_ulm;
+			GString ixsUlm = Prazdne(detailUlm.ixs_ulm) ? GenerateIxsUlm() : detailUlm.ixs_ulm;
 			if (Find("spisulm", "ixs_ulm", ixsUlm) != null)
 				throw new GNonFatalException("Uložné místo " + ixsUlm.BaseValueTrimmed + " již existuje.");
 			KontrolaPopisu(detailUlm.popis);
 			string[] kody = { detailUlm.budova_kod, detailUlm.segment_kod, detailUlm.mistnost_kod };
 			KontrolaMistnosti(kody);
 			DataRow misto = Db.Insert("spisulm", "ixs_ulm", ixsUlm, "popis", detailUlm.popis, "kod_tyu", detailUlm.kod_tyu,
-				"aktivita", detailUlm.aktivita.IsNull ? 1 : detailUlm.aktivita.Value, "ixs_spi", Prazdny(detailUlm.ixs_spi) ? AktualniSpisovna : detailUlm.ixs_spi);
+				"aktivita", detailUlm.aktivita.IsNull ? 1 : detailUlm.aktivita.Value, "ixs_spi", Prazdne(detailUlm.ixs_spi) ? AktualniSpisovna : detailUlm.ixs_spi);
 			Umistit(misto, kody, null);
 		}
 
@@ -131,7 +131,7 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow su = Find("ginsesu", "ixs_su", Find("ginsbud", "budova_kod", budovaKod)?["ixs_su"]);
 			for (int i = 0; su != null && i < 100; i++, su = Find("ginsesu", "ixs_su", su["ixs_su_nad"]))
-				if (!Prazdny(Get<GString>(su, "ico")))
+				if (!Prazdne(Get<GString>(su, "ico")))
 					return Get<GString>(su, "ico");
 			return GString.Null;
 		}
@@ -148,8 +148,6 @@ namespace Telvovio.Spi.Server
 			}
 			return t;
 		}
-
-		static bool Prazdny(GString s) { return s == null || s.IsNullOrWhiteSpace; }
 
 		static IEnumerable<DataRow> V(IEnumerable<DataRow> rows, string column, object value)
 		{
@@ -183,14 +181,14 @@ namespace Telvovio.Spi.Server
 
 		static DataRow Misto(GString ixsUlm)
 		{
-			if (Prazdny(ixsUlm))
+			if (Prazdne(ixsUlm))
 				throw new GArgumentNullException(23990401, nameof(ixsUlm));
 			return Find("spisulm", "ixs_ulm", ixsUlm) ?? throw new GNonFatalException("Uložné místo " + ixsUlm.BaseValueTrimmed + " neexistuje.");
 		}
 
 		static void KontrolaPopisu(GString popis)
 		{
-			if (Prazdny(popis))
+			if (Prazdne(popis))
 				throw new GNonFatalException("Popis uložného místa musí být zadán.");
 		}
 
@@ -208,7 +206,7 @@ namespace Telvovio.Spi.Server
 		{
 			string ixsUlm = (string)misto["ixs_ulm"];
 			int uroven = 1;
-			if (!Prazdny(ixsUlmNad))
+			if (!Prazdne(ixsUlmNad))
 			{
 				DataRow nad = Misto(ixsUlmNad);
 				if (nad == misto || JePodrizene(nad, ixsUlm))
@@ -226,7 +224,7 @@ namespace Telvovio.Spi.Server
 			int hloubka = Rows("spisulm").Where(r => JePodrizene(r, ixsUlm)).Select(r => (short)r["uroven"] - (short)misto["uroven"]).DefaultIfEmpty(0).Max();
 			if (uroven + hloubka > MaxUroven)
 				throw new GNonFatalException("Uložná místa lze vnořit nejvýše do " + MaxUroven + " úrovní.");
-			GSpiDatabase.Set(misto, "budova_kod", kody[0], "segment_kod", kody[1], "mistnost_kod", kody[2], "ixs_ulm_nad", ixsUlmNad, "dat_zmena", DateTime.Now);
+			Zmen(misto, "budova_kod", kody[0], "segment_kod", kody[1], "mistnost_kod", kody[2], "ixs_ulm_nad", ixsUlmNad);
 			Prepocti(misto);
 		}
 

@@ -23,7 +23,6 @@ namespace Telvovio.General.ApplicationInterface
 	public interface IGInitialSequenceStep
 	{
 		GInitialSequenceResult Execute(GInitialSequenceContext context);
-		bool Validate(GInitialSequenceContext context);
 	}
 
 	/// <summary>Stav sekvence po kroku.</summary>

@@ -9,7 +9,6 @@ namespace Telvovio.General
 
 		public static GBoolean Null { get { return new GBoolean(); } }
 
-
 		public static implicit operator GBoolean(bool value) { return new GBoolean(value); }
 		/// <summary>G null gives false.</summary>
 		public static implicit operator bool(GBoolean value) { return value != null && value.Value; }

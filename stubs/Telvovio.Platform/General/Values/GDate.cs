@@ -11,8 +11,6 @@ namespace Telvovio.General
 
 		protected override object ToClr(object value) { return ((DateTime)base.ToClr(value)).Date; }
 
-
-
 		public static explicit operator GDate(GDateTime value) { return value == null ? null : value.IsNull ? new GDate() : new GDate(value.Value); }
 
 		public static bool operator ==(GDate a, GDate b) { return Eq(a, b); }

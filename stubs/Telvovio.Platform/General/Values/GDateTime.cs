@@ -23,8 +23,6 @@ namespace Telvovio.General
 		public static bool operator !=(GDateTime a, GDateTime b) { return !Eq(a, b); }
 		public static bool operator <(GDateTime a, GDateTime b) { return Cmp(a, b) < 0; }
 		public static bool operator >(GDateTime a, GDateTime b) { return Cmp(a, b) > 0; }
-		public static bool operator <=(GDateTime a, GDateTime b) { return Cmp(a, b) <= 0; }
-		public static bool operator >=(GDateTime a, GDateTime b) { return Cmp(a, b) >= 0; }
 		public override bool Equals(object obj) { return base.Equals(obj); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 	}

@@ -41,7 +41,6 @@ namespace Telvovio.General
 				m_oValue = ToClr(value);
 		}
 
-		/// <summary>Fills target from value (see SetFrom); a G null is refused unless nullable.</summary>
 		/// <summary>G value of a column value, a CLR value or another G value (null and DBNull give a G null).</summary>
 		public static TG From<TG>(object value) where TG : GDbType, new()
 		{
@@ -50,6 +49,7 @@ namespace Telvovio.General
 			return g;
 		}
 
+		/// <summary>Fills target from value (see SetFrom); a G null is refused unless nullable.</summary>
 		protected static TG Load<TG>(TG target, object value, bool nullable) where TG : GDbType
 		{
 			target.SetFrom(value);

@@ -7,9 +7,6 @@ namespace Telvovio.General
 		public GDecimal() { }
 		public GDecimal(decimal value) : base(value) { }
 
-
-
-
 		public static bool operator ==(GDecimal a, GDecimal b) { return Eq(a, b); }
 		public static bool operator !=(GDecimal a, GDecimal b) { return !Eq(a, b); }
 		public override bool Equals(object obj) { return base.Equals(obj); }

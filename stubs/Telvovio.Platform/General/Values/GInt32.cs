@@ -9,8 +9,6 @@ namespace Telvovio.General
 
 		public static GInt32 Null { get { return new GInt32(); } }
 
-
-
 		public static bool operator ==(GInt32 a, GInt32 b) { return Eq(a, b); }
 		public static bool operator !=(GInt32 a, GInt32 b) { return !Eq(a, b); }
 		public override bool Equals(object obj) { return base.Equals(obj); }

@@ -4,12 +4,6 @@ namespace Telvovio.General
 	/// <summary>G value of a 64-bit integer; may be G null.</summary>
 	public class GInt64 : GValue<long>
 	{
-		public GInt64() { }
-		public GInt64(long value) : base(value) { }
-
-
-
-
 		public static bool operator ==(GInt64 a, GInt64 b) { return Eq(a, b); }
 		public static bool operator !=(GInt64 a, GInt64 b) { return !Eq(a, b); }
 		public override bool Equals(object obj) { return base.Equals(obj); }
