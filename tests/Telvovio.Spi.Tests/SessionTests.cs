@@ -50,6 +50,11 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal("Aktivní spisovna: Spisovna odboru", info.Title + ": " + info.Value);
 			Assert.Equal("_?_", Assert.Single(up.UserMenu.Actions).Parameters["ixs_spi"]);
 			Assert.Equal((short)2, new GSpiGlobal(up).TypSpisovny.Value);
+
+			Assert.Equal(InitialSequenceResult.IsUserClicked, up.UserMenu.Execute(up.UserMenu.Actions[0], up).Result);
+			Assert.Equal(InitialSequenceResult.Finished, Sekvence(up, GExampleData.SpravniArchiv).Result);
+			Assert.Equal("Správní archiv", Assert.Single(up.UserMenu.Infos).Value);
+			Assert.Equal((short)1, new GSpiGlobal(up).TypSpisovny.Value);
 		}
 
 		[Fact]

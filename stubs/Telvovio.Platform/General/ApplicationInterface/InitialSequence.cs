@@ -130,6 +130,14 @@ namespace Telvovio.General.ApplicationInterface
 	{
 		public List<GUserMenuInfo> Infos { get; } = new List<GUserMenuInfo>();
 		public List<GUserMenuAction> Actions { get; } = new List<GUserMenuAction>();
+
+		/// <summary>Runs the action: its step's menu entries are dropped and the sequence runs again with the action's parameters.</summary>
+		public GInitialSequenceResult Execute(GUserMenuAction action, GUserProcess userProcess)
+		{
+			Infos.RemoveAll(i => i.Id == action.Id);
+			Actions.RemoveAll(a => a.Id == action.Id);
+			return GInitialSequenceCommon.Start(new GInitialSequenceContext(userProcess, new Dictionary<string, string>(action.Parameters)));
+		}
 	}
 
 	public class GUserMenuInfo
