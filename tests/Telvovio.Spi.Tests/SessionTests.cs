@@ -244,9 +244,15 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal("00231456", GSpiClientCommon.GetIcoByISU(up).Value);
 			Assert.Equal("00231456", GSpiClientCommon.AktualniIco.Value);
 
-			db["spisspi"].Rows.Cast<DataRow>().Single(r => (string)r["ixs_spi"] == GExampleData.SpisovnaOdboru)["ixs_isu"] = GExampleData.Prispevkova;
-			GSpiClientCommon.AktualniSpisovna = new GString(GExampleData.SpisovnaOdboru);
+			// spisovna oddělení, jehož IČO má až nadřízený jeho nadřízeného; zvolena akcí změny spisovny
+			db.Insert("ginsesu", "ixs_su", "SU0000000008", "nazev", "Provoz", "ixs_su_nad", GExampleData.Prispevkova, "ixs_isu", GExampleData.Prispevkova);
+			db.Insert("ginsesu", "ixs_su", "SU0000000009", "nazev", "Údržba zeleně", "ixs_su_nad", "SU0000000008", "ixs_isu", GExampleData.Prispevkova);
+			DataRow spravniArchiv = db["spisspi"].Rows.Cast<DataRow>().Single(r => (string)r["ixs_spi"] == GExampleData.SpravniArchiv);
+			spravniArchiv["ixs_isu"] = "SU0000000009";
+			up.UserMenu.Execute(up.UserMenu.Actions[0], up);
+			Assert.Equal(InitialSequenceResult.Finished, Sekvence(up, GExampleData.SpravniArchiv).Result);
 			Assert.Equal("70891234", GSpiClientCommon.AktualniIco.Value);
+			spravniArchiv["ixs_isu"] = GExampleData.Organizace;
 
 			db["ginsesu"].Rows.Cast<DataRow>().Single(r => (string)r["ixs_su"] == GExampleData.Organizace)["ico"] = DBNull.Value;
 			up = GExampleData.Start(GExampleData.SpravniArchiv);

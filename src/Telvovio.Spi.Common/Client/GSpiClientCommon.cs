@@ -253,7 +253,8 @@ namespace Telvovio.Spi.Client
         // jestlize je nadrazene stejne je ixs jako u zacinajiciho v hiearchii
         if (!l_esu.IxsNad.IsNullOrEmpty && l_esu.IxsNad != _ixsISU && l_esu.IxsNad.ToString().Trim() != "0000SE00000M")
         {
-          l_esu.ReadGinsesuDetail(l_esu.IxsNad);
+          GString l_ixsNad = l_esu.IxsNad;
+          l_esu.ReadGinsesuDetail(l_ixsNad);
 
           Log.Debug("GetIcoNadrizeneho 23100124/2  IxsNad: {0}", l_esu.IxsNad);
 
@@ -266,7 +267,7 @@ namespace Telvovio.Spi.Client
           }
 
           // a rekurzivne opet hledame o jeden stupen vyse
-          GetIcoNadrizeneho(l_esu.IxsNad, UserProces, ref _ico);
+          GetIcoNadrizeneho(l_ixsNad, UserProces, ref _ico);
         }
       }
       catch (GException) { throw; }

@@ -32,6 +32,7 @@ namespace Telvovio.Wfl.Client
 					UserProcess.Gpc.Remove(AktualniSpisovnaKey);
 				else
 					UserProcess.Gpc[AktualniSpisovnaKey] = value.Value;
+				UserProcess.Context.SetAddParam("ico", string.Empty); // IČO (GWflClientCommon.AktualniIco) patří předchozí spisovně
 			}
 		}
 
