@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using Telvovio.General;
 using Telvovio.General.ApplicationClient;
+using Telvovio.Gin.Client;
 using Telvovio.Spi.Client;
 using Telvovio.Spi.Example;
 using Telvovio.Spi.Interface;
@@ -134,7 +135,7 @@ namespace Telvovio.Spi.Tests
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
 			GString poTerminu = akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = Balik, dat_vrac = DateTime.Today.AddDays(-1) });
-			GString externi = akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = Dok, ixs_esu = "ESU000000001", dat_vrac = DateTime.Today.AddDays(-2) });
+			GString externi = akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = Dok, ixs_esu = "ESU000000001", licence = "L1", poradi_v = new GInt32(1), dat_vrac = DateTime.Today.AddDays(-2) });
 			var service = up.CreateObject<IGVypujckyList>();
 			var lists = new GVypujckyLists(up);
 			Func<GPrehledVypujcekFilterDto, string[]> seznam = m => service.List(new GServiceListRequest<FilSpisvyl>(lists.GetFiltersSeznamVypujcek(m).ToArray()))
@@ -173,6 +174,20 @@ namespace Telvovio.Spi.Tests
 			Assert.True(nacteny.Vlastni);
 			Assert.Equal(StavVypujceniEnum.posesani, nacteny.StavVypujceni);
 			Assert.Equal(TypVypujceniEnum.vypujckaExterni, nacteny.TypVypujceni);
+
+			// externí subjekt: licence a pořadí z výpůjčky, filtr podle subjektu, licence a pořadí
+			foreach (string ixp in new[] { GExampleData.Spis, GExampleData.NeevidDokument })
+				GSpiDatabase.Set(Row("wflspid", ixp), "stav_sul", 20, "ixs_spi", Spa);
+			GString externi2 = akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = GExampleData.Spis, ixs_esu = "ESU000000001", licence = "L2", poradi_v = new GInt32(2), dat_vrac = DateTime.Today.AddDays(-1) });
+			akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = GExampleData.NeevidDokument, ixs_esu = "ESU000000002", licence = "L1", poradi_v = new GInt32(1), dat_vrac = DateTime.Today.AddDays(-1) });
+			model = new GPrehledVypujcekFilterDto
+			{
+				TypSeznamuVypujcek = TypSeznamuVypujcekEnum.seznamAktualnichVypujcek, StavVypujceni = StavVypujceniEnum.prekroeno, TypVypujceni = TypVypujceniEnum.vypujckaExterni,
+				Datum = model.Datum, ExterniSubject = new GEsuIxsStruktura { IxsEsu = "ESU000000001", Lic = "L1", Poradi = new GInt32(1) }
+			};
+			Assert.Equal(new[] { externi.Value }, seznam(model));
+			model.ExterniSubject = new GEsuIxsStruktura { IxsEsu = "ESU000000001" };
+			Assert.Equal(new[] { externi.Value, externi2.Value }, seznam(model));
 		}
 
 		[Fact]

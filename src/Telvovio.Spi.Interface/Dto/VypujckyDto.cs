@@ -12,6 +12,9 @@ namespace Telvovio.Spi.Interface
 		public GString ixs_su { get; set; } = GString.Null;
 		public GString ixs_fun { get; set; } = GString.Null;
 		public GString ixs_esu { get; set; } = GString.Null;
+		/// <summary>Licence a pořadí externího subjektu.</summary>
+		public GString licence { get; set; } = GString.Null;
+		public GInt32 poradi_v { get; set; } = GInt32.Null;
 		public GDateTime dat_vrac { get; set; } = GDateTime.Null;
 		public GString duvod { get; set; } = GString.Null;
 	}

@@ -19,7 +19,7 @@ namespace Telvovio.Spi.Server
 	{
 		static readonly string[] SchemaAkce =
 		{
-			"spisvyl: ixs_vyl:s ixs_obj:s typ_obj:i2 rezim:i2 datum_vypujceni:dt datum_termin:dt dat_vraceni:dt platnost:i2 funkce:s subjekt:s kod_subjektu:s licence:s stav:i2 spisovna:s prizvratit:i2 duvod:s",
+			"spisvyl: ixs_vyl:s ixs_obj:s typ_obj:i2 rezim:i2 datum_vypujceni:dt datum_termin:dt dat_vraceni:dt platnost:i2 funkce:s subjekt:s kod_subjektu:s licence:s poradi_v:i4 stav:i2 spisovna:s prizvratit:i2 duvod:s",
 			"spizup: rok_spo_uda:i2",
 			"wflspid: rok_spo_uda:i2 poz_skar:s vysl_maz:i2",
 			"spitspi: ixp:s ixs_zup:s ixs_fun:s smazat:i2", "spitkon: ixp:s ixs_fun:s",
@@ -73,7 +73,7 @@ namespace Telvovio.Spi.Server
 				: Get<GString>(Find("ginsfun", "ixs_fun", fun), "ixs_su");
 			short stav = (short)(ext ? 2 : 1);
 			DataRow vyl = Vypujcka(obj, row.rezim, stav, fun, su);
-			GSpiDatabase.Set(vyl, "datum_termin", row.dat_vrac, "kod_subjektu", row.ixs_esu, "duvod", row.duvod, "prizvratit", 1);
+			GSpiDatabase.Set(vyl, "datum_termin", row.dat_vrac, "kod_subjektu", row.ixs_esu, "licence", row.licence, "poradi_v", row.poradi_v, "duvod", row.duvod, "prizvratit", 1);
 			Priznak(obj, 1);
 			return Get<GString>(vyl, "ixs_vyl");
 		}
