@@ -85,12 +85,15 @@ namespace Telvovio.Spi.Tests
 			prevzeti.AddDoSeznamuDokumentCiSpis(GSpiClientCommon.CreateFiltersKPrevzetiDlePID(D.Dokument, predavajici.ixs_su, new GInt16(0)));
 			GSeznamKPrevzetiDoSpisovnyFilterDto podleIxs = new GSeznamKPrevzetiDoSpisovnyFilterDto { TypSeznamu = TypDokSpisKPrevzeti.Ixs };
 			Assert.Equal(new[] { D.Dokument, Dok10, D.Spis }, Seznam(prevzeti, podleIxs));
+			Seznam(prevzeti, podleZnaku);
+			Assert.Equal(new[] { D.Dokument, Dok10, D.Spis }, Ixp(prevzeti.SeznamDokumentuASpisuZTempTabulky()));
+			Assert.Equal(3, prevzeti.GetAktualDokSpisSpitspiData().Rows.Count);
 			GResultInfo kontrola = prevzeti.KontrolaPredPrevzetimEntitDoSpisovny(new GKontrolaPredPrevzetimFilterDto { IxsSuPredavajici = D.Odbor });
 			Assert.Equal(TypVysledkuOperace.Warning, kontrola.Vysledek);
 			Assert.Equal("dokument DOK000000002 není uzavřen.", kontrola.Info);
 
 			GString balik = GString.Null;
-			prevzeti.PrevzitDokumentyASpisyDoSpisovny(G(D.Dokument, Dok10, D.Spis), D.Odbor, D.Archivar, ref balik, GString.Null, TypPrevzetiDoSpisovny.DoSpisovny, true);
+			prevzeti.PrevzitDokumentyASpisyDoSpisovny(G(Ixp(prevzeti.SeznamDokumentuASpisuZTempTabulky())), D.Odbor, D.Archivar, ref balik, GString.Null, TypPrevzetiDoSpisovny.DoSpisovny, true);
 			Assert.Empty(Seznam(prevzeti, podleIxs));
 			Assert.Empty(Seznam(prevzeti, podleZnaku));
 			foreach (string ixp in new[] { D.Dokument, Dok10, D.Spis, D.DokumentVeSpisu })
@@ -118,16 +121,20 @@ namespace Telvovio.Spi.Tests
 			D.Seed();
 			GUserProcess up = D.Start();
 			GKPrevzetiLists prevzeti = new GKPrevzetiLists(up);
-			// z jiné agendy: datum změny od - do (konec je horní mez), typ agendy
+			// z jiné agendy: datum změny od - do (celý poslední den), typ agendy
 			Dokument(Dok10, 5, typAg: 50);
 			Dokument(Dok11, 15, typAg: 50);
 			Dokument("DOK000000012", 0, typAg: 60);
+			Dokument("DOK000000014", 0, typAg: 50);
+			Dokument("DOK000000015", 0, typAg: 50);
+			GSpiDatabase.Set(Radek("wflspid", "ixp", "DOK000000014"), "dat_zmena", DateTime.Today.AddDays(-2).AddHours(10));
+			GSpiDatabase.Set(Radek("wflspid", "ixp", "DOK000000015"), "dat_zmena", DateTime.Today.AddDays(-1).AddHours(10));
 			GSeznamKPrevzetiDoSpisovnyFilterDto agenda = new GSeznamKPrevzetiDoSpisovnyFilterDto
 			{
 				TypSeznamu = TypDokSpisKPrevzeti.PrijateZAgendy,
 				Datum = new GIntervalDto<GDate>(new GDate(DateTime.Today.AddDays(-10)), new GDate(DateTime.Today.AddDays(-2)))
 			};
-			Assert.Equal(new[] { Dok10 }, Seznam(prevzeti, agenda));
+			Assert.Equal(new[] { Dok10, "DOK000000014" }, Seznam(prevzeti, agenda));
 			agenda.Datum = null;
 			agenda.TypAg = new GInt16(60);
 			Assert.Equal(new[] { "DOK000000012" }, Seznam(prevzeti, agenda));

@@ -52,7 +52,7 @@ namespace Telvovio.Spi.Server
 			}
 			object umisteni = Par(filters, FilSpitspi.FilIxsUmisteni);
 			List<DataRow> list = Seznam().Where(r => (typ == 0 || Short(r, "oznar_typ") == typ) && (umisteni == null || Eq(r, "ixs_umisteni", umisteni)))
-				.Select(r => Find("wflspid", "ixp", r["ixp"])).Where(e => e != null && LzePrevzit(e, spi) && Vyhovuje(e, filters)).ToList();
+				.Select(r => Find("wflspid", "ixp", r["ixp"])).Where(e => e != null && LzePrevzit(e, spi) && Vyhovuje(e, filters)).Distinct().ToList();
 			int limit = Param("spi_limit_prevzeti", 1000);
 			nadLimitem = list.Count > limit;
 			return Fill<DokSpisListDataSet.SeznamDataTable>(list.Take(limit));
@@ -62,7 +62,7 @@ namespace Telvovio.Spi.Server
 
 		public DokSpisListDataSet.SeznamDataTable GetAktualDokSpisSpitspiData()
 		{
-			return Fill<DokSpisListDataSet.SeznamDataTable>(Seznam().Select(r => Find("wflspid", "ixp", r["ixp"])).Where(e => e != null));
+			return Fill<DokSpisListDataSet.SeznamDataTable>(Seznam().Select(r => Find("wflspid", "ixp", r["ixp"])).Where(e => e != null).Distinct());
 		}
 
 		/// <summary>Přidá do ručního seznamu dokument nebo spis Ixp, který lze převzít a patří předávajícímu útvaru (filtr IxsZup);

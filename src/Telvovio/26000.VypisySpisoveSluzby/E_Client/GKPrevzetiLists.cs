@@ -80,7 +80,7 @@ namespace Telvovio.Spi.Client
 				}
 				if (_filterDto.Datum != null && _filterDto.Datum.End != (GDate)null && !_filterDto.Datum.End.IsNull)
 				{
-					l_aParameters.Add(l_FilDatumTyp, OperatorEnum.lessEqual, _filterDto.Datum.End);
+					l_aParameters.Add(l_FilDatumTyp, OperatorEnum.lessEqual, IGWflCommon.ResolveDateTimeDo(_filterDto.Datum.End.Value));
 				}
 
 				if (!_filterDto.TypAg.IsNull)
