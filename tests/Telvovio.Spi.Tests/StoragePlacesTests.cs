@@ -66,8 +66,14 @@ namespace Telvovio.Spi.Tests
 			var kod = linearne[5].ulozneMisto_kod;
 			Assert.Equal(("B1", "S1", "M101", krabice.Value), (kod.budova_kod.Value, kod.segment_kod.Value, kod.mistnost_kod.Value, kod.ixs_ulm.Value));
 
-			// Bez omezení na budovy s uložným místem i Sklad bez segmentů.
+			// Bez omezení na budovy s uložným místem i Sklad bez segmentů; bez omezení na aktivní i neaktivní místo s aktivitou a kódy místnosti.
 			Assert.Equal(new[] { "B1", "B2" }, ulm.GetDataStromuULM(false).Select(b => b.ID.Value));
+			ulm.ZmenaAktivityUloznehoMista(regal2, 0, 0, GDateTime.Null);
+			strom = ulm.GetDataStromuULM(true, false);
+			Assert.Equal(1, strom[0].Nodes[0].Nodes[0].Nodes[0].aktivita.Value);
+			var neaktivni = strom[0].Nodes[1].Nodes.Single().Nodes.Single();
+			kod = neaktivni.ulozneMisto_kod;
+			Assert.Equal((0, "B1", "S2", "M001", regal2.Value), (neaktivni.aktivita.Value, kod.budova_kod.Value, kod.segment_kod.Value, kod.mistnost_kod.Value, kod.ixs_ulm.Value));
 		}
 
 		[Fact]

@@ -91,7 +91,8 @@ namespace Telvovio.Spi.Interface
 	{
 		public GUlozneMistoTreeNodeDto(GSpisulmDto ulozneMisto)
 		{
-			ulozneMisto_kod = new GUlozneMistoKodDto { ixs_ulm = ulozneMisto.ixs_ulm };
+			aktivita = ulozneMisto.aktivita;
+			ulozneMisto_kod = new GUlozneMistoKodDto { budova_kod = ulozneMisto.budova_kod, segment_kod = ulozneMisto.segment_kod, mistnost_kod = ulozneMisto.mistnost_kod, ixs_ulm = ulozneMisto.ixs_ulm };
 		}
 	}
 
@@ -100,6 +101,10 @@ namespace Telvovio.Spi.Interface
 	{
 		public GString ixs_ulm { get; set; }
 		public GString popis { get; set; }
+		public GInt16 aktivita { get; set; }
+		public GString budova_kod { get; set; }
+		public GString segment_kod { get; set; }
+		public GString mistnost_kod { get; set; }
 	}
 
 	/// <summary>Detail uložného místa.</summary>
