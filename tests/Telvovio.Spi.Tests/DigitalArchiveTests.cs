@@ -334,10 +334,12 @@ namespace Telvovio.Spi.Tests
 				ds.SetUserLocations_DESA(login, new List<GString> { GExampleData.SpravniArchiv });
 			}
 			ds.SetUserRoles_DESA("svoboda", new List<GString> { "3" });
-			ds.DeleteUser_DESA(new GDesaUsersSeznamDto { login = GExampleData.Login });
+			ds.SetUserLocations_DESA("svoboda", new List<GString> { GExampleData.SpisovnaOdboru });
 			var ds2 = new GDigitalniSpisovna(up);
-			Assert.Equal(new[] { "3" }, ds2.GetRoleDesaUserInfo("svoboda").Select(r => r.role.Value));
-			Assert.Equal("svoboda", ds2.GetLocationsDesaUserInfo("svoboda").Single().login.Value);
+			Assert.Equal(new[] { "novakova 1", "novakova 2", "svoboda 3" }, ds2.GetRoleDesaUserInfo("svoboda").Select(r => r.login.Value + " " + r.role.Value).OrderBy(r => r));
+			Assert.Equal(new[] { "novakova " + GExampleData.SpravniArchiv, "svoboda " + GExampleData.SpisovnaOdboru },
+				ds2.GetLocationsDesaUserInfo("svoboda").Select(l => l.login.Value + " " + l.location.Value).OrderBy(l => l));
+			ds.DeleteUser_DESA(new GDesaUsersSeznamDto { login = GExampleData.Login });
 			Assert.Throws<GNonFatalException>(() => ds.SetUserRoles_DESA(GExampleData.Login, new List<GString> { "1" }));
 			Assert.Throws<GArgumentNullException>(() => ds2.GetRoleDesaUserInfo(GString.Null));
 		}

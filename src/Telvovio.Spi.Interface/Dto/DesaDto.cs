@@ -19,6 +19,7 @@ namespace Telvovio.Spi.Interface
 	/// <summary>Role uživatele DESA.</summary>
 	public class GDesaUsersRoleDto : IGDto
 	{
+		public GString login { get; set; } = GString.Null;
 		public GString role { get; set; } = GString.Null;
 	}
 
