@@ -114,7 +114,7 @@ namespace Telvovio.Spi.Tests
 					d.RokSkartace, d.RokPredaniSpra, d.PrizRokSkPre, d.KodTyz, d.RokOd, d.RokDo, d.PrizRokPrep, d.PocetKrabic, d.IxsSuOd, GString.Null, d.PrizPocPrep, d.PrizSkznPrep,
 					d.SkarZnak, d.SkarLhuta, d.SkarLhutaSpra, new GInt16(1), new GInt16(0), new GInt16(0))).Message);
 			Assert.IsType<GArgumentNullException>(Assert.ThrowsAny<GException>(() => d.ReadDetailBaliku(GString.Null)));
-			Assert.Equal(Text(23120242), Assert.Throws<GException>(() => GSpiClientCommon.SetDetailBaliku("ZUP999999999", up)).Message);
+			Assert.Equal(Text(23120258), Assert.Throws<GException>(() => GSpiClientCommon.SetDetailBaliku("ZUP999999999", up)).Message);
 			Assert.Throws<GException>(() => new GDetailBaliku(up).StornovaniBaliku(Spa));
 		}
 
@@ -149,6 +149,17 @@ namespace Telvovio.Spi.Tests
 			skartovany.ReadDetailBaliku(skartovany.IxsZup);
 			Assert.Equal(TypZobrazeniDetailuObecneho.Cteni, skartovany.SetEnabledActions(false, TypZobrazeniDetailuObecneho.Editace));
 			Assert.True(!skartovany.ActionEditovatEnabled && !skartovany.ActionStornovatEnabled && skartovany.ActionVypujcitBalikEnabled);
+
+			skartovany.StornovaniBaliku(Spa);
+			skartovany.SetEnabledActions(false, TypZobrazeniDetailuObecneho.Detail);
+			Assert.False(skartovany.ActionVypujcitBalikEnabled || skartovany.LzeVypujcitZeSpisovny);
+			var ztraceny = Novy(up, Spa, "Ztracený");
+			ztraceny.ZtratitZeSpisovny();
+			ztraceny = GSpiClientCommon.SetDetailBaliku(ztraceny.IxsZup, up);
+			ztraceny.SetEnabledActions(false, TypZobrazeniDetailuObecneho.Detail);
+			Assert.True(ztraceny.ActionVratitZtracenyZeSpisovnyEnabled);
+			ztraceny.NaleztZtracenyVeSpisovne();
+			Assert.Equal((short)SpicsulEnum.UlozenoVeSpisovne, ztraceny.StavSul.Value);
 
 			Telvovio.Spi.Server.GSpiDatabase.Current.SetParameter("wfl_faze", "Podatelna");
 			veSpisovne.SetEnabledActions(false, TypZobrazeniDetailuObecneho.Detail);
@@ -229,7 +240,7 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal((short)TypStavu.Vyrizeno, d.StavSul.Value);
 			Assert.Equal(("Spisovna odboru", "SO/" + DateTime.Now.Year + "/1"), (d.NazevSpisovnyAkt.Value.Trim(), d.ZnackaZup.Value));
 			d.StornoPrideleniSpisovne();
-			Assert.Equal((short)TypStavu.VPriprave, d.StavSul.Value);
+			Assert.True(d.StavSul.Value == (short)TypStavu.VPriprave && d.ZnackaZup.IsNull);
 			Assert.Equal(0, d.ExistujeCisloBaliku(d.IxsZup, So).Value);
 			d.StornoPrideleniBalikuVPriprave(d.IxsZup, d.DatZmena);
 			d.ReadDetailBaliku(d.IxsZup);
@@ -246,10 +257,10 @@ namespace Telvovio.Spi.Tests
 
 			d.PrideleniBalikuVPriprave(So, new GInt16(1));
 			new GAkceVeSpisovne(up).PridelitBalikSpisovne(d.IxsZup, So, d.DatZmena);
-			d.ReadDetailBaliku(d.IxsZup);
-			Assert.Equal((short)SpicsulEnum.Pridelen, d.StavSul.Value);
+			d = GSpiClientCommon.SetDetailBaliku(d.IxsZup, up);
+			Assert.Equal(((short)SpicsulEnum.Pridelen, "SO/" + DateTime.Now.Year + "/1"), (d.StavSul.Value, d.ZnackaZup.Value));
 			d.ZrusitPrideleniBalikuSpisovne();
-			Assert.Equal((short)SpicsulEnum.Predano, d.StavSul.Value);
+			Assert.True(d.StavSul.Value == (short)SpicsulEnum.Predano && d.ZnackaZup.IsNull);
 
 			var veSpisovne = Novy(up, Spa, "Ve spisovně");
 			Assert.Equal(Text(23120262), Assert.Throws<GNonFatalException>(() => veSpisovne.PrideleniBalikuVPriprave(So, new GInt16(1))).Message);

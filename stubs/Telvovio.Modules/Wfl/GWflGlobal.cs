@@ -69,13 +69,13 @@ namespace Telvovio.Wfl.Client
 			return UserProcess.Configuration.GetDatabaseParameter("vyvoj_db", 0) == 1;
 		}
 
-		/// <summary>Balík je ve spisovně: má spisovnu a je v ní uložen nebo jí přidělen.</summary>
+		/// <summary>Balík je ve spisovně: má spisovnu a je v její péči (stav od přidělení, 17, do storna, 90, bez něj).</summary>
 		public GBoolean JeVeSpisovne(GInt16 stavSul, GString ixsSpiAkt)
 		{
 			if ((object)stavSul == null || stavSul.IsNull || (object)ixsSpiAkt == null || ixsSpiAkt.IsNullOrEmpty)
 				return new GBoolean(false);
 			SpicsulEnum stav = IGSpiCommon.GetSpicsulByStavSul(stavSul.Value);
-			return new GBoolean(stav == SpicsulEnum.UlozenoVeSpisovne || stav == SpicsulEnum.Pridelen);
+			return new GBoolean(stav >= SpicsulEnum.Pridelen && stav < SpicsulEnum.Stornovano);
 		}
 
 		/// <summary>Uloží globální parametr uživatele (nastavení Wfl).</summary>

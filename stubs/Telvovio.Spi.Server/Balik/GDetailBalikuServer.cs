@@ -413,12 +413,10 @@ namespace Telvovio.Spi.Server
 			}
 		}
 
-		/// <summary>Detail balíku (null, když neexistuje) s názvy útvaru a funkce, od kterých byl převzat.</summary>
+		/// <summary>Detail balíku s názvy útvaru a funkce, od kterých byl převzat.</summary>
 		public GSpiszupDataSet.SeznamRow Detail(GString ixsZup)
 		{
-			DataRow zup = Find("spizup", "ixs_zup", ixsZup);
-			if (zup == null)
-				return null;
+			DataRow zup = Balik(ixsZup);
 			GSpiszupDataSet.SeznamRow row = Fill<GSpiszupDataSet.SeznamDataTable>(new[] { zup })[0];
 			DataRow fun = Find("ginsfun", "ixs_fun", zup["ixs_fun_od"]);
 			row.nazev_su_od = Get<GString>(Find("ginsesu", "ixs_su", zup["ixs_su_od"]), "nazev");

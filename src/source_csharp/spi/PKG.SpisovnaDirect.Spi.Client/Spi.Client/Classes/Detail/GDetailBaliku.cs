@@ -978,6 +978,8 @@ namespace Telvovio.Spi.Client
                 throw new GArgumentNullException(23400013);
             }
 
+            m_JeVeSpisovne = GBoolean.Null;
+            m_oZnackaZup = m_oNazevSpisovnyAkt = m_oZkratkaSpisovnyAkt = GString.Null;
             ReadDetail(ixsZup);
 
             m_oAppLogic.StavyNaText(StavSul, PrizVyp, PrizSkn, ref m_oStavSulTxt, ref m_oPrizVypTxt, ref m_oPrizSknTxt);
