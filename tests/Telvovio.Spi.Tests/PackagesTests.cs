@@ -225,7 +225,7 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal(Text(23120183), Assert.Throws<GNonFatalException>(() => d.VlozeniPisemnostiDoBaliku("DOK000000004", GString.Null)).Message);
 			db.SetParameter("spi_max_dok_zup", 4);
 			Assert.Equal(Text(23120175), Assert.Throws<GNonFatalException>(() => d.VlozeniPisemnostiDoBaliku(GExampleData.NeevidDokument, GString.Null)).Message);
-			Assert.EndsWith(Text(23120159), Assert.Throws<GNonFatalException>(() => d.KontrolaPoctuEntitVBaliku(d.IxsZup, new GString[] { GExampleData.Dokument })).Message);
+			Assert.Equal(GResources.GetResourceText(23190627, GExampleData.Dokument, d.IxsZup), Assert.Throws<GNonFatalException>(() => d.KontrolaPoctuEntitVBaliku(d.IxsZup, new GString[] { GExampleData.Dokument })).Message);
 		}
 
 		[Fact]
@@ -263,7 +263,7 @@ namespace Telvovio.Spi.Tests
 			Assert.True(d.StavSul.Value == (short)SpicsulEnum.Predano && d.ZnackaZup.IsNull);
 
 			var veSpisovne = Novy(up, Spa, "Ve spisovně");
-			Assert.Equal(Text(23120262), Assert.Throws<GNonFatalException>(() => veSpisovne.PrideleniBalikuVPriprave(So, new GInt16(1))).Message);
+			Assert.Equal(GResources.GetResourceText(23190629, veSpisovne.IxsZup), Assert.Throws<GNonFatalException>(() => veSpisovne.PrideleniBalikuVPriprave(So, new GInt16(1))).Message);
 			Assert.Throws<GException>(() => new GDetailBaliku(up).StornoPrideleniSpisovne());
 		}
 

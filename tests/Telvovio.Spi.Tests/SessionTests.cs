@@ -224,7 +224,7 @@ namespace Telvovio.Spi.Tests
 			GExampleData.Seed();
 			GExampleData.Start();
 			string nl = Environment.NewLine;
-			Assert.Equal("PID: DOKB00000001" + nl + "Vybrán dokument." + nl + "Je součástí spisu ." + nl + "Je uložen v balíku BALIK0000001." + nl
+			Assert.Equal("PID: DOKB00000001" + nl + "Vybrán dokument." + nl + "Spis: ." + nl + "Je uložen v balíku BALIK0000001." + nl
 				+ "Stav: Stav písemnosti 3." + nl + "Vlastník: Jana Nováková, Archivář.", GSpiClientCommon.GetInfoODokSpisBalik(new GString(GExampleData.DokumentVBaliku), false));
 			Assert.StartsWith("PID: SPIS00000001" + nl + "Vybrán spis." + nl + "Stav: ." + nl + "Vlastník: Jana Nováková",
 				GSpiClientCommon.GetInfoODokSpisBalik(new GString(GExampleData.Spis), false));

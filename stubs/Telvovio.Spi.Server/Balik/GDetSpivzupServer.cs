@@ -25,7 +25,7 @@ namespace Telvovio.Spi.Server
 			ref GString nazevRefOd, ref GString ixsSpi, ref GString ixsFun, ref GDateTime datVyriz, ref GDateTime datPod, ref GDateTime datSkartace,
 			ref GDateTime datPrijSpi, ref GDateTime datZmena, ref GString zmenuProv, ref GString pozSkar, ref GDateTime datUzav, ref GInt16 statusPis)
 		{
-			DataRow d = Find("wflspid", "ixp", ixp) ?? throw new GNonFatalException(ixp?.BaseValueTrimmed + ": " + GResources.GetResourceText(23120085));
+			DataRow d = Find("wflspid", "ixp", ixp) ?? throw new GNonFatalException(23190601, 23190601, ixp);
 			DataRow zup = Find("spizup", "ixs_zup", d["ixs_zup"]);
 			DataRow fun = Find("ginsfun", "ixs_fun", d["ixs_fun"]);
 			ixsZup = Get<GString>(zup, "ixs_zup");

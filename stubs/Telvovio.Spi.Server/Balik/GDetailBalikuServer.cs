@@ -152,7 +152,7 @@ namespace Telvovio.Spi.Server
 			Balik(ixsZup);
 			foreach (GString ixp in ixsVkladanych ?? new GString[0])
 				if (Rows("spivzup", "ixs_zup", ixsZup).Any(r => Compare(r["ixp"], ixp.Value) == 0))
-					throw Chyba(23120159, ixp.BaseValueTrimmed + " ");
+					throw new GNonFatalException(23190627, 23190627, ixp, ixsZup);
 			int max = Param("spi_max_dok_zup", 0);
 			if (max > 0 && PocetDokSpisVBaliku(ixsZup, TypObsahuBaliku.Vse) + (ixsVkladanych?.Length ?? 0) > max)
 				throw Chyba(23120175);
@@ -310,7 +310,7 @@ namespace Telvovio.Spi.Server
 		internal void Vyjmout(GString ixsZup, GString ixp)
 		{
 			DataRow vzup = Rows("spivzup", "ixp", ixp).FirstOrDefault(r => ixsZup == null || ixsZup.IsNullOrEmpty || Compare(r["ixs_zup"], ixsZup.Value) == 0);
-			Vyjmout(vzup ?? throw Chyba(23120085, ixp?.BaseValueTrimmed + ": "));
+			Vyjmout(vzup ?? throw new GNonFatalException(23190628, 23190628, ixp));
 		}
 
 		/// <summary>Počty: jednotek = položky obsahu, písemností = dokumenty včetně dokumentů vložených spisů.</summary>
@@ -394,7 +394,7 @@ namespace Telvovio.Spi.Server
 			if (ixsSpiDo != null && !ixsSpiDo.IsNullOrEmpty)
 			{
 				if (stav != (short)TypStavu.U_uzivatele && stav != (short)TypStavu.VPriprave)
-					throw Chyba(23120262);
+					throw new GNonFatalException(23190629, 23190629, ixsZup);
 				bool p = pridel == 1;
 				Zmen(zup, "stav_sul", (short)(p ? TypStavu.Vyrizeno : TypStavu.VPriprave), "ixs_spi_do", ixsSpiDo);
 				if (p)
