@@ -115,7 +115,7 @@ namespace Telvovio.Spi.Tests
 					d.SkarZnak, d.SkarLhuta, d.SkarLhutaSpra, new GInt16(1), new GInt16(0), new GInt16(0))).Message);
 			Assert.IsType<GArgumentNullException>(Assert.ThrowsAny<GException>(() => d.ReadDetailBaliku(GString.Null)));
 			Assert.Equal(Text(23120258), Assert.Throws<GException>(() => GSpiClientCommon.SetDetailBaliku("ZUP999999999", up)).Message);
-			Assert.Throws<GException>(() => new GDetailBaliku(up).StornovaniBaliku(Spa));
+			Assert.Equal("Detail balíku není načten.", Assert.Throws<GException>(() => new GDetailBaliku(up).StornovaniBaliku(Spa)).Message);
 		}
 
 		[Fact]
