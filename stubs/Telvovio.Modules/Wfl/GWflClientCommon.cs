@@ -129,10 +129,10 @@ namespace Telvovio.Wfl.Client
 		{
 			get
 			{
-				string ico = Current().Context.GetParamStrValue("ico");
+				string ico = Current().Context.GetParamStrValue(GWflGlobal.AktualniIcoKey);
 				return string.IsNullOrEmpty(ico) ? GString.Null : new GString(ico);
 			}
-			set { Current().Context.SetAddParam("ico", (object)value == null || value.IsNull ? string.Empty : value.Value); }
+			set { Current().Context.SetAddParam(GWflGlobal.AktualniIcoKey, (object)value == null || value.IsNull ? string.Empty : value.Value); }
 		}
 
 		/// <summary>Výsledky akcí (např. generování SIP) podle identifikátoru entity, po dobu uživatelského procesu.</summary>

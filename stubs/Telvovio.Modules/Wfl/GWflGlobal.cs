@@ -13,6 +13,9 @@ namespace Telvovio.Wfl.Client
 		/// <summary>Klíč aktuální spisovny v parametrech klienta (<see cref="GUserProcess.Gpc"/>).</summary>
 		public const string AktualniSpisovnaKey = "ixs_spi";
 
+		/// <summary>Klíč IČO aktuální spisovny v kontextu procesu (<see cref="GWflClientCommon.AktualniIco"/>).</summary>
+		public const string AktualniIcoKey = "ico";
+
 		/// <summary>Parametr databáze s fází aplikace (kód programu nebo název z <see cref="FazeGinisuEnum"/>).</summary>
 		public const string FazeParametr = "wfl_faze";
 
@@ -32,7 +35,7 @@ namespace Telvovio.Wfl.Client
 					UserProcess.Gpc.Remove(AktualniSpisovnaKey);
 				else
 					UserProcess.Gpc[AktualniSpisovnaKey] = value.Value;
-				UserProcess.Context.SetAddParam("ico", string.Empty); // IČO (GWflClientCommon.AktualniIco) patří předchozí spisovně
+				UserProcess.Context.SetAddParam(AktualniIcoKey, string.Empty); // IČO patří předchozí spisovně
 			}
 		}
 
