@@ -538,7 +538,7 @@ namespace Telvovio.Spi.Client
             {
                 _oSsltprd.SmazVsechnyZaznamy();
                 Log.Debug("NacteniInformaciZNda 23100366/1 START _typDavky: {0}, _seznamBaliku.Count.ToString(): {1}",
-                    _imputDto.typDavky, _imputDto.data.Count);
+                    _imputDto.typDavky, _imputDto.data?.Count);
 
                 if (_imputDto.filePath != string.Empty)
                 {
@@ -683,7 +683,7 @@ namespace Telvovio.Spi.Client
                     }
 
                     Log.Debug("NacteniInformaciZNda 23100366/2 l_typDavky: {0}, _seznamBaliku.Count.ToString(): {1}",
-                        l_typDavkyInXml, _imputDto.data.Count);
+                        l_typDavkyInXml, _imputDto.data?.Count);
                     IxbNDA_4 = new GString(12);
 
                     using (Stream _stream = GIOSupport.FileToStream(_imputDto.filePath))
@@ -696,7 +696,7 @@ namespace Telvovio.Spi.Client
                             GString _vyraditAG = GString.Null;
                             GInt32 _revision = null;
                             GString _fileSize = null;
-                            Log.Debug("NacteniInformaciZNda 23100366/3 _filePath: {0}, _seznamBaliku.Count.ToString(): {1}", _imputDto.filePath, _imputDto.data.Count);
+                            Log.Debug("NacteniInformaciZNda 23100366/3 _filePath: {0}, _seznamBaliku.Count.ToString(): {1}", _imputDto.filePath, _imputDto.data?.Count);
                             IxbNDA_4 = WflEleInst.VlozNovouVerziEDokumentBezNastaveniVazby(IxbNDA_4,
                                 _typVazby, _spisskrDto.id_seznamu, "Davka z NDA", Path.GetFileName(_imputDto.filePath), _stream, _vyraditAG, ref _revision, ref _fileSize);
 
@@ -704,7 +704,7 @@ namespace Telvovio.Spi.Client
                         }
                         else
                         {
-                            Log.Debug("NacteniInformaciZNda 23100366/4 _filePath: {0}, _seznamBaliku.Count.ToString(): {1}", _imputDto.filePath, _imputDto.data.Count);
+                            Log.Debug("NacteniInformaciZNda 23100366/4 _filePath: {0}, _seznamBaliku.Count.ToString(): {1}", _imputDto.filePath, _imputDto.data?.Count);
                             IxbNDA_4 = WflEleInst.VlozEDokument(_spisskrDto.id_seznamu, "Davka z NDA", Path.GetFileName(_imputDto.filePath), _stream);
                         }
                     }
@@ -1364,7 +1364,7 @@ namespace Telvovio.Spi.Client
                         item.Zpracovano = true;
                         if (TypSeznamu == TypZobrazeniSeznamuSpi.TypZobrazeniSeznamuSpiBalik)
                         {
-                            _groupResult.Add(item.IxsBaliku, _hlaska);
+                            _groupResult.Add(item.IxsBaliku, _exc.ShortMessage);
                         }
                         else // Если обработка идет по entitam, то добавляем в groupresult все entity, а не 1 balik
                         {

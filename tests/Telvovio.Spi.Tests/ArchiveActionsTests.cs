@@ -158,6 +158,12 @@ namespace Telvovio.Spi.Tests
 			model.TypSeznamuVypujcek = TypSeznamuVypujcekEnum.seznamVypujcek;
 			model.StavVypujceni = StavVypujceniEnum.aktualni;
 			Assert.Equal(new[] { poTerminu.Value }, seznam(model));
+			model.StavVypujceni = StavVypujceniEnum.vypujceno;
+			Assert.Equal(new[] { poTerminu.Value }, seznam(model));
+			// vlastní výpůjčky bez vnitřního subjektu: funkce a útvar přihlášeného
+			model.Vlastni = true;
+			model.InterniSubjekt = null;
+			Assert.Equal(new[] { poTerminu.Value }, seznam(model));
 			// pohled útvaru: výpůjčky jeho balíků i dokumentů, i externím subjektům
 			Assert.Equal(new[] { poTerminu.Value, externi.Value }, lists.SeznamVypujcekPohledUSU(new GFilter<FilWflhpis>[0]).Select(r => r.ixs_vyl.Value).ToArray());
 			Chyba(() => lists.GetFiltersSeznamVypujcek(new GPrehledVypujcekFilterDto { Datum = new WflDateIntervalDto() }));

@@ -313,6 +313,8 @@ namespace Telvovio.Spi.Tests
 			detail.ReadDetailBaliku(zup);
 			Assert.Equal(ixb, detail.IxbTransLogu);
 			Assert.Equal(zupLogu, detail.IxsZupPodrizBaliku);
+			detail.ReadDetailBaliku(Balik(up, "Bez logu").ixp);
+			Assert.True(detail.IxbTransLogu.IsNullOrEmpty);
 			// nový log: stejný balík transakčního logu, nový soubor
 			ds.UlozTransakcniLog(zup);
 			Assert.NotEqual(ixb, ds.GetIxbTransLogu(zup, out GString zupLogu2));

@@ -99,6 +99,15 @@ namespace Telvovio.Spi.Tests
 			b.StornovaniBaliku(Spa);
 			Assert.Equal((short)TypStavu.Storno, b.StavSul.Value);
 			Assert.True(b.JeStornovanyVPriprave());
+
+			// týž detail čte balík bez uložného místa, pak začíná nový záznam
+			var bez = Novy(up, Spa, "Bez uložného místa");
+			Telvovio.Spi.Server.GSpiDatabase.Set(Telvovio.Spi.Server.GSpiDatabase.Current["spizup"].Select("ixs_zup = '" + bez.IxsZup.Value + "'")[0], "priz_skar", 1);
+			b.ReadDetailBaliku(bez.IxsZup);
+			Assert.True(b.MistnostKod.IsNullOrEmpty && b.BudovaKod.IsNullOrEmpty && b.NazevMistnosti.IsNullOrEmpty && b.NazevSegmentuBudovy.IsNullOrEmpty);
+			Assert.Equal(((short)1, "poznámka"), (b.PrizSkar.Value, b.Poznamka.Value));
+			b.SetDefaults();
+			Assert.True(b.PrizSkar.IsNull && b.Poznamka.IsNull);
 		}
 
 		[Fact]
@@ -288,6 +297,19 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal(new[] { a }, najdi(new GHledaniBalikuDto { budova_kod = "B1", ixs_ulm = "ULM000000101" }));
 			Assert.Equal(new[] { a, z }, h.SeznamBalikuKVlozeni(TypOblastHledani.Registratura, new GSslProfilStruktura { SpPlan = "SP2024", SpZnak = "101.1" })
 				.Select(r => r.ixs_zup.Value).OrderBy(x => x));
+			Assert.Equal(new[] { c }, h.SeznamBalikuKVlozeni(TypOblastHledani.SpisovnaUloznaCinnostni, new GSslProfilStruktura { SpPlan = "SP2024", SpZnak = "101.1" })
+				.Select(r => r.ixs_zup.Value));
+			var db = Telvovio.Spi.Server.GSpiDatabase.Current;
+			// spisový plán se skartační lhůtou: balík jiného spisového plánu nevyhovuje
+			db.SetParameter("spi_kon_spz_zup", 1);
+			Assert.Empty(h.SeznamBalikuKVlozeni(TypOblastHledani.Registratura, new GSslProfilStruktura { SpPlan = "SP2023", SpZnak = "101.1", SkartLhuta = 10 }));
+			// útvar uživatele a jeho podřízené útvary, i při opakovaném hledání
+			db.Insert("ginsesu", "ixs_su", "SU0000000009", "nazev", "Oddělení matriky", "ixs_su_nad", GExampleData.Odbor, "ixs_isu", GExampleData.Organizace);
+			db.SetParameter("usu_spi_vlo_zup", 1);
+			Func<IEnumerable<string>> utvary = () => h.GetFiltersHledaniBaliku(new GHledaniBalikuDto()).First(f => f.Field == ColHledaniBaliku.ixs_su_akt).Values.Select(v => v.Value.ToString());
+			for (int i = 0; i < 20; i++)
+				utvary();
+			Assert.Equal(new[] { GExampleData.Odbor, "SU0000000009" }, utvary());
 
 			Telvovio.Spi.Server.GSpiDatabase.Current.SetParameter("wfl_faze", "Spisovna");
 			Assert.Equal(TypOblastHledani.SpisovnaUloznaCinnostni, h.GetOblastHledaniByFaze());

@@ -65,7 +65,8 @@ namespace Telvovio.Spi.Tests
 			GUserProcess up = GExampleData.SignIn();
 			Assert.Equal(InitialSequenceResult.Finished, Sekvence(up).Result);
 			Assert.Equal(GExampleData.SpravniArchiv, GSpiInitStep.GetIxsSpiAkt(up).Value);
-			Assert.Empty(up.UserMenu.Infos);
+			Assert.Equal("Aktivní spisovna: Správní archiv", up.UserMenu.Infos.Select(i => i.Title + ": " + i.Value).Single());
+			Assert.Empty(up.UserMenu.Actions);
 			GString ixsSpi;
 			string nazev;
 			Assert.True(new GSpiGlobal(up).IsPouzeJednaSpisovna(true, out ixsSpi, out nazev));

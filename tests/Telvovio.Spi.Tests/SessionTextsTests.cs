@@ -18,6 +18,7 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal("Skartační návrh - archivace", GSpiClientCommon.GetLabelTypSkartacnihoRizeni(TypSkartacnihoRizeni.A));
 			Assert.Equal("Skartační návrh - výběr - S", GSpiClientCommon.GetLabelTypSkartacnihoRizeni(TypSkartacnihoRizeni.VS));
 			Assert.Equal("Vyřazeno ze skartačního řízení", GSpiClientCommon.GetLabelTypSkartacnihoRizeni(TypSkartacnihoRizeni.X));
+			Assert.Equal("Skartační návrh - mimořádná skartace - S", GSpiClientCommon.GetLabelTypSkartacnihoRizeni(GSpiClientCommon.GetTypSkartacnihoRizeniBySkartZnak("MS")));
 			Assert.Equal("výpůjčky", GSpiClientCommon.GetTextikVypucjkyVeSpravnemTvaru(3));
 			Assert.Equal("výpůjček", GSpiClientCommon.GetTextikVypucjkyVeSpravnemTvaru(5));
 		}

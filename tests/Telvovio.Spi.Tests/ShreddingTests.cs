@@ -328,7 +328,7 @@ namespace Telvovio.Spi.Tests
 			GString ska = gsn.Akce(new GSkartRizeniAkceInputDto { TypAkce = TypAkceSkartacnihoRizeni.NavrhV, IDs = new GString[] { D1, D2 } });
 			string path = Soubor(Davka("ROZ-2", "SkartRozhodnuti", Rozhodnuti(D1, "vybrat za archiválii") + Rozhodnuti(D2, "zničit")));
 
-			var dto = new GNacteniDatNDAImputDto { filePath = path };
+			var dto = new GNacteniDatNDAImputDto { filePath = path, data = null };
 			gsn.GetTypDavku(ref dto);
 			Assert.True(gsn.NacteniInformaciZNDA(dto, out string hlaska, out GGroupResult gr, out GString ixsSka, true));
 			Assert.Equal(ska, ixsSka);

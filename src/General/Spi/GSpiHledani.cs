@@ -554,7 +554,7 @@ namespace Telvovio.Spi.Client
 
             foreach (GFilter<ColHledaniBaliku> gFilter in filtr)
             {
-                Log.Debug("GetFiltersHledaniBaliku:23100472: ", gFilter.ToString());
+                Log.Debug("GetFiltersHledaniBaliku:23100472: {0}", gFilter.ToString());
             }
 
             return filtr;
@@ -681,6 +681,8 @@ namespace Telvovio.Spi.Client
 
                         break;
                     case (int)SpiKonSpzZup.SpPlanSkLhuta: //case 1:
+                        if (!_sslProfilStruktura.SpPlan.IsNullOrEmpty) addSpisPlan = true;
+
                         if (!_sslProfilStruktura.SpZnak.IsNullOrEmpty) addSpZnak = true;
 
                         if (!_sslProfilStruktura.SkartLhuta.IsNull) addSkarLhuta = true;
@@ -736,7 +738,7 @@ namespace Telvovio.Spi.Client
             {
                 List<GFilter<ColHledaniBaliku>> filtr = new List<GFilter<ColHledaniBaliku>>();
                 GetFilterRowHledani(_sslProfilStruktura, ref filtr);
-                return WflSearchInst.SeznamBalikuKVlozeni(TypOblastHledani.Registratura, filtr.ToArray());
+                return WflSearchInst.SeznamBalikuKVlozeni(_oblastHledani, filtr.ToArray());
             }
             catch (GException)
             {
@@ -860,6 +862,7 @@ namespace Telvovio.Spi.Client
             {
                 List<GOperatorValue> operatorValues = new List<GOperatorValue>();
                 PodrizeneUzly = new List<GString>();
+                PocCykluNum = 0;
                 PodrizeneUzly.Add(UserProcess.SessionInfo.IxsSu);
                 GenerArrayPodrizeneUzly(UserProcess.SessionInfo.IxsSu);
                 foreach (GString item in PodrizeneUzly)

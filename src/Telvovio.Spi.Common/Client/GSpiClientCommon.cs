@@ -587,11 +587,11 @@ namespace Telvovio.Spi.Client
           l_icon.tooltip = GResources.GetResourceText(ThisAssembly, 23120118, true);
           break;
         case SpicsknEnum.ZarazenDoAskNAV_V:
-          l_icon.ikona = "Wfl/skartacni_navrh_vyrazene";
+          l_icon.ikona = "Wfl/skartacni_navrh_volitelne";
           l_icon.tooltip = GResources.GetResourceText(ThisAssembly, 23120119, true);
           break;
         case SpicsknEnum.ZarazenDoAskNAV_X:
-          l_icon.ikona = "Wfl/skartacni_navrh_volitelne";
+          l_icon.ikona = "Wfl/skartacni_navrh_vyrazene";
           l_icon.tooltip = GResources.GetResourceText(ThisAssembly, 23120120, true);
           break;
         case SpicsknEnum.ZarazenDoAskNAV_D:
@@ -920,6 +920,12 @@ namespace Telvovio.Spi.Client
           break;
         case TypSkartacnihoRizeni.MAS:
           l_text += " " + GResources.GetResourceText(ThisAssembly, 23120112, true);
+          break;
+        case TypSkartacnihoRizeni.MA:
+          l_text += " " + GResources.GetResourceText(ThisAssembly, 23120112, true) + " - A";
+          break;
+        case TypSkartacnihoRizeni.MS:
+          l_text += " " + GResources.GetResourceText(ThisAssembly, 23120112, true) + " - S";
           break;
         case TypSkartacnihoRizeni.D:
           l_text = GResources.GetResourceText(ThisAssembly, 23120227, true);

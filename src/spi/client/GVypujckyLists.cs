@@ -132,7 +132,7 @@ namespace Telvovio.Spi.Client
 								//Point 12: V˝pujËka ke spisovÈ slu˛bÏ
 								case TypVypujceniEnum.vypujckaVnitrni:
 									filters.Add(zadatPlatnost, OperatorEnum.equal, new GInt16(1));
-									if (!_model.InterniSubjekt.ixs_fun.IsNullOrEmpty)
+									if (_model.InterniSubjekt != null && !_model.InterniSubjekt.ixs_fun.IsNullOrEmpty)
 										filters.Add(zadatFunkce, OperatorEnum.equal, _model.InterniSubjekt.ixs_fun);
 									break;
 
@@ -159,7 +159,7 @@ namespace Telvovio.Spi.Client
 						#region Filtr 2: evidence spisÙ v ob¯hu
 
 						case TypSeznamuVypujcekEnum.seznamVypujcek:
-							if (_model.Vlastni) filters.Add(zadatFunkce, OperatorEnum.equal, _model.InterniSubjekt.ixs_fun.IsNullOrEmpty ? UserProcess.SessionInfo.IxsFun : _model.InterniSubjekt.ixs_fun);
+							if (_model.Vlastni) filters.Add(zadatFunkce, OperatorEnum.equal, _model.InterniSubjekt == null || _model.InterniSubjekt.ixs_fun.IsNullOrEmpty ? UserProcess.SessionInfo.IxsFun : _model.InterniSubjekt.ixs_fun);
 							filters.Add(zadatStav, OperatorEnum.ne, new GInt16(0));
 							filters.Add(zadatSubjekt, OperatorEnum.equal, _model.InterniSubjekt == null || _model.InterniSubjekt.ixs_su.IsNullOrEmpty ? UserProcess.SessionInfo.IxsSu : _model.InterniSubjekt.ixs_su);
 							break;
@@ -188,7 +188,8 @@ namespace Telvovio.Spi.Client
 							{
 								//Point 18: V˝pujky ve stavu v˝pujËka.
 								case StavVypujceniEnum.vypujceno:
-									filters.Add(zadatStav, OperatorEnum.equal, new GInt16(0));
+									if (_model.TypSeznamuVypujcek != TypSeznamuVypujcekEnum.seznamVypujcek)
+										filters.Add(zadatStav, OperatorEnum.equal, new GInt16(0));
 									break;
 								case StavVypujceniEnum.vypujceneExterni:
 								case StavVypujceniEnum.prekroeno:

@@ -322,6 +322,9 @@ namespace Telvovio.Spi.Client {
                         }
                         UpdateStavExtAIdExt(_row.ixp, Wfl.Interface.SpicsexEnum.PredatZPodatelny, IxpExtSpi);
                         break;
+                    case TypNapojeniNaDigitSpi.Nenapojeno:
+                    default:
+                        throw new GNonFatalException("ERROR 23100161");
                 }
             }
             catch (GException) {
@@ -941,6 +944,9 @@ namespace Telvovio.Spi.Client {
             string l_sTempPath = UserProcess.UserSettings.GetUserSetting("GDEV00N0B30T", "vypujckyDIP").Trim();
             if (l_sTempPath == string.Empty) {
                 l_sTempPath = GTempFiles.CreateTempFile();
+            }
+            else if (!Path.EndsInDirectorySeparator(l_sTempPath)) {
+                l_sTempPath += Path.DirectorySeparatorChar;
             }
             try {
                 // Vytáhnout DIP z WflEle

@@ -97,6 +97,8 @@ namespace Telvovio.Spi.Client
             if (spisovny.Count == 1)
             {
                 parameters[CONTEXT_PARAMETER_KEY] = spisovny.First().ixs_spi;
+                SpiGlobalInst.TypSpisovny = spisovny.First().typ_spi;
+                initialSequence.UserMenu.Infos.Add(new GUserMenuInfo { Id = CONTEXT_PARAMETER_KEY, Title = GResources.GetResourceText(ThisAssembly, 23120219, true), Value = spisovny.First().nazev });//Aktivní spisovna
                 SetConfigurationValue((GString)parameters[CONTEXT_PARAMETER_KEY]);
                 return GInitialSequenceCommon.ExecuteNextStep(this, context);
             }

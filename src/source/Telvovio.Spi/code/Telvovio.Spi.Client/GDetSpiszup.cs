@@ -368,6 +368,9 @@ namespace Telvovio.Spi.Client
 			// Příznak vazby VÝPŮJČKA
 			this.m_oPrizVyp.IsNull = true;
 
+			// Příznak skartovaného svazku
+			this.m_oPrizSkar.IsNull = true;
+
 			// Typ svazku (Šachtula,Kufr,...)
 			this.m_oKodTyz.IsNull = true;
 
@@ -470,6 +473,12 @@ namespace Telvovio.Spi.Client
 			// Umístění svazku - paprsek
 			this.m_oPaprsek.IsNull = true;
 
+			// Str šachtulí dlouhodob./trval. uložení
+			this.m_oSFyz.IsNull = true;
+
+			// Str šachtulí dlouhodobého ulož.el.d.
+			this.m_oSEle.IsNull = true;
+
 			// Počet krabic celkem
 			this.m_oPocetKrabic.IsNull = true;
 
@@ -484,6 +493,9 @@ namespace Telvovio.Spi.Client
 
 			// Počet listů
 			this.m_oPocetListu.IsNull = true;
+
+			// Poznámka
+			this.m_oPoznamka.IsNull = true;
 
 			// Fyzický počet jednotek
 			this.m_oPocetJFyz.IsNull = true;

@@ -979,7 +979,9 @@ namespace Telvovio.Spi.Client
             }
 
             m_JeVeSpisovne = GBoolean.Null;
-            m_oZnackaZup = m_oNazevSpisovnyAkt = m_oZkratkaSpisovnyAkt = GString.Null;
+            m_oZnackaZup = m_oNazevSpisovnyAkt = m_oZkratkaSpisovnyAkt = m_oIxbTransLogu = GString.Null;
+            m_oMistnostKod = m_oSegmentKod = m_oBudovaKod = m_oPopisUlm = m_oNazevMistnosti = m_oNazevBudovy = m_oNazevSegmentuBudovy = GString.Null;
+            m_oKodTyu = m_oAktivitaUlm = GInt16.Null;
             ReadDetail(ixsZup);
 
             m_oAppLogic.StavyNaText(StavSul, PrizVyp, PrizSkn, ref m_oStavSulTxt, ref m_oPrizVypTxt, ref m_oPrizSknTxt);
@@ -2049,6 +2051,9 @@ namespace Telvovio.Spi.Client
                     ActionZtratitZVypujckyEnabled = LzeAkceSpisovny && LzeZtratitVypujcku;
                     ActionVratitZtracenyZeSpisovnyEnabled = LzeAkceSpisovny && LzeVratitZtracenyZeSpisovny;
                 }                
+                else {
+                    ActionVratitVypujckuEnabled = ActionZtratitZVypujckyEnabled = ActionVratitZtracenyZeSpisovnyEnabled = false;
+                }
             }
         }
 
