@@ -36,8 +36,7 @@ namespace Telvovio.Spi.Client
             {
                 if (m_BalikAppLogicInst == null)
                 {
-                    var sc = new GServiceClient(UserProcess);
-                    m_BalikAppLogicInst = sc.CreateObject<IGBalik>();
+                    m_BalikAppLogicInst = new GServiceClient(UserProcess).CreateObject<IGBalik>();
                 }
 
                 return m_BalikAppLogicInst;
@@ -72,7 +71,7 @@ namespace Telvovio.Spi.Client
             get
             {
                 if (m_spigduPrimar == GBoolean.Null)
-                    m_spigduPrimar = (GBoolean)(UserProcess.Configuration.GetDatabaseParameter("spi_gdu_primar", 0) == 0);
+                    m_spigduPrimar = UserProcess.Configuration.GetDatabaseParameter("spi_gdu_primar", 0) == 0;
                 return m_spigduPrimar;
             }
         }
@@ -97,7 +96,7 @@ namespace Telvovio.Spi.Client
             get
             {
                 if (m_UkladatSIPBalickyNaLocal == GBoolean.Null)
-                    m_UkladatSIPBalickyNaLocal = (GBoolean)GWflClientCommon.UkladatSIPBalickyNaLocal;
+                    m_UkladatSIPBalickyNaLocal = GWflClientCommon.UkladatSIPBalickyNaLocal;
                 return m_UkladatSIPBalickyNaLocal;
             }
             set
@@ -123,16 +122,16 @@ namespace Telvovio.Spi.Client
         public GDbParamsZnovuSmazani GetGDbParamsZnovuSmazani()
         {
             var parZnSm = new GDbParamsZnovuSmazani();
-            parZnSm.spi_del_trans_l = (GString)UserProcess.Configuration.GetDatabaseParameter("spi_del_trans_l", "0");
-            parZnSm.gin_del_wflsepx = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_wflsepx", "0");
-            parZnSm.gin_del_wfldprj = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_wfldprj", "0");
-            parZnSm.gin_del_wflspio = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_wflspio", "0");
-            parZnSm.gin_del_wflvpis = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_wflvpis", "0");
-            parZnSm.gin_del_wflvspe = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_wflvspe", "0");
-            parZnSm.gin_del_sslspid = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_sslspid", "0");
-            parZnSm.gin_del_ginsvla = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_ginsvla", "0");
-            parZnSm.gin_del_dalsi = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_dalsi", "0");
-            parZnSm.gin_del_agendpr = (GString)UserProcess.Configuration.GetDatabaseParameter("gin_del_agendpr", "0");
+            parZnSm.spi_del_trans_l = UserProcess.Configuration.GetDatabaseParameter("spi_del_trans_l", "0");
+            parZnSm.gin_del_wflsepx = UserProcess.Configuration.GetDatabaseParameter("gin_del_wflsepx", "0");
+            parZnSm.gin_del_wfldprj = UserProcess.Configuration.GetDatabaseParameter("gin_del_wfldprj", "0");
+            parZnSm.gin_del_wflspio = UserProcess.Configuration.GetDatabaseParameter("gin_del_wflspio", "0");
+            parZnSm.gin_del_wflvpis = UserProcess.Configuration.GetDatabaseParameter("gin_del_wflvpis", "0");
+            parZnSm.gin_del_wflvspe = UserProcess.Configuration.GetDatabaseParameter("gin_del_wflvspe", "0");
+            parZnSm.gin_del_sslspid = UserProcess.Configuration.GetDatabaseParameter("gin_del_sslspid", "0");
+            parZnSm.gin_del_ginsvla = UserProcess.Configuration.GetDatabaseParameter("gin_del_ginsvla", "0");
+            parZnSm.gin_del_dalsi = UserProcess.Configuration.GetDatabaseParameter("gin_del_dalsi", "0");
+            parZnSm.gin_del_agendpr = UserProcess.Configuration.GetDatabaseParameter("gin_del_agendpr", "0");
 
             return parZnSm;
         }
@@ -186,12 +185,12 @@ namespace Telvovio.Spi.Client
 
             // entita nesmi byt vyrizena
             if (!IGSpiCommon.JeMozneVypujcitEntituZeSpisovny(
-                IGSpiCommon.GetSpicsulByStavSul((int)_entitainfo.stav_sul), out _info))
+                IGSpiCommon.GetSpicsulByStavSul(_entitainfo.stav_sul), out _info))
                 return false;
 
             // entita nesmi mit nastaveny priznak vypujceni
             if (!IGSpiCommon.JeMozneVypujcitEntituZeSpisovny(
-                IGSpiCommon.GetSpicvypByPrizVyp((int)_entitainfo.priz_vyp), ref _info))
+                IGSpiCommon.GetSpicvypByPrizVyp(_entitainfo.priz_vyp), ref _info))
                 return false;
 
             _info = string.Empty;
@@ -461,7 +460,7 @@ namespace Telvovio.Spi.Client
         public GSpitdelDataSet.SeznamDataTable GetFilesToDelete()
         {
             var filters = new List<GFilter<FilSpitdel>>();
-            filters.Add<FilSpitdel, GInt16>((FilSpitdel)1, (OperatorEnum)1, new GInt16(2));
+            filters.Add<FilSpitdel, GInt16>(FilSpitdel.priz_del, OperatorEnum.equal, new GInt16((int)SpicdeuEnum.KeSmazani));
             return GetFilesToDelete(filters.ToArray());
         }
 
@@ -517,18 +516,18 @@ namespace Telvovio.Spi.Client
                 if (obsahBalikuList.Count == 0)
                 {
                     _report = GResources.GetResourceText(ThisAssembly, 23120180, true);
-                    ret = (GBoolean)false;
+                    ret = false;
                 }
                 else
                 {
                     if (_sKontrolou)
                         ret = KontrolaPredSmazanim(obsahBalikuList, out _report);
                     else
-                        ret = (GBoolean)true;
+                        ret = true;
 
                     if (ret == (GBoolean)true)
                     {
-                        ret = (GBoolean)(SmazatMetadata(obsahBalikuList, out _report) == TypVysledkuOperace.Success);
+                        ret = SmazatMetadata(obsahBalikuList, out _report) == TypVysledkuOperace.Success;
                     }
                 }
             }
@@ -548,27 +547,27 @@ namespace Telvovio.Spi.Client
             _report = string.Empty;
             try
             {
-                int stavSul;
+                SpicsulEnum stavSul;
                 foreach (GObsahBalikuDto row in rows)
                 {
-                    stavSul = (int)IGSpiCommon.GetSpicsulByStavSul((int)row.stav_sul.Value);
-                    if (stavSul != 40 && stavSul != 50 && stavSul != 54 && stavSul != 55)
+                    stavSul = IGSpiCommon.GetSpicsulByStavSul(row.stav_sul.Value);
+                    if (stavSul != SpicsulEnum.Archivovano && stavSul != SpicsulEnum.SkartovanoSpisy && stavSul != SpicsulEnum.MimorSkartovanoSpisy && stavSul != SpicsulEnum.MimorSkartovano)
                     {
                         _report = GResources.GetResourceText(ThisAssembly, 23120179, row.ixp);
-                        return (GBoolean)false;
+                        return false;
                     }
                 }
 
                 foreach (GObsahBalikuDto row in rows)
                 {
-                    stavSul = (int)IGSpiCommon.GetSpicsulByStavSul((int)row.stav_sul.Value);
-                    if ((stavSul == 40 || stavSul == 54) && row.id_ext_arch.IsNullOrEmpty)
+                    stavSul = IGSpiCommon.GetSpicsulByStavSul(row.stav_sul.Value);
+                    if ((stavSul == SpicsulEnum.Archivovano || stavSul == SpicsulEnum.MimorSkartovanoSpisy) && row.id_ext_arch.IsNullOrEmpty)
                     {
                         _report = GResources.GetResourceText(ThisAssembly, 23120186, true) + Environment.NewLine + GResources.GetResourceText(23120255);
                         return GBoolean.Null;
                     }
                 }
-                return (GBoolean)true;
+                return true;
             }
             catch (GException)
             {
@@ -676,8 +675,7 @@ namespace Telvovio.Spi.Client
 
         public GResultDto KontrolaGenerovaniSIP()
         {
-            var res = m_oAppLogic.KontrolaGenerovaniSIP();
-            return res;
+            return m_oAppLogic.KontrolaGenerovaniSIP();
         }
 
         public bool GenerujSIPBalik(GString _ixp, Wfl.Interface.TypGenerovanehoBalickuDlePrijemce _typGenerovaniSIP
@@ -721,7 +719,7 @@ namespace Telvovio.Spi.Client
                     bool l_bRovnouOvCopirovat = true; bool l_bUlozitNADisk = true;// out da se pouzit pro vnitrek generatoru
                     if (_typGenerovaniSIP == Wfl.Interface.TypGenerovanehoBalickuDlePrijemce.PouzePlocha)// rucni mod
                     {
-                        UkladatSIPBalickyNaLocal = (GBoolean)true;
+                        UkladatSIPBalickyNaLocal = true;
                         l_bUlozitNADisk = false;
                         Log.Debug("GenerujSIPBalik:GenerujSIPBalik 23100487/3,  _ixp: {0}, _slozkaProGenerovani: {1}, l_bUlozitNADisk: {2}"
                             , _ixp, _slozkaProGenerovani, UkladatSIPBalickyNaLocal);
@@ -742,7 +740,7 @@ namespace Telvovio.Spi.Client
                     ret = KontrolaMetadatInst.KontrolaMetadat(_ixp, TypWflObjektu.wflSpisovyBalik, new GInt16(2), new GInt16(1), out _outHlaska);
                     if (ret)
                     {
-                        if ((bool)UkladatSIPBalickyNaLocal)
+                        if (UkladatSIPBalickyNaLocal)
                         {
                             bool l_evidovano = true;
                             bool l_JeAppServer = GWflClientCommon.IfAplikacniServer();
@@ -817,7 +815,7 @@ namespace Telvovio.Spi.Client
                             new GWflhpis(UserProcess).PridejZmenuDoHistorie(_ixp
                             , new GInt16(580)
                             , new GInt16(580)
-                            , (GString)GResources.GetResourceText(GAkceVeSpisovne.ThisAssembly, 23120188, true));
+                            , GResources.GetResourceText(GAkceVeSpisovne.ThisAssembly, 23120188, true));
 
                             if (_typGenerovaniSIP != Wfl.Interface.TypGenerovanehoBalickuDlePrijemce.PouzePlocha)
                             {
@@ -857,7 +855,7 @@ namespace Telvovio.Spi.Client
                 };
                 if (item.Filename != string.Empty)
                 {
-                    row.Info = (bool)UkladatSIPBalickyNaLocal ? Path.Combine(SlozkaProUkladaniSIP, item.Filename) : item.Filename;
+                    row.Info = UkladatSIPBalickyNaLocal ? Path.Combine(SlozkaProUkladaniSIP, item.Filename) : item.Filename;
                     result = TypVysledkuOperace.Success;
                 }
                 if (!string.IsNullOrEmpty(item.Error))

@@ -471,7 +471,7 @@ namespace Telvovio.Spi.Client
                     return false;
                 }
 
-                return GWflClientCommon.IsFazeTypuSpisovna() && (bool)JeVeSpisovne;
+                return GWflClientCommon.IsFazeTypuSpisovna() && JeVeSpisovne;
             }
         }
 
@@ -1061,8 +1061,7 @@ namespace Telvovio.Spi.Client
             var items = new List<GSslProfilStruktura>();
             foreach (DataRow row in _data)
             {
-                GSslProfilStruktura _structure = IGSpiCommon.GetGSslProfilStrukturaDtoByRow(row);
-                items.Add(_structure);
+                items.Add(IGSpiCommon.GetGSslProfilStrukturaDtoByRow(row));
             }
             return JeMozneVlozitDoJednohoBaliku(items.ToArray(), out _spisovyZnakStruktura, _data[0].Table.Columns.Contains("rok_skartace"));
         }
@@ -1688,7 +1687,7 @@ namespace Telvovio.Spi.Client
             }
 
             GVypujckyDto row = GetVypujcniListekBaliku();
-            AkceVeSpisovneInst.AkceSVypujckou(row.ixs_vyl, vratit ? TypAkceSVypujckami.Vratit : TypAkceSVypujckami.Ztratit, (string)GString.Null);
+            AkceVeSpisovneInst.AkceSVypujckou(row.ixs_vyl, vratit ? TypAkceSVypujckami.Vratit : TypAkceSVypujckami.Ztratit, GString.Null);
         }
 
         /// <summary>
@@ -1751,7 +1750,7 @@ namespace Telvovio.Spi.Client
         {
             GVypujckyDto row = GetVypujcniListek(ixp);
 
-            AkceVeSpisovneInst.AkceSVypujckou(row.ixs_vyl, vratit ? TypAkceSVypujckami.Vratit : TypAkceSVypujckami.Ztratit, (string)GString.Null);
+            AkceVeSpisovneInst.AkceSVypujckou(row.ixs_vyl, vratit ? TypAkceSVypujckami.Vratit : TypAkceSVypujckami.Ztratit, GString.Null);
         }
 
         /// <summary>
@@ -2193,7 +2192,7 @@ namespace Telvovio.Spi.Client
 
                                 // Kontrola skartace.
                                 if (iSkLhotaRef.IsNull) {
-                                    iSkLhotaRef = (GInt16)rowSsl.skar_lhuta;
+                                    iSkLhotaRef = rowSsl.skar_lhuta;
                                 }
 
                                 // Porovnání.

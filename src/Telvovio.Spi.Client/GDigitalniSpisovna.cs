@@ -919,7 +919,7 @@ namespace Telvovio.Spi.Client {
             bool Res = false;
             try {
                 if (Telvovio.Wfl.Client.GWflClientCommon.IsDESA_extSystem()) {
-                    Res = ZapujciDIPZDigitSpiAUlozit_DESA((string)_row.id_ext_spi);
+                    Res = ZapujciDIPZDigitSpiAUlozit_DESA(_row.id_ext_spi);
                 }
                 else {
                     Res = ZapujciDIPZDigitSpiAUlozit_Telvovio(_row.ixb_sip);
@@ -1080,8 +1080,7 @@ namespace Telvovio.Spi.Client {
             get {
                 if (m_DesaUserInfo == null) {
                     if((UserProcess.Context.GetParam("Desa", "GetDesaUserInfo")) == null) {
-                        GDesaUsersDto l_oOut = m_oAppLogic.GetUsers_DESA();
-                        DesaUserInfo = l_oOut;
+                        DesaUserInfo = m_oAppLogic.GetUsers_DESA();
                     }
                     else {
                         m_DesaUserInfo = (GDesaUsersDto)UserProcess.Context.GetParam("Desa", "GetDesaUserInfo");

@@ -27,12 +27,12 @@ namespace Telvovio.Spi.Client
         /// </summary>
         public GSpiSouhrnInfoDto GetSouhrn()
         {
-            GSpiSouhrnInfoDto oSoucsInfo = new GSpiSouhrnInfoDto();
-            oSoucsInfo.LoginInfoDto = GetLoginInfoDto();
+            GSpiSouhrnInfoDto oSouhrnInfo = new GSpiSouhrnInfoDto();
+            oSouhrnInfo.LoginInfoDto = GetLoginInfoDto();
 
-            m_oAppLogic.SetPoctySouhrnu(ref oSoucsInfo);
+            m_oAppLogic.SetPoctySouhrnu(ref oSouhrnInfo);
 
-            return oSoucsInfo;
+            return oSouhrnInfo;
         }
 
         /// <summary>

@@ -94,8 +94,8 @@ namespace Telvovio.Spi.Client
 		{
 			try
 			{
-				_dto.IxsSpi = (GString)base.UserProcess.UserSettings.GetUserSetting(ID, "IxsSpi");
-				_dto.IxsFunSpi = (GString)base.UserProcess.UserSettings.GetUserSetting(ID, "IxsFunSpi");
+				_dto.IxsSpi = base.UserProcess.UserSettings.GetUserSetting(ID, "IxsSpi");
+				_dto.IxsFunSpi = base.UserProcess.UserSettings.GetUserSetting(ID, "IxsFunSpi");
 			}
 			catch (GException)
 			{

@@ -74,11 +74,11 @@ namespace Telvovio.Spi.Client
 					l_FilDatumTyp = FilWflspid.DatumPripojenoDoOddIdok;
 				}
 
-				if (_filterDto.Datum != null && _filterDto.Datum.Start != (GDate)null && !_filterDto.Datum.Start.IsNull)
+				if (_filterDto.Datum != null && _filterDto.Datum.Start != null && !_filterDto.Datum.Start.IsNull)
 				{
 					l_aParameters.Add(l_FilDatumTyp, OperatorEnum.StrictlyGreaterThan, _filterDto.Datum.Start);
 				}
-				if (_filterDto.Datum != null && _filterDto.Datum.End != (GDate)null && !_filterDto.Datum.End.IsNull)
+				if (_filterDto.Datum != null && _filterDto.Datum.End != null && !_filterDto.Datum.End.IsNull)
 				{
 					l_aParameters.Add(l_FilDatumTyp, OperatorEnum.lessEqual, IGWflCommon.ResolveDateTimeDo(_filterDto.Datum.End.Value));
 				}
@@ -181,12 +181,12 @@ namespace Telvovio.Spi.Client
 
 				bool l_bDatumyNejsouPrazdne = false;
 
-				if (_filter.Datum != null && _filter.Datum.Start != (GDate)null && !_filter.Datum.Start.IsNull)
+				if (_filter.Datum != null && _filter.Datum.Start != null && !_filter.Datum.Start.IsNull)
 				{
 					l_bDatumyNejsouPrazdne = true;
 					l_aFiltersKprevzeti.Add(FilSpitspi.DatumAktualizaceOd, OperatorEnum.StrictlyGreaterThan, _filter.Datum.Start);
 				}
-				if (_filter.Datum != null && _filter.Datum.End != (GDate)null && !_filter.Datum.End.IsNull)
+				if (_filter.Datum != null && _filter.Datum.End != null && !_filter.Datum.End.IsNull)
 				{
 					l_bDatumyNejsouPrazdne = true;
 					l_aFiltersKprevzeti.Add(FilSpitspi.DatumAktualizaceDo, OperatorEnum.StrictlyGreaterThan, _filter.Datum.End);
@@ -599,12 +599,12 @@ namespace Telvovio.Spi.Client
 
 				if (_dto.IxsSuPredavajici.IsNullOrEmpty)
 				{
-					_dto.IxsSuPredavajici = (GString)string.Empty;
+					_dto.IxsSuPredavajici = string.Empty;
 				}
 
 				if (_dto.IxsFunPredavajici.IsNullOrEmpty)
 				{
-					_dto.IxsFunPredavajici = (GString)string.Empty;
+					_dto.IxsFunPredavajici = string.Empty;
 				}
 
 				UserProcess.UserSettings.SetUserSetting(ID, "IxsSuPredavajici", _dto.IxsSuPredavajici.ToString());

@@ -29,12 +29,12 @@ namespace Telvovio.Spi.Client
             List<GFilter<FilSpiszup>> filters = new List<GFilter<FilSpiszup>>();
 
             List<GInt16> zpusoby = new List<global::Telvovio.General.GInt16>();
-            zpusoby.AddRange(new GInt16[] { 0, (GInt16)10, (GInt16)30, (GInt16)70, (GInt16)75 });
+            zpusoby.AddRange(new GInt16[] { 0, 10, 30, 70, 75 });
 
             //balíky ve skartačních návrzích
             if (_dto.IBalikyVeSkartNavrzich)
             {
-                zpusoby.Add((GInt16)45);
+                zpusoby.Add(45);
             }
             else
             {

@@ -630,8 +630,8 @@ namespace Telvovio.Spi.Client
                             throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120256, NDAImportFileElementType.SkartRozhodnuti.ToString()));
                         }
 
-                        l_hasSkartRozhodnuti = _rootXml.FirstChild.SelectSingleNode(NDAImportFileElementType.ExtIDDA.ToString()) != null;
-                        l_hasPrejimka = _rootXml.FirstChild.SelectSingleNode(NDAImportFileElementType.DatumExtAG.ToString()) != null;
+                        l_hasPrejimka = _rootXml.FirstChild.SelectSingleNode(NDAImportFileElementType.ExtIDDA.ToString()) != null;
+                        l_hasSkartRozhodnuti = _rootXml.FirstChild.SelectSingleNode(NDAImportFileElementType.DatumExtAG.ToString()) != null;
                     }
                     catch (GException _exc)
                     {
@@ -649,17 +649,17 @@ namespace Telvovio.Spi.Client
                     switch (l_typDavkyInXml)
                     {
                         case TypDavkyZNDA.SkartRozhodnuti:
-                            if (l_hasSkartRozhodnuti)
-                                throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120178, true));
-                            break;
-                        case TypDavkyZNDA.Prejimka:
                             if (l_hasPrejimka)
                                 throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120178, true));
                             break;
-                        case TypDavkyZNDA.Column:
+                        case TypDavkyZNDA.Prejimka:
                             if (l_hasSkartRozhodnuti)
+                                throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120178, true));
+                            break;
+                        case TypDavkyZNDA.Column:
+                            if (l_hasPrejimka)
                                 l_typDavkyInXml = TypDavkyZNDA.Prejimka;
-                            else if (l_hasPrejimka)
+                            else if (l_hasSkartRozhodnuti)
                                 l_typDavkyInXml = TypDavkyZNDA.SkartRozhodnuti;
                             break;
                     }
@@ -1481,8 +1481,8 @@ namespace Telvovio.Spi.Client
             List<GSkartRizeniDleNDAStru> _obsaseSknu = new List<GSkartRizeniDleNDAStru>();
             try
             {
-                IGBalik _gdu = UserProcess.CreateObject<IGBalik>();
-                GObsahBalikuListResponseDto _result = _gdu.ListObsahBaliku(IGSpiCommon.GetObsahBalikuFilterRequest(_ixsZup, true, false, false, false));
+                IGBalik _balikAppLogic = UserProcess.CreateObject<IGBalik>();
+                GObsahBalikuListResponseDto _result = _balikAppLogic.ListObsahBaliku(IGSpiCommon.GetObsahBalikuFilterRequest(_ixsZup, true, false, false, false));
 
                 foreach (GObsahBalikuDto _partObsah in _result.Data)
                 {

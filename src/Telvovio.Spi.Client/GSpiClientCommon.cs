@@ -70,8 +70,8 @@ namespace Telvovio.Spi.Client
     {
       return new GBaseFilter<GInt16>(new List<GOperatorValue<GInt16>>
                                       {
-                                       new GOperatorValue<GInt16>(OperatorEnum.OrEqual, new GInt16((short)(int)TypBalikyEnum.TypSpisDokument)),
-                                       new GOperatorValue<GInt16>(OperatorEnum.OrEqual, new GInt16((short)(int)TypBalikyEnum.TypSpisovyDokument))
+                                       new GOperatorValue<GInt16>(OperatorEnum.OrEqual, new GInt16((short)TypBalikyEnum.TypSpisDokument)),
+                                       new GOperatorValue<GInt16>(OperatorEnum.OrEqual, new GInt16((short)TypBalikyEnum.TypSpisovyDokument))
                                       }.ToArray()); ;
     }
 
@@ -616,7 +616,7 @@ namespace Telvovio.Spi.Client
           l_icon.ikona = "Gin/nic";
           l_icon.tooltip = "";
           break;
-        case 4:
+        case (int)SpicvypEnum.SpisDosudVypujcenVraceno:
           break;
         default:
           l_icon.ikona = "Gin/stav_vypujceno";
@@ -1090,8 +1090,8 @@ namespace Telvovio.Spi.Client
     {
       try
       {
-        bool spiise;
-        return new GWflSpiCommon(UserProcess).JeBalik(ixsZup, out spiise);
+        bool jeVeSpisovne;
+        return new GWflSpiCommon(UserProcess).JeBalik(ixsZup, out jeVeSpisovne);
       }
       catch (Exception) { return false; }
     }
@@ -1106,7 +1106,7 @@ namespace Telvovio.Spi.Client
         throw new GArgumentNullException(23100326);
       }
 
-      return IGSpiCommon.GetSpicsulByStavSul((int)stavSul.Value) == SpicsulEnum.MimorSkartovano;
+      return IGSpiCommon.GetSpicsulByStavSul(stavSul.Value) == SpicsulEnum.MimorSkartovano;
     }
 
     /// <summary>
@@ -1119,7 +1119,7 @@ namespace Telvovio.Spi.Client
         throw new GArgumentNullException(23100327);
       }
 
-      return IGSpiCommon.GetSpicsulByStavSul((int)stavSul.Value) == SpicsulEnum.Pridelen;
+      return IGSpiCommon.GetSpicsulByStavSul(stavSul.Value) == SpicsulEnum.Pridelen;
     }
 
 
@@ -1377,8 +1377,8 @@ namespace Telvovio.Spi.Client
 
         if ((UserProcess.Configuration.GetDatabaseParameter("spi_kon_vyp", "NE")).ToString().Trim().ToUpper() == "ANO")
         {
-          int l_iPocet, l_iPocetSpravnych, l_iPocetNesprav;
-          new GInfoSouhrn(UserProcess).GetPocetVypujcekKVraceni(out l_iPocet, out l_iPocetSpravnych, out l_iPocetNesprav);
+          int l_iPocet, l_iPocetDnes, l_iPocetDoTriDnu;
+          new GInfoSouhrn(UserProcess).GetPocetVypujcekKVraceni(out l_iPocet, out l_iPocetDnes, out l_iPocetDoTriDnu);
 
           if (l_iPocet > 0)
           {
@@ -1387,14 +1387,14 @@ namespace Telvovio.Spi.Client
             l_hlaska = l_hlaska + " " + GetTextikVypucjkyVeSpravnemTvaru(l_iPocet) + ".";
           }
 
-          if (l_iPocetSpravnych > 0)
+          if (l_iPocetDnes > 0)
           {
             if (l_hlaska != string.Empty)
               l_hlaska = l_hlaska + Environment.NewLine;
 
             l_hlaska = l_hlaska + GResources.GetResourceText(ThisAssembly, 23120040, true);
-            l_hlaska = l_hlaska + " " + l_iPocetSpravnych.ToString().Trim();
-            l_hlaska = l_hlaska + " " + GetTextikVypucjkyVeSpravnemTvaru(l_iPocetSpravnych) + ".";
+            l_hlaska = l_hlaska + " " + l_iPocetDnes.ToString().Trim();
+            l_hlaska = l_hlaska + " " + GetTextikVypucjkyVeSpravnemTvaru(l_iPocetDnes) + ".";
           }
         }
 
@@ -1498,7 +1498,7 @@ namespace Telvovio.Spi.Client
               GDetailBaliku detailBaliku = new GDetailBaliku(GUserProcess.Current);
               detailBaliku.ReadDetailBaliku(_ixp);
               l_infoO += GResources.GetResourceText(ThisAssembly, 23120006, true) + ".";
-              GIconDefinition ik = GetGIconDefinitionStavVeSpisovne((SpicsulEnum)(int)detailBaliku.StavSul.Value, _gin_n23_vedd);
+              GIconDefinition ik = GetGIconDefinitionStavVeSpisovne((SpicsulEnum)detailBaliku.StavSul.Value, _gin_n23_vedd);
               if (ik.tooltip != string.Empty)
               {
                 l_infoO += Environment.NewLine;

@@ -93,7 +93,7 @@ namespace Telvovio.Spi.Client
 			string sVlozitDoBalikuIParovyDokument = UserProcess.Context.GetParamStrValue(VlozitParovyKod);
 			if (sVlozitDoBalikuIParovyDokument != string.Empty)
 			{
-				vlozitDoBalikuIParovyDokument = (GBoolean)GWflClientCommon.GetSettingBoolValue(sVlozitDoBalikuIParovyDokument);
+				vlozitDoBalikuIParovyDokument = GWflClientCommon.GetSettingBoolValue(sVlozitDoBalikuIParovyDokument);
 			}
 			return vlozitDoBalikuIParovyDokument;
 		}
@@ -211,8 +211,7 @@ namespace Telvovio.Spi.Client
 
 			catch (Exception exc)
 			{
-				GException _exc = new GException(23100099, 23120054, exc);
-				throw _exc;
+				throw new GException(23100099, 23120054, exc);
 			}
 			return _PIDs;
 		}
@@ -233,7 +232,7 @@ namespace Telvovio.Spi.Client
 				{
 					if (!pouzeEle)
 					{
-						AddRowSbernehoArchu(_ixp, _ixs_zup, neevidDetail.priz_spis == (short)1, ref _PIDs);
+						AddRowSbernehoArchu(_ixp, _ixs_zup, neevidDetail.priz_spis == (short)SpispEnum.JeSpis, ref _PIDs);
 					}
 				}
 				else
@@ -243,11 +242,11 @@ namespace Telvovio.Spi.Client
 
 					if (!pouzeEle || dokSpis.SEle != (short)0)
 					{
-						AddRowSbernehoArchu(_ixp, _ixs_zup, dokSpis.PrizSpis == (short)1, ref _PIDs);
+						AddRowSbernehoArchu(_ixp, _ixs_zup, dokSpis.PrizSpis == (short)SpispEnum.JeSpis, ref _PIDs);
 					}
 
 					// JE SPIS
-					if (dokSpis.PrizSpis == (short)1)
+					if (dokSpis.PrizSpis == (short)SpispEnum.JeSpis)
 					{
 						if (dokSpis.TypSpis == (short)2)
 							GDetWflspid.CheckExistenceSpojenehoSbernehoArchu(UserProcess, dokSpis.Ixp);
@@ -274,8 +273,7 @@ namespace Telvovio.Spi.Client
 			}
 			catch (Exception exc)
 			{
-				GException _exc = new GException(23100114, 23120054, exc);
-				throw _exc;
+				throw new GException(23100114, 23120054, exc);
 			}
 		}
 
@@ -302,8 +300,7 @@ namespace Telvovio.Spi.Client
 			}
 			catch (Exception exc)
 			{
-				GException _exc = new GException(23100303, 23120054, exc);
-				throw _exc;
+				throw new GException(23100303, 23120054, exc);
 			}
 
 		}
@@ -347,8 +344,7 @@ namespace Telvovio.Spi.Client
 			}
 			catch (Exception exc)
 			{
-				GException _exc = new GException(GSpiConstants.ErrSpiMessage.SpiSpisArchEmptyListOriginalniSpisy, GWflConstants.ErrWflMessage.ExceptionTextArg1, exc, GString.Null);
-				throw _exc;
+				throw new GException(GSpiConstants.ErrSpiMessage.SpiSpisArchEmptyListOriginalniSpisy, GWflConstants.ErrWflMessage.ExceptionTextArg1, exc, GString.Null);
 			}
 		}
 

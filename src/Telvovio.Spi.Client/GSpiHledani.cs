@@ -92,8 +92,7 @@ namespace Telvovio.Spi.Client
         #region "Public methods"
         public GString HledatBalik(GInt32 _porCislo, GInt16 _rok, GString _ixsSpi)
         {
-            GString porCisloThroughSS = GString.Null;
-            return porCisloThroughSS = m_oAppLogic.HledatBalik(_porCislo, _rok, _ixsSpi);
+            return m_oAppLogic.HledatBalik(_porCislo, _rok, _ixsSpi);
         }
 
         public List<GFilter<ColHledaniBaliku>> GetFiltersHledaniBaliku(GHledaniBalikuDto _model, Spi.Interface.TypHledaniBaliku TypHledBaliku = TypHledaniBaliku.HledaningpSpisovny)
@@ -267,14 +266,14 @@ namespace Telvovio.Spi.Client
                 }
 
                 // ULM
-                bool bTemp = false;
+                bool bHledatIVeVnorenychULM = false;
                 if (_model.ixs_ulm != null && !_model.ixs_ulm.IsNullOrEmpty)
                 {
                     filtr.Add(ColHledaniBaliku.ixs_ulm, OperatorEnum.Shoduje, _model.ixs_ulm);
                     if (_model.HledatIVeVnorenychULM)
-                        bTemp = true;
+                        bHledatIVeVnorenychULM = true;
                 }
-                _model.HledatIVeVnorenychULM = bTemp;
+                _model.HledatIVeVnorenychULM = bHledatIVeVnorenychULM;
 
                 // Vlozeny dokument
                 if (_model.vecVlozenehoDokumentu != null && !_model.vecVlozenehoDokumentu.IsNullOrEmpty)
@@ -821,9 +820,9 @@ namespace Telvovio.Spi.Client
             {
                 if (PocCykluNum < m_nMaxPocCykluNum)
                 {
-                    GIxsAndName[] arrTempArray = new GGinspod(UserProcess).PodrizeneUzlyUzluSeJmeny(new GString(IxsSu));
-                    if (arrTempArray.Length != 0)
-                        GenerateArrayPodrizeneUzly(arrTempArray);
+                    GIxsAndName[] arrPodrizeneUzly = new GGinspod(UserProcess).PodrizeneUzlyUzluSeJmeny(new GString(IxsSu));
+                    if (arrPodrizeneUzly.Length != 0)
+                        GenerateArrayPodrizeneUzly(arrPodrizeneUzly);
                 }
             }
             catch (GException)

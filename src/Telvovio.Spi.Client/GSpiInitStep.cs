@@ -99,7 +99,7 @@ namespace Telvovio.Spi.Client
                 parameters[CONTEXT_PARAMETER_KEY] = spisovny.First().ixs_spi;
                 SpiGlobalInst.TypSpisovny = spisovny.First().typ_spi;
                 initialSequence.UserMenu.Infos.Add(new GUserMenuInfo { Id = CONTEXT_PARAMETER_KEY, Title = GResources.GetResourceText(ThisAssembly, 23120219, true), Value = spisovny.First().nazev });//Aktivní spisovna
-                SetConfigurationValue((GString)parameters[CONTEXT_PARAMETER_KEY]);
+                SetConfigurationValue(parameters[CONTEXT_PARAMETER_KEY]);
                 return GInitialSequenceCommon.ExecuteNextStep(this, context);
             }
 
@@ -134,8 +134,7 @@ namespace Telvovio.Spi.Client
 
             var initialSequenceResult = InitialSequenceResult.IsUserClicked;
             var sequenceKey = $"GSpiInitStep-{denikKey}";
-            var stepParameters = parameters;
-            return new GInitialSequenceResult(initialSequenceResult, sequenceKey, stepParameters,
+            return new GInitialSequenceResult(initialSequenceResult, sequenceKey, parameters,
                 outputData: new GInitialSequenceOutputData1OfN(GResources.GetResourceText(ThisAssembly, 23120219, true), data, gridFormat, new[] { CONTEXT_PARAMETER_KEY })//Aktivní spisovna
                 {
                     AlwaysVisibleColumns = new[] { "nazev" }

@@ -101,12 +101,12 @@ namespace Telvovio.Spi.Client
 
         private GString GetID(GString _IDParent, GString ID)
         {
-            return _IDParent + (GString)"|" + NormalizujID(ID);
+            return _IDParent + "|" + NormalizujID(ID);
         }
 
         private GString NormalizujID(GString _ID)
         {
-            if (_ID == (GString)null)
+            if (_ID == null)
                 throw new GArgumentNullException(23900008);
 
             if (_ID.IsNull)
@@ -135,7 +135,7 @@ namespace Telvovio.Spi.Client
                 throw new GArgumentNullException(23900002);
             GUlozneMistoTreeNodeDto treeUlozneMistoDto = new GUlozneMistoTreeNodeDto(_ulozneMistoDto);
             treeUlozneMistoDto.IDParent = IDParent;
-            treeUlozneMistoDto.ID = IDParent + (GString)"|" + _ulozneMistoDto.ixs_ulm;
+            treeUlozneMistoDto.ID = IDParent + "|" + _ulozneMistoDto.ixs_ulm;
             //vlastnosti nodu
             treeUlozneMistoDto.ImageIndex = 4;
             treeUlozneMistoDto.Text = _ulozneMistoDto.popis.Trimmed;
@@ -199,16 +199,16 @@ namespace Telvovio.Spi.Client
 
         private GTreeNodeULMDto GetTreeNodeULMDto(GString _text, GString _ID, GString _IDParent, GInt16 _ImageIndex, GInt16 _aktivita)
         {
-            if (_text == (GString)null)
+            if (_text == null)
                 throw new GArgumentNullException(23900006);
             
             if (_text.IsNullOrEmpty)
                 return null;
 
-            if (_ImageIndex == (GInt16)null || _ImageIndex.IsNull)
+            if (_ImageIndex == null || _ImageIndex.IsNull)
                 throw new GArgumentNullException(23900007);
             
-            if (_ID == (GString)null)
+            if (_ID == null)
                 throw new GArgumentNullException(23900005);
 
             GTreeNodeULMDto _nodeDto = new GTreeNodeULMDto();
@@ -223,7 +223,7 @@ namespace Telvovio.Spi.Client
 
         private void AddTreeNodeULMDto(GBudovaDto _budova, ref List<GTreeNodeULMDto> _masterList)
         {
-            GTreeNodeULMDto budovaNode = GetTreeNodeULMDto(_budova.budova_naz, _budova.budova_kod, (GString)string.Empty, 1, _budova.aktivita);
+            GTreeNodeULMDto budovaNode = GetTreeNodeULMDto(_budova.budova_naz, _budova.budova_kod, string.Empty, 1, _budova.aktivita);
 
             if (budovaNode != null)
             {
@@ -282,7 +282,7 @@ namespace Telvovio.Spi.Client
                 {
                     if (umisteniRow.uroven.Value == uroven)
                     {
-                        GTreeNodeULMDto ulmNode = GetTreeNodeULMDto((GString)umisteniRow.popis.BaseValueTrimmed, GetID(mistnoastNode.ID, umisteniRow.ixs_ulm), mistnoastNode.ID, 4, umisteniRow.aktivita);
+                        GTreeNodeULMDto ulmNode = GetTreeNodeULMDto(umisteniRow.popis.BaseValueTrimmed, GetID(mistnoastNode.ID, umisteniRow.ixs_ulm), mistnoastNode.ID, 4, umisteniRow.aktivita);
                         if (ulmNode != null)
                         {
                             //kodovani ulozneho mista
@@ -313,7 +313,7 @@ namespace Telvovio.Spi.Client
                       (uroven == 4 && umisteniRow.ixs_ulm_nad_4 == ixs_ulm_nad) ||
                       (uroven == 5 && umisteniRow.ixs_ulm_nad_5 == ixs_ulm_nad))
                     {
-                        GTreeNodeULMDto ulmNode = GetTreeNodeULMDto((GString)umisteniRow.popis.BaseValueTrimmed, GetID(_IDParent, umisteniRow.ixs_ulm), _IDParent, 4, umisteniRow.aktivita);
+                        GTreeNodeULMDto ulmNode = GetTreeNodeULMDto(umisteniRow.popis.BaseValueTrimmed, GetID(_IDParent, umisteniRow.ixs_ulm), _IDParent, 4, umisteniRow.aktivita);
                         if (ulmNode != null)
                         {
                             //kodovani ulozneho mista

@@ -80,7 +80,7 @@ namespace Telvovio.Spi.Client
 			if (_model == null)
 				throw new GArgumentNullException(23100467);
 			List<GFilter<FilSpisvyl>> filters = new List<GFilter<FilSpisvyl>>();
-			//Point 1: Filtr podle ˙diole spisu
+			//Filtr podle ˙diole spisu
 			if (!_model.IxsVyl.IsNullOrEmpty)
 			{
 				filters.Add(zadatIxsVyl, OperatorEnum.equal, _model.IxsVyl);
@@ -89,15 +89,15 @@ namespace Telvovio.Spi.Client
 			{
 				#region Datum
 
-				//Point 2: DatumOd a datumDo nemuûe b˝t null
+				//DatumOd a datumDo nemuûe b˝t null
 				if (_model.Datum == null || _model.Datum.start.IsNull || _model.Datum.end.IsNull)
 					throw new GNonFatalException(GResources.GetResourceText(ThisAssembly, 23120093));
 
-				//Point 3: °azenÌ datumu
+				//°azenÌ datumu
 				GWflClientCommon.SetDatesFromTo(_model.Datum.start, _model.Datum.end, UserProcess);
 				try
 				{
-					//Point 4: Filtrov·nÌ od-do
+					//Filtrov·nÌ od-do
 					filters.Add(zadatDatumVypujceni, OperatorEnum.greaterEqual, _model.Datum.start);
 					filters.Add(zadatDatumVypujceni, OperatorEnum.lessEqual, IGWflCommon.ResolveDateTimeDo(_model.Datum.end));
 
@@ -105,45 +105,45 @@ namespace Telvovio.Spi.Client
 
 					GDateTime now;
 
-					//Point 5: V z·vislosti na TypSeznamuVypujcek se bude filtrovat
+					//V z·vislosti na TypSeznamuVypujcek se bude filtrovat
 					switch (_model.TypSeznamuVypujcek)
 					{
 						#region Filtr 1: Seznam aktu·lnÌch v˝pujËek
 
 						case TypSeznamuVypujcekEnum.seznamAktualnichVypujcek:
-							//Point 6: Aktu·ln√ ËasovÈ rozsah
+							//Aktu·ln√ ËasovÈ rozsah
 							now = GWflClientCommon.GetServerDateTime();
 							switch (_model.StavVypujceni)
 							{
 								case StavVypujceniEnum.prekroeno:
-									//Point 8: Datum vypr≈ujËky je men˘ ne aktu·lnÌ datum
+									//Datum vypr≈ujËky je men˘ ne aktu·lnÌ datum
 									filters.Add(zadatDatumTermin, OperatorEnum.less, now);
 									break;
 
-								//Point 9: Aktu·lnÌ obsahuje i datum, tzn. mi mÏ kromÏ toho, co je ve stavu prekroen max. datum tak musÌ zase zobrazovat i aktu·lnÌ, ten filtr se tam nedÏl·.
+								//Aktu·lnÌ obsahuje i datum, tzn. mi mÏ kromÏ toho, co je ve stavu prekroen max. datum tak musÌ zase zobrazovat i aktu·lnÌ, ten filtr se tam nedÏl·.
 								case StavVypujceniEnum.aktualni:
 									filters.Add(zadatDatumTermin, OperatorEnum.greaterEqual, new GDateTime((DateTime)now));
 									filters.Add(zadatDatumTermin, OperatorEnum.lessEqual, IGWflCommon.ResolveDateTimeDo(now));
 									break;
 							}
-							//Point 11: Typ v˝pujËky (V˝p. ke spisovÈ slu˛bÏ, V˝pujËka ext. subjekt˘m, ...)
+							//Typ v˝pujËky (V˝p. ke spisovÈ slu˛bÏ, V˝pujËka ext. subjekt˘m, ...)
 							switch (_model.TypVypujceni)
 							{
-								//Point 12: V˝pujËka ke spisovÈ slu˛bÏ
+								//V˝pujËka ke spisovÈ slu˛bÏ
 								case TypVypujceniEnum.vypujckaVnitrni:
 									filters.Add(zadatPlatnost, OperatorEnum.equal, new GInt16(1));
 									if (_model.InterniSubjekt != null && !_model.InterniSubjekt.ixs_fun.IsNullOrEmpty)
 										filters.Add(zadatFunkce, OperatorEnum.equal, _model.InterniSubjekt.ixs_fun);
 									break;
 
-								//Point 13: V˝pujËka ext. subjekt˘m
+								//V˝pujËka ext. subjekt˘m
 								case TypVypujceniEnum.vypujckaExterni:
 									filters.Add(zadatPlatnost, OperatorEnum.equal, new GInt16(2));
 									if (!_model.ExterniSubject.IxsEsu.IsNullOrEmpty)
 									{
 										filters.Add(zadatKodSubjektu, OperatorEnum.equal, _model.ExterniSubject.IxsEsu);
 
-										//Point 14: Pokud bude vyplnÏn licencÌ poËet, a taktÈû po¯adÌ, tak se bude filtrovat i podle tÏchto atributu
+										//Pokud bude vyplnÏn licencÌ poËet, a taktÈû po¯adÌ, tak se bude filtrovat i podle tÏchto atributu
 										if (!_model.ExterniSubject.Lic.IsNullOrEmpty && !_model.ExterniSubject.Poradi.IsNull)
 										{
 											filters.Add(zadatLicence, OperatorEnum.equal, _model.ExterniSubject.Lic);
@@ -186,7 +186,7 @@ namespace Telvovio.Spi.Client
 
 							switch (_model.StavVypujceni)
 							{
-								//Point 18: V˝pujky ve stavu v˝pujËka.
+								//V˝pujky ve stavu v˝pujËka.
 								case StavVypujceniEnum.vypujceno:
 									if (_model.TypSeznamuVypujcek != TypSeznamuVypujcekEnum.seznamVypujcek)
 										filters.Add(zadatStav, OperatorEnum.equal, new GInt16(0));
@@ -200,7 +200,7 @@ namespace Telvovio.Spi.Client
 									modes.Add(new GOperatorValue(OperatorEnum.eq, new GInt16(3)));
 									filters.Add(new GFilter<FilSpisvyl>(zadatStav, modes.ToArray()));
 									break;
-								//Point 20: Po pouûit√ ses·n
+								//Po pouûit√ ses·n
 								case StavVypujceniEnum.posesani:
 									filters.Add(zadatStav, OperatorEnum.equal, new GInt16(4));
 									break;
@@ -215,19 +215,19 @@ namespace Telvovio.Spi.Client
 
 							switch (_model.StavVypujceni)
 							{
-								//Point 21: Po pouûit√
+								//Po pouûit√
 								case StavVypujceniEnum.poUziti:
 									filters.Add(zadatStav, OperatorEnum.equal, new GInt16(10));
 									break;
-								//Point 22: VrÆceno
+								//VrÆceno
 								case StavVypujceniEnum.vraceno:
 									filters.Add(zadatStav, OperatorEnum.equal, new GInt16(15));
 									break;
-								//Point 23: Neaktu·ln√ -loh
+								//Neaktu·ln√ -loh
 								case StavVypujceniEnum.neaktualni:
 									filters.Add(zadatStav, OperatorEnum.equal, new GInt16(20));
 									break;
-								//Point 24: Vöe
+								//Vöe
 								case StavVypujceniEnum.vse:
 									var modes2 = new List<GOperatorValue>();
 									modes2.Add(new GOperatorValue(OperatorEnum.eq, new GInt16(10)));
@@ -301,7 +301,7 @@ namespace Telvovio.Spi.Client
 		{
 			try
 			{
-				//Body 25–27 Ukl·d·nÌ filtr˘
+				//Ukl·d·nÌ filtr˘
 				base.UserProcess.UserSettings.SetUserSetting(ID, "Vlastni", _dto.Vlastni.ToString());
 				base.UserProcess.UserSettings.SetUserSetting(ID, "StavVypujceni", ((int)_dto.StavVypujceni).ToString());
 				base.UserProcess.UserSettings.SetUserSetting(ID, "TypVypujceni", ((int)_dto.TypVypujceni).ToString());
@@ -325,7 +325,7 @@ namespace Telvovio.Spi.Client
 		{
 			try
 			{
-				//Body 28–30 Naëtenì filtr˘ dle ID
+				//Naëtenì filtr˘ dle ID
 				_dto.Vlastni = GWflClientCommon.GetSettingBoolValue(base.UserProcess.UserSettings.GetUserSetting(ID, "Vlastni"), false);
 				_dto.StavVypujceni = (StavVypujceniEnum)GWflClientCommon.GetSettingIntValue(base.UserProcess.UserSettings.GetUserSetting(ID, "StavVypujceni"), 0);
 				_dto.TypVypujceni = (TypVypujceniEnum)GWflClientCommon.GetSettingIntValue(base.UserProcess.UserSettings.GetUserSetting(ID, "TypVypujceni"), 0);

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>D1-D7: výpůjčky, přehled výpůjček, péče o uložené, skartační údaje, mazání metadat, fronta mazání souborů, SIP a DIP.</summary>
+	/// <summary>Výpůjčky, přehled výpůjček, péče o uložené, skartační údaje, mazání metadat, fronta mazání souborů, SIP a DIP.</summary>
 	public class ArchiveActionsTests
 	{
 		const string Spa = GExampleData.SpravniArchiv, Balik = GExampleData.Balik, Dok = GExampleData.Dokument,
@@ -51,13 +51,13 @@ namespace Telvovio.Spi.Tests
 
 		static string TempDir()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "a6_" + Guid.NewGuid().ToString("N"));
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
 		}
 
 		[Fact]
-		public void D1_LendPackageAndDocumentReadSlipReturnOneLoseTheOther()
+		public void LendPackageAndDocumentReadSlipReturnOneLoseTheOther()
 		{
 			var up = Start();
 			var det = Detail(up);
@@ -104,11 +104,11 @@ namespace Telvovio.Spi.Tests
 
 			// ztracený ve spisovně: nelze půjčit, po nalezení ano
 			det.ZtratitDokSpisZeSpisovny(Dok, GDateTime.Null);
-			Assert.Equal((short)30, Col("wflspid", Dok, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.Ztraceno, Col("wflspid", Dok, "stav_sul"));
 			Chyba(() => det.ZtratitDokSpisZeSpisovny(Dok, GDateTime.Null));
 			Assert.Equal(Text(23120189, SpicsulEnum.Ztraceno), Chyba(() => akce.VypujcitZeSpisovny(new GVypujceniDto { ixs_obj = Dok })));
 			det.VratitZtracenyDokSpisZeSpisovny(Dok, GDateTime.Null);
-			Assert.Equal((short)20, Col("wflspid", Dok, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.UlozenoVeSpisovne, Col("wflspid", Dok, "stav_sul"));
 			Assert.Equal("Entita " + Dok + " není ztracena ve spisovně.", Chyba(() => det.VratitZtracenyDokSpisZeSpisovny(Dok, GDateTime.Null)));
 
 			// ztracený z výpůjčky: nelze půjčit ani znovu ztratit, vrátit ano
@@ -130,7 +130,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D2_LoanListFilterDueDateChangeAndFilterSettings()
+		public void LoanListFilterDueDateChangeAndFilterSettings()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
@@ -197,7 +197,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D3_CustodyActionsChangeWhatTheNextReadShows()
+		public void CustodyActionsChangeWhatTheNextReadShows()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
@@ -205,12 +205,12 @@ namespace Telvovio.Spi.Tests
 			GSpiDatabase.Set(Row("spizup", Balik), "stav_sul", 15);
 			akce.PridelitBalikSpisovne(Balik, GExampleData.SpisovnaOdboru, GDateTime.Null);
 			var det = Detail(up);
-			Assert.Equal((short)17, det.StavSul.Value);
+			Assert.Equal((short)SpicsulEnum.Pridelen, det.StavSul.Value);
 			Assert.Equal("SO/" + DateTime.Today.Year + "/1", det.ZnackaZup.Value);
-			Assert.Equal((short)17, Col("wflspid", DokB2, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.Pridelen, Col("wflspid", DokB2, "stav_sul"));
 			Chyba(() => akce.PridelitBalikSpisovne(Balik, GExampleData.SpisovnaOdboru, GDateTime.Null));
 			akce.ZrusitPrideleniBalikuSpisovne(Balik, det.DatZmena);
-			Assert.Equal((short)15, Col("spizup", Balik, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.Predano, Col("spizup", Balik, "stav_sul"));
 			Assert.Equal(Text(23190613, Balik), Chyba(() => akce.ZmenitSkartacniZnak(Balik, "S", det.DatZmena)));
 
 			GSpiDatabase.Set(Row("spizup", Balik), "stav_sul", 20, "ixs_spi_akt", Spa);
@@ -225,7 +225,7 @@ namespace Telvovio.Spi.Tests
 			det = Detail(up);
 			det.ZtratitZeSpisovny();
 			Assert.True(det.ZtracenoZeSpisovny);
-			Assert.Equal((short)30, Col("wflspid", DokB1, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.Ztraceno, Col("wflspid", DokB1, "stav_sul"));
 			det.NaleztZtracenyVeSpisovne();
 			Assert.False(det.ZtracenoZeSpisovny);
 
@@ -268,7 +268,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D4_RetentionUpkeepTempListsAndLinkChecks()
+		public void RetentionUpkeepTempListsAndLinkChecks()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
@@ -311,7 +311,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D5_MetadataOfAShreddedPackageDeletedOnlyWhenTheChecksAllow()
+		public void MetadataOfAShreddedPackageDeletedOnlyWhenTheChecksAllow()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
@@ -357,7 +357,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D6_DeletionQueueListsMarksAndDeletesFilesInAFolder()
+		public void DeletionQueueListsMarksAndDeletesFilesInAFolder()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);
@@ -398,7 +398,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void D7_SipAndDipPackagesAreWrittenIntoAFolderAndASecondSipIsAlreadyGenerated()
+		public void SipAndDipPackagesAreWrittenIntoAFolderAndASecondSipIsAlreadyGenerated()
 		{
 			var up = Start();
 			var akce = new GAkceVeSpisovne(up);

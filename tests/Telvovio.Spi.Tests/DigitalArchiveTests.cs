@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>G1-G8: digitální spisovna - nastavení, odeslání SIP, AIP a stavy, DIP, spisový plán a typy, kontrola AIP, transakční log, uživatelé DESA.</summary>
+	/// <summary>Digitální spisovna - nastavení, odeslání SIP, AIP a stavy, DIP, spisový plán a typy, kontrola AIP, transakční log, uživatelé DESA.</summary>
 	public class DigitalArchiveTests
 	{
 		const TypOperaceProDigitSpi Vypravit = TypOperaceProDigitSpi.VypravitSIPBalicky, Odeslat = TypOperaceProDigitSpi.OdeslatSIPBalicky,
@@ -23,7 +23,7 @@ namespace Telvovio.Spi.Tests
 
 		static string Slozka()
 		{
-			string d = Path.Combine(Path.GetTempPath(), "a9_" + Guid.NewGuid().ToString("N"));
+			string d = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(d);
 			return d;
 		}
@@ -82,7 +82,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G1_NastaveniZParametruANenapojeno()
+		public void NastaveniZParametruANenapojeno()
 		{
 			var up = Start(0);
 			GSpiDatabase.Current.SetParameter("gdu_ele_pdb", "tajne");
@@ -105,7 +105,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G2_OdeslaniSIPKazdymNapojenim()
+		public void OdeslaniSIPKazdymNapojenim()
 		{
 			// do sítě (FTP): SIP balíčky na FTP, pak převzetí digitální spisovnou
 			var up = Start(1);
@@ -171,7 +171,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G3_AIPAStavMeniExterniStav()
+		public void AIPAStavMeniExterniStav()
 		{
 			var up = Start(2);
 			var ds = new GDigitalniSpisovna(up);
@@ -216,7 +216,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G4_DIPDoSlozkyUzivatele()
+		public void DIPDoSlozkyUzivatele()
 		{
 			var up = Start(2, 10, true);
 			string slozka = Slozka();
@@ -233,7 +233,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G5_SpisovyPlanATypyDokumentu()
+		public void SpisovyPlanATypyDokumentu()
 		{
 			var up = Start(2);
 			string plan = Path.Combine(Slozka(), "plan.xml");
@@ -263,7 +263,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G6_KontrolaAIP()
+		public void KontrolaAIP()
 		{
 			var up = Start(2);
 			var ds = new GDigitalniSpisovna(up);
@@ -296,7 +296,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G7_TransakcniLog()
+		public void TransakcniLog()
 		{
 			var up = Start(2);
 			GSpiDatabase.Current.SetParameter("gdu_instalace", 1);
@@ -323,7 +323,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void G8_UzivateleDESA()
+		public void UzivateleDESA()
 		{
 			var up = Start(2, 10, true);
 			var ds = new GDigitalniSpisovna(up);
@@ -368,7 +368,7 @@ namespace Telvovio.Spi.Tests
 			row = Balik(up, "Stavby 2024");
 			Assert.False(Akce(new GDigitalniSpisovna(up), row, Vypravit, out info));
 			Assert.Equal("Nepodporovaný typ napojení na digitální spisovnu.", info);
-			up = Start(3, 90, false, Path.Combine(Path.GetTempPath(), "a9_nic_" + Guid.NewGuid().ToString("N")));
+			up = Start(3, 90, false, Path.Combine(Path.GetTempPath(), "nic_" + Guid.NewGuid().ToString("N")));
 			row = Balik(up, "Stavby 2024");
 			Assert.False(Akce(new GDigitalniSpisovna(up), row, Vypravit, out info));
 			Assert.Contains("není dostupné", info);

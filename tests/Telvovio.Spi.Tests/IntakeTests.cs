@@ -13,7 +13,7 @@ using D = Telvovio.Spi.Example.GExampleData;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>E1-E4: převzetí do spisovny, předání mezi spisovnami, uložení, seznam pro přepočet roku skartace.</summary>
+	/// <summary>Převzetí do spisovny, předání mezi spisovnami, uložení, seznam pro přepočet roku skartace.</summary>
 	public class IntakeTests
 	{
 		const string Dok10 = "DOK000000010", Dok11 = "DOK000000011", Spis2 = "SPIS00000002", Ulm1 = "ULM000000001", Ulm2 = "ULM000000002";
@@ -53,7 +53,7 @@ namespace Telvovio.Spi.Tests
 		static GString[] G(params string[] ids) { return ids.Select(s => new GString(s)).ToArray(); }
 
 		[Fact]
-		public void E1_DocumentsAndAFileListedAddedFromAFileAndTakenOver()
+		public void DocumentsAndAFileListedAddedFromAFileAndTakenOver()
 		{
 			D.Seed();
 			GUserProcess up = D.Start();
@@ -71,7 +71,7 @@ namespace Telvovio.Spi.Tests
 			GSeznamKPrevzetiDoSpisovnyFilterDto podleData = new GSeznamKPrevzetiDoSpisovnyFilterDto { Datum = new GIntervalDto<GDate>(new GDate(DateTime.Today.AddDays(-3)), new GDate(DateTime.Today.AddDays(-1))) };
 			Assert.Equal(new[] { Dok10, D.Spis }, Seznam(prevzeti, podleData));
 
-			string soubor = Path.Combine(Path.GetTempPath(), "a7_pid_" + Guid.NewGuid().ToString("N") + ".txt");
+			string soubor = Path.Combine(Path.GetTempPath(), "pid_" + Guid.NewGuid().ToString("N") + ".txt");
 			File.WriteAllText(soubor, "NEZNAMY00001\r\n" + Dok10 + "\r\n\r\n" + D.Spis + "\r\n" + Dok10 + "\r\n");
 			var ids = new System.Collections.Generic.List<GString>();
 			GSuFunRefDto predavajici = null;
@@ -116,7 +116,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void E1_RulesOfTheIntakeListAndTheTakeOver()
+		public void RulesOfTheIntakeListAndTheTakeOver()
 		{
 			D.Seed();
 			GUserProcess up = D.Start();
@@ -155,7 +155,7 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal(new[] { "DOK000000013" }, Ixp(prevzeti.SeznamDokumentuASpisuZTempTabulky()));
 
 			// soubor bez známých PID, chybějící soubor
-			string soubor = Path.Combine(Path.GetTempPath(), "a7_pid_" + Guid.NewGuid().ToString("N") + ".txt");
+			string soubor = Path.Combine(Path.GetTempPath(), "pid_" + Guid.NewGuid().ToString("N") + ".txt");
 			File.WriteAllText(soubor, "NEZNAMY00001 NEZNAMY00002");
 			GSuFunRefDto predavajici = null;
 			string info;
@@ -189,7 +189,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void E1_E2_FilterSettingsSurviveSaveAndLoad()
+		public void FilterSettingsSurviveSaveAndLoad()
 		{
 			D.Seed();
 			GUserProcess up = D.Start();
@@ -234,7 +234,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void E2_PackageHandedOverBetweenArchives()
+		public void PackageHandedOverBetweenArchives()
 		{
 			D.Seed();
 			GUserProcess odbor = D.Start(D.SpisovnaOdboru);
@@ -290,7 +290,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void E3_StoringInTheArchiveAndInAPackage()
+		public void StoringInTheArchiveAndInAPackage()
 		{
 			D.Seed();
 			GUserProcess up = D.Start();
@@ -334,7 +334,7 @@ namespace Telvovio.Spi.Tests
 
 			ulozeni.VyjmoutBalikZeSpisovny(zup, D.Odbor, D.Archivar, true);
 			Assert.Empty(ulozeni.SeznamBaliku());
-			Assert.Equal((short)0, Hodnota(D.Dokument, "stav_sul"));
+			Assert.Equal((short)SpicsulEnum.Jinde, Hodnota(D.Dokument, "stav_sul"));
 			ulozeni.PredatDokumentyASpisyDoSpisovny(G(D.Dokument), D.Odbor, D.Archivar);
 			Assert.Equal((short)SpicsulEnum.Predano, Hodnota(D.Dokument, "stav_sul"));
 			podleZnaku.SpZnak = "101.1";
@@ -343,7 +343,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void E4_PackagesForRecountFollowTheSwitch()
+		public void PackagesForRecountFollowTheSwitch()
 		{
 			D.Seed();
 			GUserProcess up = D.Start();

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>C1-C7: balíky - založení a úpravy, povolené akce, obsah, přidělení spisovně, hledání, neevidované dokumenty, položky balíku.</summary>
+	/// <summary>Balíky - založení a úpravy, povolené akce, obsah, přidělení spisovně, hledání, neevidované dokumenty, položky balíku.</summary>
 	public class PackagesTests
 	{
 		const string Spa = GExampleData.SpravniArchiv, So = GExampleData.SpisovnaOdboru;
@@ -61,7 +61,7 @@ namespace Telvovio.Spi.Tests
 		static string Text(int id) { return GResources.GetResourceText(typeof(GDetailBaliku).Assembly, id); }
 
 		[Fact]
-		public void C1_PackageIsCreatedReadAndEdited()
+		public void PackageIsCreatedReadAndEdited()
 		{
 			var up = Start();
 			var d = Novy(up, Spa, "Stavební řízení 2024", ixsUlm: "ULM000000101");
@@ -111,7 +111,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C1_EmptyFilePlanMarkOrFunctionAndMissingPackageGiveTheCodesMessages()
+		public void EmptyFilePlanMarkOrFunctionAndMissingPackageGiveTheCodesMessages()
 		{
 			var up = Start();
 			Assert.Equal(Text(23120115), Assert.Throws<GNonFatalException>(() => Novy(up, Spa, "X", spisPl: null)).Message);
@@ -128,7 +128,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C2_EnabledActionsFollowStateLoanAndShreddingMark()
+		public void EnabledActionsFollowStateLoanAndShreddingMark()
 		{
 			var up = Start();
 			Telvovio.Spi.Server.GSpiDatabase.Current.SetParameter("wfl_faze", "Spisovna");
@@ -181,7 +181,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C3_DocumentsGoInAndOutWithCountOrderAndChecks()
+		public void DocumentsGoInAndOutWithCountOrderAndChecks()
 		{
 			var up = Start();
 			var d = Novy(up, Spa, "Obsah");
@@ -238,7 +238,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C4_AssignmentInPreparationItsCancellationsAndHistory()
+		public void AssignmentInPreparationItsCancellationsAndHistory()
 		{
 			var up = Start();
 			var d = Novy(up, null, "K předání");
@@ -277,7 +277,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C5_SearchFindsTheMatchingPackagesOnly()
+		public void SearchFindsTheMatchingPackagesOnly()
 		{
 			var up = Start();
 			var a = Novy(up, null, "Stavební řízení Na Výsluní", ixsUlm: "ULM000000101").IxsZup.Value;
@@ -325,7 +325,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C6_UnregisteredDocumentIsCreatedReadAndEdited()
+		public void UnregisteredDocumentIsCreatedReadAndEdited()
 		{
 			var up = Start();
 			var n = new GDetailNeevidDokSpis(up);
@@ -345,7 +345,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void C7_PackageItemDetail()
+		public void PackageItemDetail()
 		{
 			var up = Start();
 			var d = Novy(up, Spa, "Položky");

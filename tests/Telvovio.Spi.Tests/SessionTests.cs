@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>A1-A8 (bez A5): aktivní spisovna, globální nastavení, sběrný arch, souhrn, infopanel, IČO a pravidla stavů.</summary>
+	/// <summary>Aktivní spisovna, globální nastavení, sběrný arch, souhrn, infopanel, IČO a pravidla stavů.</summary>
 	public class SessionTests
 	{
 		static GInitialSequenceResult Sekvence(GUserProcess up, string ixsSpi = null)
@@ -31,7 +31,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A1_TwoArchivesGiveAChoiceThenTheGivenOneIsSetWithAChangeAction()
+		public void TwoArchivesGiveAChoiceThenTheGivenOneIsSetWithAChangeAction()
 		{
 			GExampleData.Seed();
 			GUserProcess up = GExampleData.SignIn();
@@ -58,7 +58,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A1_OneArchiveIsSetByItselfAndGivenHasNoChangeAction()
+		public void OneArchiveIsSetByItselfAndGivenHasNoChangeAction()
 		{
 			var db = GExampleData.Seed();
 			OdebratPristup(db, GExampleData.SpisovnaOdboru);
@@ -80,7 +80,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A1_UnknownArchiveNoArchiveOrNobodySignedInFailWithTheCodesMessages()
+		public void UnknownArchiveNoArchiveOrNobodySignedInFailWithTheCodesMessages()
 		{
 			var db = GExampleData.Seed();
 			Assert.Equal("Nelze nastavit aktivní spisovnu.", Assert.Throws<GNonFatalException>(() => GExampleData.Start("SPI999999999")).Message);
@@ -98,7 +98,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A2_ArchiveGlobalsAndRules()
+		public void ArchiveGlobalsAndRules()
 		{
 			var db = GExampleData.Seed();
 			GUserProcess up = GExampleData.Start();
@@ -141,7 +141,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A3_CollectiveSheetIdsOfDocumentFilePackageAndUnregistered()
+		public void CollectiveSheetIdsOfDocumentFilePackageAndUnregistered()
 		{
 			GExampleData.Seed();
 			GUserProcess up = GExampleData.Start();
@@ -168,7 +168,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A3_OnlyElectronicAndFailuresGoToTheMessage()
+		public void OnlyElectronicAndFailuresGoToTheMessage()
 		{
 			var db = GExampleData.Seed();
 			db.Insert("wflspid", "ixp", "SPIS00000002", "priz_spis", 1, "typ_spis", 2, "vec", "Spojený spis", "ixs_su", GExampleData.Odbor, "priz_neevid", 0);
@@ -192,7 +192,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A4_SummaryCountsLoansToReturnOfTheActiveArchive()
+		public void SummaryCountsLoansToReturnOfTheActiveArchive()
 		{
 			var db = GExampleData.Seed();
 			foreach (string ixp in new[] { "DOKB00000003", "DOKB00000004" })
@@ -220,7 +220,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A6_InfoPanelTextOfDocumentFileUnregisteredPackageAndUnknown()
+		public void InfoPanelTextOfDocumentFileUnregisteredPackageAndUnknown()
 		{
 			GExampleData.Seed();
 			GExampleData.Start();
@@ -238,7 +238,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A7_IcoWalksUpFromAUnitWithoutIco()
+		public void IcoWalksUpFromAUnitWithoutIco()
 		{
 			var db = GExampleData.Seed();
 			GUserProcess up = GExampleData.Start(GExampleData.SpisovnaOdboru);
@@ -265,7 +265,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void A8_StateRules()
+		public void StateRules()
 		{
 			var db = GExampleData.Seed();
 			GUserProcess up = GExampleData.Start();

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>A5: ikony, popisky a texty stavů, čtené z textů modulu.</summary>
+	/// <summary>Ikony, popisky a texty stavů, čtené z textů modulu.</summary>
 	public class SessionTextsTests
 	{
 		[Fact]

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>F1-F6: skartační řízení - nabídka a kontrola roku, návrh a jeho akce, delimitace, mimořádná skartace, dávky NDA, konflikty a archivní kniha.</summary>
+	/// <summary>Skartační řízení - nabídka a kontrola roku, návrh a jeho akce, delimitace, mimořádná skartace, dávky NDA, konflikty a archivní kniha.</summary>
 	public class ShreddingTests
 	{
 		const string B1 = "BAL000000001", B2 = "BAL000000002", B3 = "BAL000000003", D1 = "DOK000000011", D2 = "DOK000000012", D3 = "DOK000000013", D4 = "DOK000000014";
@@ -56,7 +56,7 @@ namespace Telvovio.Spi.Tests
 
 		static string Soubor(string obsah)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "a8_" + Guid.NewGuid().ToString("N") + ".xml");
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 			File.WriteAllText(path, obsah);
 			return path;
 		}
@@ -78,7 +78,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F1_OfferedProceduresAndYearCheckFollowParametersVersionAndCulture()
+		public void OfferedProceduresAndYearCheckFollowParametersVersionAndCulture()
 		{
 			var db = GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -113,7 +113,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F1_EntityModeMetadataCheckAndVersionRules()
+		public void EntityModeMetadataCheckAndVersionRules()
 		{
 			var db = GExampleData.Seed();
 			var gsn = new GSkartNavrhyLists(GExampleData.Start());
@@ -139,7 +139,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F2_ProposalFromDuePackagesIsNumberedCheckedExecutedAndFound()
+		public void ProposalFromDuePackagesIsNumberedCheckedExecutedAndFound()
 		{
 			GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -173,8 +173,8 @@ namespace Telvovio.Spi.Tests
 			gsn.ProvestSkartacniRizeni(provest);
 			Assert.Equal((short)SpicsulEnum.SkartovanoSpisy, Stav(D1));
 			Assert.Equal((short)SpicsulEnum.SkartovanoSpisy, Stav(D3));
-			Assert.Equal((short)20, Convert.ToInt16(Sloupec("spizup", "ixs_zup", B1, "stav_sul")));
-			Assert.Equal((short)50, Convert.ToInt16(Sloupec("spizup", "ixs_zup", B2, "stav_sul")));
+			Assert.Equal((short)SpicsulEnum.UlozenoVeSpisovne, Convert.ToInt16(Sloupec("spizup", "ixs_zup", B1, "stav_sul")));
+			Assert.Equal((short)SpicsulEnum.SkartovanoSpisy, Convert.ToInt16(Sloupec("spizup", "ixs_zup", B2, "stav_sul")));
 
 			var reader = new GReaderSpisska(up);
 			var provedene = reader.ReadData(new GFilter<FilterSpisska>(FilterSpisska.FilterPrizSkar, new GInt16(2)));
@@ -190,7 +190,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F3_DelimitationFromListToProtocol()
+		public void DelimitationFromListToProtocol()
 		{
 			var db = GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -220,7 +220,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F4_ExtraordinaryShreddingFromAFileOfIds()
+		public void ExtraordinaryShreddingFromAFileOfIds()
 		{
 			GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -249,7 +249,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F5_ArchiveDecisionAndAcceptanceBatches()
+		public void ArchiveDecisionAndAcceptanceBatches()
 		{
 			GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -293,7 +293,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F5_BadBatchesGiveTheCodesMessages()
+		public void BadBatchesGiveTheCodesMessages()
 		{
 			GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -317,7 +317,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F5_AnonymousBatchOnAnEntityProposalReportsEachEntityOnce()
+		public void AnonymousBatchOnAnEntityProposalReportsEachEntityOnce()
 		{
 			GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -343,7 +343,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void F6_ConflictsAndArchiveBookListWhatTheDatabaseHolds()
+		public void ConflictsAndArchiveBookListWhatTheDatabaseHolds()
 		{
 			var db = GExampleData.Seed();
 			var up = GExampleData.Start();
@@ -413,7 +413,7 @@ namespace Telvovio.Spi.Tests
 			Assert.Equal(3, new GReaderSpisska(up).ReadData().Rows.Count);
 			db["wflspid"].Select("ixp='" + D1 + "'")[0].Delete();
 			db["wflspid"].AcceptChanges();
-			Assert.Equal(new[] { ska }, new GReaderSpisska(up) { FilterPouzeSNesmazanymObsahem = new GValueFilter<GBoolean>((GBoolean)true) }.ReadData().Select(r => r.ixs_ska));
+			Assert.Equal(new[] { ska }, new GReaderSpisska(up) { FilterPouzeSNesmazanymObsahem = new GValueFilter<GBoolean>(true) }.ReadData().Select(r => r.ixs_ska));
 
 			gsn.Pretridit(new GProvedeniSkartRizeniInputBaseDto { IxsSka = ska, IDs = new GString[] { B2 } });
 			Assert.Equal(0, Convert.ToInt16(Sloupec("spizup", "ixs_zup", B2, "priz_skn")));

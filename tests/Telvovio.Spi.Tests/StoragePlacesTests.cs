@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Telvovio.Spi.Tests
 {
-	/// <summary>B1, B2: strom uložných míst, jejich seznamy, čtečka a správa.</summary>
+	/// <summary>Strom uložných míst, jejich seznamy, čtečka a správa.</summary>
 	public class StoragePlacesTests
 	{
 		/// <summary>Budovy, segmenty a místnosti, jak by je zadal modul Gin: Radnice (B1) se dvěma segmenty, Sklad (B2) bez uložných míst.</summary>
@@ -33,7 +33,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void B1_TreeOfBuildingsSegmentsRoomsAndNestedPlaces()
+		public void TreeOfBuildingsSegmentsRoomsAndNestedPlaces()
 		{
 			var db = GExampleData.Seed();
 			Budovy(db);
@@ -77,7 +77,7 @@ namespace Telvovio.Spi.Tests
 		}
 
 		[Fact]
-		public void B2_NewPlaceIsReadChangedAndDeactivated()
+		public void NewPlaceIsReadChangedAndDeactivated()
 		{
 			var db = GExampleData.Seed();
 			Budovy(db);

@@ -164,7 +164,7 @@ namespace Telvovio.Spi.Server
 				foreach (DataColumn c in table.Columns)
 					if (source.Table.Columns.Contains(c.ColumnName))
 						row[c] = GSpiDatabase.ToDb(source[c.ColumnName], c.DataType);
-				((DataTable)table).Rows.Add(row);
+				table.Rows.Add(row);
 			}
 			return table;
 		}

@@ -140,7 +140,7 @@ namespace Telvovio.Spi.Server
 
 		public GString UlozDoDigitSpiJednotlive(GString sipName, Stream sipStream)
 		{
-			return Get<GString>(Prijmout(GString.Null, (string)sipName, Precti(sipStream), false, true), "id_ext");
+			return Get<GString>(Prijmout(GString.Null, sipName, Precti(sipStream), false, true), "id_ext");
 		}
 
 		/// <summary>Záznam digitální spisovny podle externího id, jinak poslední podle názvu souboru SIP ixbSip.</summary>
@@ -226,7 +226,7 @@ namespace Telvovio.Spi.Server
 		public GString ImportSpisPlanuDoDigitSpi(GString spPlan, Stream file)
 		{
 			string errors;
-			if (Ciselnik("SP", (string)spPlan, Text(file), out errors) == null)
+			if (Ciselnik("SP", spPlan, Text(file), out errors) == null)
 				throw new GNonFatalException("Spisový plán " + spPlan + " nelze načíst: " + errors);
 			return Get<GString>(Rows("spidigicis").Last(), "nazev");
 		}
@@ -285,7 +285,7 @@ namespace Telvovio.Spi.Server
 
 		public void AktualizujStavSIPVDigitSpi_DESA(GString ixp, GString idExtSpi, out string desaKod)
 		{
-			SpicinbEnum stav = (SpicinbEnum)(short)Desa((string)idExtSpi)["stav"];
+			SpicinbEnum stav = (SpicinbEnum)(short)Desa(idExtSpi)["stav"];
 			desaKod = stav.ToString();
 			UpdateStavExtAIdExt(ixp, StavExt(stav), idExtSpi);
 		}
@@ -367,7 +367,7 @@ namespace Telvovio.Spi.Server
 			Balik(ixsZup);
 			XmlDocument xml = new XmlDocument();
 			XmlElement log = (XmlElement)xml.AppendChild(xml.CreateElement("translog"));
-			log.SetAttribute("ixs_zup", (string)ixsZup);
+			log.SetAttribute("ixs_zup", ixsZup);
 			foreach (DataRow h in Rows("spihist", "ixs_zup", ixsZup).OrderBy(r => r["dat_zmena"] is DBNull ? DateTime.MinValue : (DateTime)r["dat_zmena"]))
 			{
 				XmlElement z = (XmlElement)log.AppendChild(xml.CreateElement("zmena"));

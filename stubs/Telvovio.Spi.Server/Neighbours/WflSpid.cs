@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using Telvovio.General;
 using Telvovio.General.ApplicationClient;
+using Telvovio.Spi.Interface;
 using Telvovio.Wfl.Interface;
 
 namespace Telvovio.Spi.Server
@@ -60,7 +61,7 @@ namespace Telvovio.Spi.Server
 		{
 			DataRow zup = Find("spizup", "ixs_zup", ixsZup);
 			short stav = Short(zup);
-			jeVeSpisovne = zup != null && !(zup["ixs_spi_akt"] is DBNull) && (stav == 20 || stav == 17);
+			jeVeSpisovne = zup != null && !(zup["ixs_spi_akt"] is DBNull) && (stav == (short)SpicsulEnum.UlozenoVeSpisovne || stav == (short)SpicsulEnum.Pridelen);
 			return zup != null;
 		}
 
