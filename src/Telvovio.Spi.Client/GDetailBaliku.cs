@@ -351,7 +351,7 @@ namespace Telvovio.Spi.Client
         /// <summary>
         /// Vyhodí výjimku pokud nejsou načtena data.
         /// </summary>
-        private void IsNotInitialized()
+        private void ThrowNotInitialized()
         {
             throw new GException(23100018, 23400001);
         }

@@ -10,7 +10,7 @@ using Telvovio.Wfl.Client;
 
 namespace Telvovio.Spi.Client
 {
-	//! V-Spi-01 Krok inicializační sekvence spisovny
+	//! Krok inicializační sekvence spisovny
     [InitialSequenceStep(typeof(GSpiInitStep), 370)]
     public class GSpiInitStep : IGInitialSequenceStep, IGObject
     {
@@ -36,7 +36,6 @@ namespace Telvovio.Spi.Client
             }
         }
 
-        // V-Spi-01
         /// <summary>
         /// Execute
         /// </summary>
@@ -106,7 +105,6 @@ namespace Telvovio.Spi.Client
             throw new GNonFatalException(32180001, 23120220);//Nelze načíst žádnou spisovnu. GSpi není funkční!
         }
 
-        // V-Spi-01
         /// <summary>
         /// Validate
         /// </summary>
