@@ -119,7 +119,7 @@ namespace Telvovio.Spi.Client
         /// Obstará dialog pro uživatelský výběr
         /// </summary>
         private GInitialSequenceResult UserChoose(Dictionary<string, string> parameters,
-            IList<GSpisspiDto> data, string denikKey, GInitialSequenceUserProcess initialSequence)
+            IList<GSpisspiDto> data, string spisovnaKey, GInitialSequenceUserProcess initialSequence)
         {
             var gridFormat = new GGridFormat();
             gridFormat.Columns.AddRange(new List<GColumn>()
@@ -130,9 +130,8 @@ namespace Telvovio.Spi.Client
                 new GColumn(GColumn.ColumnTypeEnum.Standard, CONTEXT_PARAMETER_KEY, GResources.GetResourceText(ThisAssembly, 23120224, true)),//Obj. číslo spisovny
             });
 
-            var initialSequenceResult = InitialSequenceResult.IsUserClicked;
-            var sequenceKey = $"GSpiInitStep-{denikKey}";
-            return new GInitialSequenceResult(initialSequenceResult, sequenceKey, parameters,
+            var sequenceKey = $"GSpiInitStep-{spisovnaKey}";
+            return new GInitialSequenceResult(InitialSequenceResult.IsUserClicked, sequenceKey, parameters,
                 outputData: new GInitialSequenceOutputData1OfN(GResources.GetResourceText(ThisAssembly, 23120219, true), data, gridFormat, new[] { CONTEXT_PARAMETER_KEY })//Aktivní spisovna
                 {
                     AlwaysVisibleColumns = new[] { "nazev" }
