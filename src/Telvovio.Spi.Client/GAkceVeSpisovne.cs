@@ -963,8 +963,8 @@ namespace Telvovio.Spi.Client
 
         public void SetZnackuBaliku(GInt16 rezim)
         {
-            var test = UserProcess.UserSettings.GetUserSetting("GDEV00N0B5WZ") ?? string.Empty;
-            if (test == string.Empty)//pokud neni nastavene od posledni doby nastavime
+            var posledniNastaveni = UserProcess.UserSettings.GetUserSetting("GDEV00N0B5WZ") ?? string.Empty;
+            if (posledniNastaveni == string.Empty)//pokud neni nastavene od posledni doby nastavime
             {
                 m_oAppLogic.SetZnackuBaliku(rezim);
                 UserProcess.UserSettings.SetUserSetting("GDEV00N0B5WZ", DateTime.Now.ToString());

@@ -1620,9 +1620,9 @@ namespace Telvovio.Spi.Client
             }
             
             vypujceniRow.ixs_obj = IxsZup;
-            GString oCzwflvyl = AkceVeSpisovneInst.VypujcitZeSpisovny(TypRezimuPraceSeznamu.SpisovnaBalik, vypujceniRow, true, TypFormyDokumentu.Null);
+            GString oIxsVyl = AkceVeSpisovneInst.VypujcitZeSpisovny(TypRezimuPraceSeznamu.SpisovnaBalik, vypujceniRow, true, TypFormyDokumentu.Null);
             ReadDetailBaliku(IxsZup);
-            return oCzwflvyl;   
+            return oIxsVyl;   
         }
 
         /// <summary>

@@ -1478,7 +1478,7 @@ namespace Telvovio.Spi.Client
 
         private List<GSkartRizeniDleNDAStru> GetObsahBaliku(GString _ixsZup)
         {
-            List<GSkartRizeniDleNDAStru> _obsaseSknu = new List<GSkartRizeniDleNDAStru>();
+            List<GSkartRizeniDleNDAStru> _obsahySknu = new List<GSkartRizeniDleNDAStru>();
             try
             {
                 IGBalik _balikAppLogic = UserProcess.CreateObject<IGBalik>();
@@ -1492,7 +1492,7 @@ namespace Telvovio.Spi.Client
                     _obsahSknu.DatZmenaDokSpis = _partObsah.dat_zmena;
                     _obsahSknu.Zpracovano = false;
 
-                    _obsaseSknu.Add(_obsahSknu);
+                    _obsahySknu.Add(_obsahSknu);
                 }
             }
             catch (GException)
@@ -1503,7 +1503,7 @@ namespace Telvovio.Spi.Client
             {
                 throw new GException(23100344, 23120054, _e);
             }
-            return _obsaseSknu;
+            return _obsahySknu;
         }
         #endregion
 
